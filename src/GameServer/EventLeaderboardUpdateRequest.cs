@@ -1,0 +1,48 @@
+using System;
+using System.Xml.Serialization;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Service EventLeaderboardUpdate
+    /// </summary>
+    [Serializable]
+    [XmlType("EventLeaderboardUpdateRequest")]
+    public partial class EventLeaderboardUpdateRequest : SerializableRequest<EventLeaderboardUpdateRequest>
+    {
+        /// <summary>
+        /// Required by XmlSerializer. Value is the score to record and goes out as 0 if not set.
+        /// LeaderboardName may carry an inviter's id, such as Leaderboard.Social.112. RoundRobin
+        /// false asks for a single board rather than one per period, and SubGroup narrows to a
+        /// group or period.
+        /// </summary>
+        public EventLeaderboardUpdateRequest()
+        {
+        }			
+            
+		/// <summary>
+		/// The id of the session the authenticated user created
+		/// </summary>
+        public string SessionId {get; set;}
+		
+        /// <summary>
+		/// The unique name of the Leaderboard to return. Specifically useful if you have social leaderboards that are created when a user invites a friend by passing in the inviters userId(e.g. Leaderboard.Social.111, Leaderboard.Social.112, etc...)
+		/// </summary>
+        public string LeaderboardName {get; set;}
+		
+        /// <summary>
+		/// The amount of points for this entry
+		/// </summary>
+        public long Value {get; set;}
+		
+        /// <summary>
+		/// True if this leaderboard should maintain multiple leaderboards split by time period (e.g week, day, etc...) <b>Must</b> be true if you want to new leaderboards every subperiod (week, day, etc...)
+		/// </summary>
+        public bool RoundRobin {get; set;}
+		
+        /// <summary>
+		/// Group name for this leaderboard. Useful for if you have multiple different shaped leaderboards (which you can achieve in MasterCloud) or when RoundRobining per specific timeframe (e.g. SubGroup of DAY_PlayerLeaderboard_2014-01-31_DAY would create a daily leaderboard for 2014-01-31)
+		/// </summary>
+        public string SubGroup {get; set;}
+  }
+}

@@ -1,0 +1,14 @@
+namespace LitJson
+{
+	/// <summary>
+	/// This is an internal enum, so values 0 to 4 follow declaration order.
+	/// </summary>
+	internal enum Condition
+	{
+		InArray,
+		InObject,
+		NotAProperty,
+		Property,
+		Value
+	}
+}
