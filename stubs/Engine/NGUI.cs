@@ -1,0 +1,70 @@
+// Stand-in for the NGUI widget kit: labels, sprites, textures, fonts and buttons, keeping what they show.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+    public Color color = Color.white;
+}
+
+public class UILabel : UIWidget
+{
+    public string text;
+
+    public UIFont bitmapFont;
+}
+
+public class UISprite : UIWidget
+{
+    public string spriteName;
+}
+
+public class UITexture : UIWidget
+{
+    public Texture mainTexture;
+}
+
+public class UIFont : MonoBehaviour
+{
+    public UIFont replacement;
+}
+
+/// <summary>
+/// A handler that a button calls.
+/// </summary>
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    readonly Callback callback;
+
+    public EventDelegate(Callback call)
+    {
+        callback = call;
+    }
+
+    public void Execute()
+    {
+        callback();
+    }
+}
+
+/// <summary>
+/// A button keeps its click handlers; Click is the stand-in for a tap.
+/// </summary>
+public class UIButton : MonoBehaviour
+{
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    public void Click()
+    {
+        if (!isActiveAndEnabled)
+        {
+            return;
+        }
+        foreach (EventDelegate handler in onClick.ToArray())
+        {
+            handler.Execute();
+        }
+    }
+}
