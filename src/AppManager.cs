@@ -231,6 +231,7 @@ public class AppManager : MonoBehaviour, ICoroutineStarter
     public IEnumerator InitializeIAP()
     {
         AIAP_Wrapper.Init();
+        _iap = AIAP_Wrapper.Instance;
         IAPManager.Initialize();
         yield return null;
     }

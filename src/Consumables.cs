@@ -1,0 +1,39 @@
+using System;
+using System.Xml.Serialization;
+
+/// <summary>
+/// The consumable items (energy drinks, ice wraps, bonus games ...), found by category.
+/// </summary>
+[Serializable]
+[XmlType("Consumables")]
+public class Consumables
+{
+    [XmlElement("Consumable")]
+    public Consumable[] Items { get; set; }
+
+    /// <summary>
+    /// The consumable of the given category; null if none.
+    /// </summary>
+    public Consumable FindByCategory(string category)
+    {
+        return Items == null ? null : Array.Find(Items, consumable => consumable.Category == category);
+    }
+}
+
+[Serializable]
+[XmlType("Consumable")]
+public class Consumable
+{
+    [XmlAttribute("ID")]
+    public string ID { get; set; }
+
+    /// <summary>
+    /// What the item is ("Energy Drink", "Ice Wrap", "Club Ice Wrap" ...): the key that rewards
+    /// and owned items use.
+    /// </summary>
+    [XmlAttribute("Category")]
+    public string Category { get; set; }
+
+    [XmlAttribute("Name")]
+    public string Name { get; set; }
+}

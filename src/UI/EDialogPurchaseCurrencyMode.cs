@@ -1,0 +1,8 @@
+/// <summary>
+/// Which currency the purchase-currency dialog offers.
+/// </summary>
+public enum EDialogPurchaseCurrencyMode
+{
+    SoftCurrencyMode,
+    HardCurrencyMode
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves between the menus and a game: keeps which scene is being loaded and where the load
+/// came from.
+/// </summary>
+public static class Loading
+{
+    public enum LoadFrom
+    {
+        MAINMENU
+    }
+
+    private static string sceneToLoad;
+    private static int requestFrame;
+
+    public static LoadFrom From { get; private set; }
+
+    /// <summary>
+    /// Makes game the active game and loads the Gameplay scene, which plays it.
+    /// </summary>
+    public static void LoadGameplay(GameData game, LoadFrom from)
+    {
+        AppManager.Instance.ActiveGame = game;
+        From = from;
+        sceneToLoad = "Gameplay";
+        requestFrame = Time.frameCount;
+        Application.LoadLevel(sceneToLoad);
+    }
+
+    /// <summary>
+    /// The scene asked for, until it is loaded; null when no load is under way.
+    /// </summary>
+    public static string GetSceneToLoad()
+    {
+        // A level asked for is built at the end of that frame.
+        if (sceneToLoad != null && Time.frameCount > requestFrame && Application.loadedLevelName == sceneToLoad)
+        {
+            sceneToLoad = null;
+        }
+        return sceneToLoad;
+    }
+}

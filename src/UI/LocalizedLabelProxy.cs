@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// What the menus write their text through: passes text and colour to the NGUI label it wraps,
+/// the label on its own object when none is assigned.
+/// </summary>
+public class LocalizedLabelProxy : MonoBehaviour
+{
+    public UILabel label;
+
+    public string text
+    {
+        get { return Label.text; }
+        set { Label.text = value; }
+    }
+
+    public Color color
+    {
+        get { return Label.color; }
+        set { Label.color = value; }
+    }
+
+    private UILabel Label
+    {
+        get
+        {
+            if (label == null)
+            {
+                label = GetComponent<UILabel>();
+                if (label == null)
+                {
+                    label = gameObject.AddComponent<UILabel>();
+                }
+            }
+            return label;
+        }
+    }
+}

@@ -1,0 +1,396 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+using Zenmetor.Localization;
+
+/// <summary>
+/// Runs the main menu (Shell scene): which section and menu are on screen, the section's
+/// secondary menu, taps, help markers, and the dialogs open over the menus.
+/// </summary>
+public class ShellManager : MonoBehaviour
+{
+    public const string ChangeNicknameDialog = "ChangeNickname";
+    public const string GeneralRewardsAcquiredDialog = "GeneralRewardsAcquired";
+    public const string ErrorMessageDialog = "ErrorMessage";
+    public const string MoneyTreeEndorsementAcquiredDialog = "MoneyTreeEndorsementAcquired";
+    public const string MoneyTreeStadiumAcquiredDialog = "MoneyTreeStadiumAcquired";
+    public const string MysteryBoxInfoDialog = "MysteryBoxInfo";
+
+    public static ShellManager Instance;
+
+    /// <summary>
+    /// Every menu of the shell, the ones always on screen included.
+    /// </summary>
+    public ShellMenu[] Menus = new ShellMenu[0];
+
+    public GameObject HelpItemPrefab;
+
+    /// <summary>
+    /// The help markers made by SetupHelpItem, and those of them on screen (updated each frame).
+    /// </summary>
+    public List<GameObject> helpItemInstanceList = new List<GameObject>();
+    public List<GameObject> helpItemVisibilityList = new List<GameObject>();
+
+    private readonly List<ShellDialog> openedDialogs = new List<ShellDialog>();
+    private bool loading = true;
+    private int clickBlockedUntilFrame;
+
+    /// <summary>
+    /// The title of the open section, localised, as the common header shows it.
+    /// </summary>
+    public string SectionName { get; private set; }
+
+    /// <summary>
+    /// The name of the menu on screen.
+    /// </summary>
+    public string ActiveMenu { get; private set; }
+
+    /// <summary>
+    /// Whether the open section shows its secondary menu (its ShellHeader).
+    /// </summary>
+    public bool SecondaryMenuOn { get; private set; }
+
+    /// <summary>
+    /// The newest dialog open over the menus, or null.
+    /// </summary>
+    public ShellDialog OpenedDialog
+    {
+        get { return ShellDialog.Top(openedDialogs); }
+    }
+
+    private void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+        else
+        {
+            DestroyImmediate(gameObject);
+        }
+    }
+
+    private void Start()
+    {
+        foreach (ShellMenu menu in Menus)
+        {
+            if (menu != null)
+            {
+                menu.Init();
+            }
+        }
+        GamePressed(true);
+        loading = false;
+    }
+
+    private void Update()
+    {
+        helpItemInstanceList.RemoveAll(item => item == null);
+        helpItemVisibilityList.Clear();
+        foreach (GameObject item in helpItemInstanceList)
+        {
+            if (item.activeInHierarchy)
+            {
+                helpItemVisibilityList.Add(item);
+            }
+        }
+    }
+
+    /// <summary>
+    /// True until the menus have been set up.
+    /// </summary>
+    public bool IsLoading()
+    {
+        return loading;
+    }
+
+    /// <summary>
+    /// Lets one tap through at a time: refused while loading, on a disabled collider, and for
+    /// frames frames after the last tap let through.
+    /// </summary>
+    public bool ProposeClick(Collider collider, int frames)
+    {
+        if (loading || (collider != null && !collider.enabled) || Time.frameCount < clickBlockedUntilFrame)
+        {
+            return false;
+        }
+        clickBlockedUntilFrame = Time.frameCount + frames;
+        return true;
+    }
+
+    /// <summary>
+    /// Makes a hidden help marker at location; null while there is no marker or location.
+    /// </summary>
+    public GameObject SetupHelpItem(Transform location)
+    {
+        if (HelpItemPrefab == null || location == null)
+        {
+            return null;
+        }
+        GameObject item = Instantiate(HelpItemPrefab);
+        item.transform.parent = location;
+        item.transform.localPosition = Vector3.zero;
+        item.SetActive(false);
+        helpItemInstanceList.Add(item);
+        return item;
+    }
+
+    public void GamePressed(bool showSecondaryMenu)
+    {
+        Open("Games", "Games", showSecondaryMenu);
+    }
+
+    public void TeamPressed()
+    {
+        Open("Team", "Team", true);
+    }
+
+    public void TeamCustomizePressed()
+    {
+        Open("Team", "TeamCustomize", true);
+    }
+
+    public void CompetePressed()
+    {
+        Open("Compete", "Compete", true);
+    }
+
+    public void CompetePrimePressed()
+    {
+        Open("Compete", "CompetePrime", true);
+    }
+
+    public void CompeteLeaguesPressed()
+    {
+        Open("Compete", "CompeteLeagues", true);
+    }
+
+    public void CompeteTournamentsPressed()
+    {
+        Open("Compete", "CompeteTournaments", true);
+    }
+
+    public void CompeteDailyPressed()
+    {
+        Open("Compete", "CompeteDaily", true);
+    }
+
+    public void CompeteWeeklyPressed()
+    {
+        Open("Compete", "CompeteWeekly", true);
+    }
+
+    public void CompeteAllTimePressed()
+    {
+        Open("Compete", "CompeteAllTime", true);
+    }
+
+    public void ClubsPressed(bool showSecondaryMenu)
+    {
+        Open("Clubs", "Clubs", showSecondaryMenu);
+    }
+
+    public void ClubEventsPressed()
+    {
+        Open("Clubs", "ClubEvents", true);
+    }
+
+    public void StorePressed()
+    {
+        Open("Store", "Store", true);
+    }
+
+    public void DraftPicksPressed()
+    {
+        Open("Store", "DraftPicks", true);
+    }
+
+    public void FreeAgentsPressed()
+    {
+        Open("Store", "FreeAgents", true);
+    }
+
+    public void FranchisePressed()
+    {
+        Open("Store", "Franchise", true);
+    }
+
+    public void StoreUpgradesPressed()
+    {
+        Open("Store", "StoreUpgrades", true);
+    }
+
+    public void StoreUniformsPressed()
+    {
+        Open("Store", "StoreUniforms", true);
+    }
+
+    public void ConsumablesPressed()
+    {
+        Open("Store", "Consumables", true);
+    }
+
+    public void StoreThreePlayerPacksPressed()
+    {
+        Open("Store", "StoreThreePlayerPacks", true);
+    }
+
+    public void StadiumInvestmentPressed()
+    {
+        Open("Money Tree", "StadiumInvestment", true);
+    }
+
+    public void EndorsementInvestmentPressed()
+    {
+        Open("Money Tree", "EndorsementInvestment", true);
+    }
+
+    public void TradesPressed(bool showSecondaryMenu)
+    {
+        Open("Trades", "Trades", showSecondaryMenu);
+    }
+
+    /// <summary>
+    /// refresh redraws the menu even when it is already on screen.
+    /// </summary>
+    public void MysteryBoxesPressed(bool showSecondaryMenu, bool refresh)
+    {
+        Open("Mystery Boxes", "MysteryBoxes", showSecondaryMenu);
+        if (refresh)
+        {
+            RefreshMenu("MysteryBoxes");
+        }
+    }
+
+    public void StatsPressed()
+    {
+        Open("Stats", "Stats", true);
+    }
+
+    public void SettingsPressed()
+    {
+        Open("Settings", "Settings", true);
+    }
+
+    /// <summary>
+    /// Redraws every menu on screen.
+    /// </summary>
+    public void RefreshMenusAfterRewardAwarded()
+    {
+        foreach (ShellMenu menu in Menus)
+        {
+            if (menu != null && menu.gameObject.activeInHierarchy)
+            {
+                menu.Refresh();
+            }
+        }
+    }
+
+    public void RefreshCompeteTournamentsMenu()
+    {
+        RefreshMenu("CompeteTournaments");
+    }
+
+    public void UpdateMenusAfterLeaguesListChange()
+    {
+        RefreshMenu("CompeteLeagues");
+    }
+
+    /// <summary>
+    /// mandatory: the user must pick a name and cannot cancel (the dialog's Option).
+    /// </summary>
+    public void ShowChangeNicknameDialog(bool mandatory)
+    {
+        openedDialogs.Add(new ShellDialog(ChangeNicknameDialog, null, null, mandatory));
+    }
+
+    public void ShowDialogGeneralRewardsAcquired(List<RewardData> rewards, Action<bool> callback)
+    {
+        openedDialogs.Add(new ShellDialog(GeneralRewardsAcquiredDialog, rewards, callback));
+    }
+
+    public void ShowErrorMessageDialog(string message, Action onClose)
+    {
+        openedDialogs.Add(new ShellDialog(ErrorMessageDialog, message, ShellDialog.OnConfirm(onClose)));
+    }
+
+    public void ShowMoneyTreeEndorsementAcquiredDialog(MoneyTreeEndorsement endorsement)
+    {
+        openedDialogs.Add(new ShellDialog(MoneyTreeEndorsementAcquiredDialog, endorsement, null));
+    }
+
+    /// <summary>
+    /// fromReward: the stadium came as a reward rather than a purchase (the dialog's Option).
+    /// </summary>
+    public void ShowMoneyTreeStadiumAcquiredDialog(MoneyTreeStadium stadium, bool fromReward)
+    {
+        openedDialogs.Add(new ShellDialog(MoneyTreeStadiumAcquiredDialog, stadium, null, fromReward));
+    }
+
+    public void ShowMysteryBoxInfo(MysteryBox mysteryBox, Action onClose)
+    {
+        openedDialogs.Add(new ShellDialog(MysteryBoxInfoDialog, mysteryBox, ShellDialog.OnConfirm(onClose)));
+    }
+
+    /// <summary>
+    /// Closes the newest dialog, or all of them; their callbacks hear false.
+    /// </summary>
+    public void CloseOpenedDialog(bool all)
+    {
+        ShellDialog.Close(openedDialogs, all, false);
+    }
+
+    /// <summary>
+    /// The button of the newest dialog: closes it, and its callback hears true.
+    /// </summary>
+    public void OpenedDialogButtonPressed()
+    {
+        ShellDialog.Close(openedDialogs, false, true);
+    }
+
+    /// <summary>
+    /// Shows the named menu and the section's ShellHeader (when showSecondaryMenu), hides the
+    /// other named menus, and enters the ones that come on screen.
+    /// </summary>
+    private void Open(string section, string menuName, bool showSecondaryMenu)
+    {
+        SectionName = Strings.GetString(section);
+        ActiveMenu = menuName;
+        SecondaryMenuOn = showSecondaryMenu;
+
+        foreach (ShellMenu menu in Menus)
+        {
+            if (menu == null || string.IsNullOrEmpty(menu.MenuName))
+            {
+                continue;
+            }
+
+            bool show = menu is ShellHeader ? menu.MenuName == section && showSecondaryMenu : menu.MenuName == menuName;
+            if (show && !menu.IsEntered)
+            {
+                menu.gameObject.SetActive(true);
+                menu.OnEnter();
+            }
+            else if (!show)
+            {
+                if (menu.IsEntered)
+                {
+                    menu.OnExit();
+                }
+                menu.gameObject.SetActive(false);
+            }
+        }
+    }
+
+    private void RefreshMenu(string menuName)
+    {
+        foreach (ShellMenu menu in Menus)
+        {
+            if (menu != null && menu.MenuName == menuName)
+            {
+                menu.Refresh();
+            }
+        }
+    }
+}

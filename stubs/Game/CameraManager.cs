@@ -1,0 +1,56 @@
+// Stand-in for the gameplay camera rig: keeps which shot it is in and what it follows.
+using UnityEngine;
+
+public class CameraManager : MonoBehaviour
+{
+    public enum State
+    {
+        Batting,
+        CloseupOfPlayer,
+        FollowBall,
+        FollowBallRotating,
+        Freeze
+    }
+
+    public State state = State.Batting;
+
+    public Pitcher playerInCloseup;
+    public Ball ballFollowed;
+    public Vector3 wallPosAndHeight;
+    public float fCameraRelativeHitAngle;
+    public bool bPullBackFartherThanNormal;
+
+    public void SwitchToBattingMode()
+    {
+        state = State.Batting;
+        playerInCloseup = null;
+        ballFollowed = null;
+    }
+
+    public void SwitchToFreezeMode()
+    {
+        state = State.Freeze;
+    }
+
+    public void SwitchToCloseupOfPlayer(Pitcher player, bool bCutImmediately, bool bHoldOnPlayer)
+    {
+        state = State.CloseupOfPlayer;
+        playerInCloseup = player;
+    }
+
+    public void FollowBall(Ball ball, Vector3 wallPosAndHeightAlongHit)
+    {
+        state = State.FollowBall;
+        ballFollowed = ball;
+        wallPosAndHeight = wallPosAndHeightAlongHit;
+    }
+
+    public void FollowBallWithCameraRotating(Ball ball, Vector3 wallPosAndHeightAlongHit, float fRelativeHitAngle, bool bAllowPullBackFartherThanNormal)
+    {
+        state = State.FollowBallRotating;
+        ballFollowed = ball;
+        wallPosAndHeight = wallPosAndHeightAlongHit;
+        fCameraRelativeHitAngle = fRelativeHitAngle;
+        bPullBackFartherThanNormal = bAllowPullBackFartherThanNormal;
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the SDK namespaces that AppManager and TeamData import but take no type from (Frankenstein events, Slot, Facebook access, AForge UI manager, AUi).
+namespace Frankenstein.Core
+{
+}
+
+namespace Frankenstein.Event
+{
+}
+
+namespace Frankenstein.Event.Arguments
+{
+}
+
+namespace Slot
+{
+}
+
+namespace FacebookAccess
+{
+}
+
+namespace Zenmetor.Plugins.AForge.AUIManager
+{
+}
+
+namespace Zenmetor.Plugins.AUi
+{
+}
