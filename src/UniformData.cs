@@ -31,10 +31,10 @@ public class UniformData : Serializable<UniformData>
     public string Name { get; set; }
 
     [XmlElement("HomeUniform")]
-    public UniformColors HomeUniform { get; set; }
+    public UniformColors HomeUniform { get; set; } = new UniformColors();
 
     [XmlElement("AwayUniform")]
-    public UniformColors AwayUniform { get; set; }
+    public UniformColors AwayUniform { get; set; } = new UniformColors();
 
     [XmlIgnore]
     public Color32 PrimaryLightColor32

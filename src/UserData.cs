@@ -57,7 +57,7 @@ public class UserData : Serializable<UserData>, IUserData
     [XmlAttribute("ActiveUniformID")]
     public string ActiveUniformID { get; set; }
 
-    private UniformData _ActiveUniform;
+    private UniformData _ActiveUniform = new UniformData();
     /// <summary>
     /// The uniform of ActiveUniformID: the one set, else one seen on another user.
     /// </summary>

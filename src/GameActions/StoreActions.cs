@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using GameServer;
 
 namespace GameActions
 {
@@ -8,12 +9,14 @@ namespace GameActions
     /// </summary>
     public class StoreActions
     {
+        static public int RETRY_COUNT = 3;
+
         /// <summary>
         /// Writes the named UserData sections; the callback (may be null) runs once saved.
         /// </summary>
         public static void SaveAttributes(List<string> attributeNames, Action callback)
         {
-            throw new NotImplementedException();
+            SaveWithRetry(done => Persistence.User.SetAttributes(AppManager.Instance.UserData, attributeNames, done), callback);
         }
 
         /// <summary>
@@ -21,7 +24,50 @@ namespace GameActions
         /// </summary>
         public static void SaveCurrenciesAndAttributes(Dictionary<ECurrencyType, long> currencies, List<string> attributeNames, Action callback)
         {
-            throw new NotImplementedException();
+            // Worked out once, so that a retry sends the same credits.
+            List<GameServer.Currency> credits = Persistence.Currency.ToCredits(currencies);
+            SaveWithRetry(done => Persistence.Currency.CreditCurrencies(AppManager.Instance.UserData, credits, attributeNames, done), callback);
+        }
+
+        /// <summary>
+        /// Sends with the network progress shown; a failure offers a retry, RETRY_COUNT times, then a
+        /// restart. The callback (may be null) runs once saved.
+        /// </summary>
+        static void SaveWithRetry(Action<Action<ResponseStatus>> send, Action callback)
+        {
+            NetworkPopupsManager.ShowNetworkProgress();
+
+            int retryCount = 0;
+            Action doSave = null;
+            doSave = () =>
+            {
+                send((status) =>
+                {
+                    if (status == ResponseStatus.NO_ERROR)
+                    {
+                        NetworkPopupsManager.HideNetworkProgress();
+
+                        if (callback != null)
+                        {
+                            callback();
+                        }
+                    }
+                    else
+                    {
+                        retryCount++;
+                        if (retryCount <= RETRY_COUNT)
+                        {
+                            NetworkPopupsManager.ShowNetworkRetry(doSave);
+                        }
+                        else
+                        {
+                            NetworkPopupsManager.ShowNetworkRestart();
+                        }
+                    }
+                });
+            };
+
+            doSave();
         }
     }
 }

@@ -1,4 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
 
 namespace GameServer
 {
@@ -61,7 +66,76 @@ namespace GameServer
         /// </summary>
         public void GetUserCurrencies(string sessionId, Action<CurrencyResponse> callback)
         {
-            throw new NotImplementedException();
+            CurrencyGetRequest request = new CurrencyGetRequest();
+            request.SessionId = sessionId;
+            SendRequest("CurrencyGet", request, callback);
+        }
+
+        /// <summary>
+        /// Posts the request to the service and calls back (if not null) with the answer: a new
+        /// response with NETWORK_ERROR when nothing came back, SERVER_EXCEPTION when it does not parse.
+        /// </summary>
+        public void SendRequest<TRequest, TResponse>(string service, SerializableRequest<TRequest> request, Action<TResponse> callback)
+            where TRequest : SerializableRequest<TRequest>
+            where TResponse : SerializableResponse<TResponse>, new()
+        {
+            ActiveRequests++;
+            AppManager.Instance.StartCoroutine(CoSendRequest(endpointUrl + "/" + service, request.ToXml(), callback));
+        }
+
+        IEnumerator CoSendRequest<TResponse>(string url, string body, Action<TResponse> callback)
+            where TResponse : SerializableResponse<TResponse>, new()
+        {
+            Dictionary<string, string> headers = new Dictionary<string, string>();
+            headers["Content-Type"] = "text/xml; charset=utf-8";
+            if (Checksum != null)
+            {
+                headers["Checksum"] = Checksum;
+            }
+            WWW www = new WWW(url, Encoding.UTF8.GetBytes(body), headers);
+            yield return www;
+
+            TResponse response = null;
+            if (www.error != null)
+            {
+                response = new TResponse();
+                response.ResponseStatus = ResponseStatus.NETWORK_ERROR;
+            }
+            else
+            {
+                LearnServerTime(www.responseHeaders);
+                try
+                {
+                    response = SerializableResponse<TResponse>.FromXml(www.text);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                if (response == null)
+                {
+                    response = new TResponse();
+                    response.ResponseStatus = ResponseStatus.SERVER_EXCEPTION;
+                }
+            }
+            ActiveRequests--;
+            if (callback != null)
+            {
+                callback(response);
+            }
+        }
+
+        /// <summary>
+        /// Takes the offset of server time from the answer's HTTP Date header, when it has one.
+        /// </summary>
+        void LearnServerTime(Dictionary<string, string> responseHeaders)
+        {
+            string date;
+            DateTime serverTime;
+            if (responseHeaders.TryGetValue("Date", out date) &&
+                DateTime.TryParseExact(date, "r", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out serverTime))
+            {
+                serverTimeOffset = serverTime - DateTime.UtcNow;
+            }
         }
     }
 }

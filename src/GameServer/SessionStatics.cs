@@ -1,3 +1,5 @@
+using System;
+
 namespace GameServer
 {
     /// <summary>
@@ -24,6 +26,29 @@ namespace GameServer
         public static GameServer.SessionType GetSessionType()
         {
             return (Current != null) ? Current.SessionType : GameServer.SessionType.DEVICE;
+        }
+
+        /// <summary>
+        /// Logs in with the device's user (created with the nickname when the device has none); on
+        /// success the new session becomes the current one and the callback gets its user.
+        /// </summary>
+        public static void CreateDeviceSession(string deviceId, string nickname, Action<ResponseStatus, User> callback)
+        {
+            CreateSessionRequest request = new CreateSessionRequest();
+            request.DeviceId = deviceId;
+            request.SessionType = GameServer.SessionType.DEVICE;
+            request.Nickname = nickname;
+            GameServerManager.Instance.SendRequest("CreateSession", request, delegate(SessionResponse response)
+            {
+                if (response.ResponseStatus == ResponseStatus.NO_ERROR)
+                {
+                    Current = response.Session;
+                }
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus, response.User);
+                }
+            });
         }
     }
 }

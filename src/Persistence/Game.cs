@@ -31,6 +31,41 @@ namespace Persistence
         }
 
         /// <summary>
+        /// Adds the session user's games updated since the list's last refresh to the list, each with
+        /// its unread message count; on success the list's last refresh becomes the server's time.
+        /// </summary>
+        public static void GetUserGames(IGameList gameList, Action<ResponseStatus> callback)
+        {
+            GetUserGamesRequest request = new GetUserGamesRequest();
+            request.SessionId = Session.GetSessionId();
+            request.UpdatedSince = (gameList.lastRefreshDateTime == DateTime.MinValue) ? 0 : Utils.DateUtils.ToUnixTimestamp(gameList.lastRefreshDateTime);
+            GameServerManager.Instance.SendRequest("GetUserGames", request, delegate(GamesResponse response)
+            {
+                if (response.ResponseStatus == ResponseStatus.NO_ERROR)
+                {
+                    if (response.Games != null)
+                    {
+                        foreach (GameServer.Game game in response.Games)
+                        {
+                            long messageCount = 0;
+                            if (response.UnreadMessageCounts != null)
+                            {
+                                UnreadMessageCount unread = response.UnreadMessageCounts.Find(count => count.Id == game.GameId);
+                                messageCount = (unread != null) ? unread.Value : 0;
+                            }
+                            gameList.AddToGameList(game.MetaData, game.GameId, game.LastNudgeTime, game.CreatedAt, game.UpdatedAt, messageCount);
+                        }
+                    }
+                    gameList.lastRefreshDateTime = GameServerManager.Instance.getServerTime();
+                }
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus);
+                }
+            });
+        }
+
+        /// <summary>
         /// Sends the message to the player whose turn it is.
         /// </summary>
         public static void Nudge(string gameId, string message, Action<ResponseStatus> callback)

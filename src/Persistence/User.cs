@@ -15,7 +15,18 @@ namespace Persistence
         /// </summary>
         public static void FindByNickname(IUserData user, string nickname, List<string> attributeNames, Action<bool> callback)
         {
-            throw new NotImplementedException();
+            FindUserByNicknameRequest request = new FindUserByNicknameRequest();
+            request.SessionId = Session.GetSessionId();
+            request.Nickname = nickname;
+            request.AttributeNames = attributeNames;
+            GameServerManager.Instance.SendRequest("FindUserByNickname", request, delegate(UserAndAttributesResponse response)
+            {
+                ResponseStatus status = FillUser(user, response);
+                if (callback != null)
+                {
+                    callback(status == ResponseStatus.NO_ERROR);
+                }
+            });
         }
 
         /// <summary>
@@ -23,7 +34,18 @@ namespace Persistence
         /// </summary>
         public static void FindByEmail(IUserData user, string email, List<string> attributeNames, Action<bool> callback)
         {
-            throw new NotImplementedException();
+            FindUserByEmailRequest request = new FindUserByEmailRequest();
+            request.SessionId = Session.GetSessionId();
+            request.Email = email;
+            request.AttributeNames = attributeNames;
+            GameServerManager.Instance.SendRequest("FindUserByEmail", request, delegate(UserAndAttributesResponse response)
+            {
+                ResponseStatus status = FillUser(user, response);
+                if (callback != null)
+                {
+                    callback(status == ResponseStatus.NO_ERROR);
+                }
+            });
         }
 
         /// <summary>
@@ -31,7 +53,18 @@ namespace Persistence
         /// </summary>
         public static void GetAttributes(IUserData user, List<string> attributeNames, Action<ResponseStatus> callback)
         {
-            throw new NotImplementedException();
+            GetUserAttributesRequest request = new GetUserAttributesRequest();
+            request.SessionId = Session.GetSessionId();
+            request.UserId = user.ToServer().UserId;
+            request.AttributeNames = attributeNames;
+            GameServerManager.Instance.SendRequest("GetUserAttributes", request, delegate(UserAndAttributesResponse response)
+            {
+                ResponseStatus status = FillUser(user, response);
+                if (callback != null)
+                {
+                    callback(status);
+                }
+            });
         }
 
         /// <summary>
@@ -39,12 +72,118 @@ namespace Persistence
         /// </summary>
         public static void SetAttributes(IUserData user, List<string> attributeNames, Action<ResponseStatus> callback)
         {
-            throw new NotImplementedException();
+            SetUserAttributesRequest request = new SetUserAttributesRequest();
+            request.SessionId = Session.GetSessionId();
+            request.UserAttributes = ToServerAttributes(user, attributeNames);
+            GameServerManager.Instance.SendRequest("SetUserAttributes", request, delegate(SetUserAttributesResponse response)
+            {
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus);
+                }
+            });
         }
 
+        /// <summary>
+        /// Flags the session's user as a cheater; on success user is flagged too.
+        /// </summary>
         public static void MarkAsCheater(IUserData user, string reason, Action<ResponseStatus> callback)
         {
-            throw new NotImplementedException();
+            MarkAsCheaterRequest request = new MarkAsCheaterRequest();
+            request.SessionId = Session.GetSessionId();
+            request.Reason = reason;
+            GameServerManager.Instance.SendRequest("MarkAsCheater", request, delegate(MarkAsCheaterResponse response)
+            {
+                if (response.ResponseStatus == ResponseStatus.NO_ERROR)
+                {
+                    GameServer.User flagged = user.ToServer();
+                    flagged.FlaggedAsCheater = true;
+                    user.FromServer(flagged);
+                }
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Reads the session's user: fills user with the named attributes (all of them when the list
+        /// is empty) and its currencies. INVALID_DATA when an attribute does not parse.
+        /// </summary>
+        public static void Authenticate(IUserData user, List<string> attributeNames, Action<ResponseStatus> callback)
+        {
+            AuthenticateRequest request = new AuthenticateRequest();
+            request.SessionId = Session.GetSessionId();
+            request.AttributeNames = attributeNames;
+            GameServerManager.Instance.SendRequest("Authenticate", request, delegate(CurrencyAndAttributesResponse response)
+            {
+                ResponseStatus status = response.ResponseStatus;
+                if (status == ResponseStatus.NO_ERROR)
+                {
+                    if (!user.FromAttributes(FromServerAttributes(response.UserAttributes)))
+                    {
+                        status = ResponseStatus.INVALID_DATA;
+                    }
+                    Persistence.Currency.GetCurrencies(user, response.Currencies);
+                }
+                if (callback != null)
+                {
+                    callback(status);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The named attributes of user as the server's attributes; none for a null list.
+        /// </summary>
+        internal static List<UserAttribute> ToServerAttributes(IUserData user, List<string> attributeNames)
+        {
+            List<UserAttribute> attributes = new List<UserAttribute>();
+            if (attributeNames == null)
+            {
+                return attributes;
+            }
+            string userId = user.ToServer().UserId;
+            foreach (KeyValuePair<string, string> attribute in user.ToAttributes(attributeNames))
+            {
+                UserAttribute serverAttribute = new UserAttribute();
+                serverAttribute.UserId = userId;
+                serverAttribute.AttributeName = attribute.Key;
+                serverAttribute.AttributeValue = attribute.Value;
+                attributes.Add(serverAttribute);
+            }
+            return attributes;
+        }
+
+        static Dictionary<string, string> FromServerAttributes(List<UserAttribute> attributes)
+        {
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            if (attributes != null)
+            {
+                foreach (UserAttribute attribute in attributes)
+                {
+                    values[attribute.AttributeName] = attribute.AttributeValue;
+                }
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// Fills user from a found user's answer; the answer's status, or INVALID_DATA when an
+        /// attribute does not parse.
+        /// </summary>
+        static ResponseStatus FillUser(IUserData user, UserAndAttributesResponse response)
+        {
+            if (response.ResponseStatus != ResponseStatus.NO_ERROR)
+            {
+                return response.ResponseStatus;
+            }
+            if (response.User != null)
+            {
+                user.FromServer(response.User);
+            }
+            return user.FromAttributes(FromServerAttributes(response.UserAttributes)) ? ResponseStatus.NO_ERROR : ResponseStatus.INVALID_DATA;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application, Time, Debug, Random, Input, PlayerPrefs and Resources.
+// Stand-in for the Unity engine's Application, Time, Debug, Random, SystemInfo, Input, PlayerPrefs and Resources.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -210,6 +210,25 @@ namespace UnityEngine
         public static float value
         {
             get { return (float)generator.NextDouble(); }
+        }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>
+        /// This machine's id: made once and kept in the user's data folder.
+        /// </summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                string path = Path.Combine(Application.persistentDataPath, "DeviceId.txt");
+                if (!File.Exists(path))
+                {
+                    File.WriteAllText(path, Guid.NewGuid().ToString("N"));
+                }
+                return File.ReadAllText(path).Trim();
+            }
         }
     }
 

@@ -1,5 +1,7 @@
 // Stand-in for the NGUI widget kit: labels, sprites, textures, fonts and buttons, keeping what they show.
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -41,6 +43,19 @@ public class EventDelegate
     public EventDelegate(Callback call)
     {
         callback = call;
+    }
+
+    /// <summary>
+    /// Calls the target's method of that name, public or not, as the engine's messages do.
+    /// </summary>
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        MethodInfo method = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        if (method == null)
+        {
+            throw new MissingMethodException(target.GetType().Name, methodName);
+        }
+        callback = () => method.Invoke(target, null);
     }
 
     public void Execute()

@@ -32,6 +32,7 @@ namespace UnityEngine
         /// </summary>
         public static void Frame()
         {
+            WWW.WaitForRequests(100);
             Application.LoadPendingLevels();
             Time.Advance();
             foreach (MonoBehaviour behaviour in LiveBehaviours())

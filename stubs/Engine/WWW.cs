@@ -10,8 +10,11 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        static readonly object gate = new object();
+        static int inFlight;
         readonly Task<byte[]> request;
         string failure;
+        Dictionary<string, string> headersReceived;
 
         public WWW(string url) : this(url, null, null)
         {
@@ -24,7 +27,34 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
+            lock (gate)
+            {
+                inFlight++;
+            }
             request = Send(url, postData, headers);
+            request.ContinueWith(done =>
+            {
+                lock (gate)
+                {
+                    inFlight--;
+                    System.Threading.Monitor.PulseAll(gate);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Waits up to the given time for the requests in flight to end, so that a run takes the
+        /// same frames however fast the network answers.
+        /// </summary>
+        internal static void WaitForRequests(int milliseconds)
+        {
+            lock (gate)
+            {
+                if (inFlight > 0)
+                {
+                    System.Threading.Monitor.Wait(gate, milliseconds);
+                }
+            }
         }
 
         public string url { get; private set; }
@@ -52,6 +82,14 @@ namespace UnityEngine
             get { return Encoding.UTF8.GetString(bytes); }
         }
 
+        /// <summary>
+        /// The answer's headers and content headers by name (any case); empty until an answer came.
+        /// </summary>
+        public Dictionary<string, string> responseHeaders
+        {
+            get { return isDone && headersReceived != null ? headersReceived : new Dictionary<string, string>(); }
+        }
+
         async Task<byte[]> Send(string address, byte[] postData, Dictionary<string, string> headers)
         {
             try
@@ -75,6 +113,16 @@ namespace UnityEngine
                 using (HttpResponseMessage response = await client.SendAsync(message).ConfigureAwait(false))
                 {
                     byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    Dictionary<string, string> received = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    foreach (KeyValuePair<string, IEnumerable<string>> header in response.Headers)
+                    {
+                        received[header.Key] = string.Join(", ", header.Value);
+                    }
+                    foreach (KeyValuePair<string, IEnumerable<string>> header in response.Content.Headers)
+                    {
+                        received[header.Key] = string.Join(", ", header.Value);
+                    }
+                    headersReceived = received;
                     if (!response.IsSuccessStatusCode)
                     {
                         failure = (int)response.StatusCode + " " + response.ReasonPhrase;

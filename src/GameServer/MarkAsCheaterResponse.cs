@@ -1,0 +1,17 @@
+using System;
+using System.Xml.Serialization;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Service MarkAsCheater
+    /// </summary>
+    [Serializable]
+    [XmlType("MarkAsCheaterResponse")]
+    public partial class MarkAsCheaterResponse : SerializableResponse<MarkAsCheaterResponse>
+    {
+        public MarkAsCheaterResponse()
+        {
+        }
+    }
+}

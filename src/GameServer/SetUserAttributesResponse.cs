@@ -1,0 +1,17 @@
+using System;
+using System.Xml.Serialization;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Service SetUserAttributes
+    /// </summary>
+    [Serializable]
+    [XmlType("SetUserAttributesResponse")]
+    public partial class SetUserAttributesResponse : SerializableResponse<SetUserAttributesResponse>
+    {
+        public SetUserAttributesResponse()
+        {
+        }
+    }
+}
