@@ -1,13 +1,9 @@
 using System;
 
 /// <summary>
-/// A batting boost offered before a game: its ID, which is stored in TeamData.BattingBoostID, and
-/// its price.
+/// A batting boost offered before a game.
 /// </summary>
 [Serializable]
 public class BattingBoost
 {
-    public string ID;
-    public int Cost;
-    public ECurrencyType CurrencyType;
 }

@@ -34,22 +34,6 @@ public class BracketTournamentData
     [XmlElement("Round")]
     public List<BracketTournamentRoundData> Rounds { get; set; } = new List<BracketTournamentRoundData>();
 
-    public BracketTournamentData()
-    {
-    }
-
-    /// <summary>
-    /// A new tournament at its first round, one round per opponent in order.
-    /// </summary>
-    public BracketTournamentData(string bracketTournamentID, List<UserDataForTournament> opponents)
-    {
-        BracketTournamentId = bracketTournamentID;
-        foreach (UserDataForTournament opponent in opponents)
-        {
-            Rounds.Add(new BracketTournamentRoundData(opponent));
-        }
-    }
-
     /// <summary>
     /// Null for an index with no round.
     /// </summary>
@@ -135,20 +119,26 @@ public class BracketTournamentRoundData
     [XmlElement("OpponentUserProgressionData")]
     public UserProgressionData OpponentUserProgressionData { get; set; }
 
-    public BracketTournamentRoundData()
+    /// <summary>
+    /// One round per opponent, in order, none of them played yet.
+    /// </summary>
+    public static List<BracketTournamentRoundData> ForOpponents(List<UserDataForTournament> opponents)
     {
-    }
-
-    public BracketTournamentRoundData(UserDataForTournament opponent)
-    {
-        OpponentId = opponent.ID;
-        OpponentName = opponent.Name;
-        OpponentClubName = opponent.LastKnownClubName;
-        RosterData = opponent.RosterData;
-        OpponentUpgradesOwned = opponent.UpgradesOwned;
-        OpponentGameplan = opponent.Gameplan;
-        OpponentUniform = UserData.FindKnownUniform(opponent.ActiveUniformID);
-        OpponentUserProgressionData = opponent.UserProgressionData;
+        List<BracketTournamentRoundData> rounds = new List<BracketTournamentRoundData>();
+        foreach (UserDataForTournament opponent in opponents)
+        {
+            BracketTournamentRoundData round = new BracketTournamentRoundData();
+            round.OpponentId = opponent.ID;
+            round.OpponentName = opponent.Name;
+            round.OpponentClubName = opponent.LastKnownClubName;
+            round.RosterData = opponent.RosterData;
+            round.OpponentUpgradesOwned = opponent.UpgradesOwned;
+            round.OpponentGameplan = opponent.Gameplan;
+            round.OpponentUniform = UserData.FindKnownUniform(opponent.ActiveUniformID);
+            round.OpponentUserProgressionData = opponent.UserProgressionData;
+            rounds.Add(round);
+        }
+        return rounds;
     }
 }
 

@@ -24,16 +24,10 @@ public class Consumables
 [XmlType("Consumable")]
 public class Consumable
 {
-    [XmlAttribute("ID")]
-    public string ID { get; set; }
-
     /// <summary>
     /// What the item is ("Energy Drink", "Ice Wrap", "Club Ice Wrap" ...): the key that rewards
     /// and owned items use.
     /// </summary>
     [XmlAttribute("Category")]
     public string Category { get; set; }
-
-    [XmlAttribute("Name")]
-    public string Name { get; set; }
 }

@@ -29,7 +29,4 @@ public class DraftPick
     /// </summary>
     [XmlAttribute("ID")]
     public string ID { get; set; }
-
-    [XmlAttribute("Name")]
-    public string Name { get; set; }
 }

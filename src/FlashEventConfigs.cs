@@ -34,9 +34,6 @@ public class FlashEventConfigs
 [XmlType("FlashEvent")]
 public class FlashEvent
 {
-    [XmlAttribute("ID")]
-    public string ID { get; set; }
-
     [XmlAttribute("StartTime")]
     public DateTime StartTime { get; set; }
 
@@ -61,7 +58,4 @@ public class FlashEventBenefit
 {
     [XmlAttribute("Type")]
     public FlashType Type { get; set; }
-
-    [XmlAttribute("Amount")]
-    public int Amount { get; set; }
 }

@@ -9,8 +9,6 @@ using System.Xml.Serialization;
 [XmlType("InningLogEntry")]
 public class InningLogEntry : Serializable<InningLogEntry>
 {
-    private List<string> _Plays = new List<string>();
-
     [XmlAttribute("HitsCount")]
     public int HitsCount { get; set; }
 
@@ -36,9 +34,5 @@ public class InningLogEntry : Serializable<InningLogEntry>
     public int StealsCount { get; set; }
 
     [XmlElement("Play")]
-    public List<string> Plays
-    {
-        get { return _Plays; }
-        set { _Plays = value; }
-    }
+    public List<string> Plays { get; set; } = new List<string>();
 }

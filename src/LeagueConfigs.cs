@@ -31,9 +31,6 @@ public class LeagueConfig
     [XmlAttribute("ID")]
     public string ID { get; set; }
 
-    [XmlAttribute("Name")]
-    public string Name { get; set; }
-
     [XmlAttribute("TotalUsers")]
     public int TotalUsers { get; set; }
 

@@ -62,7 +62,8 @@ public class LeagueData : ILeagueData
 }
 
 /// <summary>
-/// One member of a league: who, with which team colours, when they joined and what they paid to.
+/// One member of a league: who, with which team colours, when they joined and what they paid
+/// to join.
 /// </summary>
 [Serializable]
 [XmlType("LeagueUserData")]

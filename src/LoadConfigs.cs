@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.IO;
 
@@ -12,12 +11,12 @@ using GameEvents;
 /// </summary>
 public class LoadConfigs : MonoBehaviour
 {
-    public const string ConfigurationPath = "Config/Configuration";
-    public const string PlayersPath = "Config/Players";
-    public const string DailyChallengesPath = "Config/DailyChallenges";
-    public const string BadWordsPath = "Config/BadWords";
-    public const string NicknameFirstWordsPath = "Config/NicknameFirstWords";
-    public const string NicknameSecondWordsPath = "Config/NicknameSecondWords";
+    private const string ConfigurationPath = "Config/Configuration";
+    private const string PlayersPath = "Config/Players";
+    private const string DailyChallengesPath = "Config/DailyChallenges";
+    private const string BadWordsPath = "Config/BadWords";
+    private const string NicknameFirstWordsPath = "Config/NicknameFirstWords";
+    private const string NicknameSecondWordsPath = "Config/NicknameSecondWords";
 
     /// <summary>
     /// Fills AppManager.Instance, one file a frame.

@@ -102,9 +102,6 @@ public class MoneyTreeEndorsement
     [XmlAttribute("ID")]
     public string ID { get; set; }
 
-    [XmlAttribute("Name")]
-    public string Name { get; set; }
-
     [XmlAttribute("DaysBeforeExpire")]
     public int DaysBeforeExpire { get; set; }
 

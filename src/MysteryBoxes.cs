@@ -26,7 +26,4 @@ public class MysteryBox
 {
     [XmlAttribute("ID")]
     public string ID { get; set; }
-
-    [XmlAttribute("Name")]
-    public string Name { get; set; }
 }

@@ -30,13 +30,12 @@ public enum EHandedness
 }
 
 /// <summary>
-/// One player of the players' data file. Ratings run from MIN_RATING to MAX_RATING.
+/// One player of the players' data file. Ratings run from 1 to MAX_RATING.
 /// </summary>
 [Serializable]
 [XmlType("PlayerData")]
 public class PlayerData
 {
-    public const int MIN_RATING = 1;
     public const int MAX_RATING = 10;
 
     [XmlAttribute("ID")]

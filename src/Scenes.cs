@@ -53,7 +53,7 @@ public static class Scenes
             footer.ActiveBackgrounds[i] = Child<Transform>(footer.gameObject, "ActiveBackground" + i).gameObject;
             footer.InactiveBackgrounds[i] = Child<Transform>(footer.gameObject, "InactiveBackground" + i).gameObject;
         }
-        footer.SettingsBadge = Child<BadgeItem>(footer.gameObject, "SettingsBadge");
+        footer.SettingsBadge = Badge(footer.gameObject, "SettingsBadge");
         footer.UserNameLabelProxy = Child<LocalizedLabelProxy>(footer.gameObject, "UserName");
         footer.WinsTitleLabelProxy = Child<LocalizedLabelProxy>(footer.gameObject, "WinsTitle");
         footer.WinsNumberLabelProxy = Child<LocalizedLabelProxy>(footer.gameObject, "WinsNumber");
@@ -73,7 +73,14 @@ public static class Scenes
 
         CompeteHeader compete = Child<CompeteHeader>(shellObject, "CompeteHeader");
         compete.MenuName = "Compete";
-        compete.badges = new BadgeManager[] { Child<BadgeManager>(compete.gameObject, "Badge") };
+        EventConfig.EventType[] tabs = { EventConfig.EventType.PRIME, EventConfig.EventType.LEAGUE, EventConfig.EventType.TOURNAMENT };
+        compete.badges = new BadgeManager[tabs.Length];
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            compete.badges[i] = Child<BadgeManager>(compete.gameObject, tabs[i] + "Badge");
+            compete.badges[i].EventType = tabs[i];
+            compete.badges[i].Badge = Badge(compete.badges[i].gameObject, "Badge");
+        }
         foreach (string handler in new[] { "PrimePressed", "LeaguesPressed", "TournamentsPressed", "DailyPressed", "WeeklyPressed", "AllTimePressed" })
         {
             Button(compete.gameObject, handler + "Button", compete, handler);
@@ -90,6 +97,13 @@ public static class Scenes
         GameObject child = new GameObject(name);
         child.transform.parent = parent.transform;
         return child.GetComponent<T>() ?? (T)child.AddComponent(typeof(T));
+    }
+
+    static BadgeItem Badge(GameObject parent, string name)
+    {
+        BadgeItem badge = Child<BadgeItem>(parent, name);
+        badge.CountLabelProxy = Child<LocalizedLabelProxy>(badge.gameObject, "Count");
+        return badge;
     }
 
     /// <summary>

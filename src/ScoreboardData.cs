@@ -2,14 +2,13 @@ using System;
 using System.Xml.Serialization;
 
 /// <summary>
-/// The part of an inning: Middle follows the top half and End the bottom half.
+/// The part of an inning: Middle follows the top half.
 /// </summary>
 public enum EInningHalf
 {
     Top,
     Middle,
-    Bottom,
-    End
+    Bottom
 }
 
 /// <summary>
@@ -25,17 +24,8 @@ public class ScoreboardData : Serializable<ScoreboardData>
     /// </summary>
     public const string EMPTY_BASE = "-1";
 
-    private int _Inning = 1;
-    private string _PlayerOnFirst = EMPTY_BASE;
-    private string _PlayerOnSecond = EMPTY_BASE;
-    private string _PlayerOnThird = EMPTY_BASE;
-
     [XmlAttribute("Inning")]
-    public int Inning
-    {
-        get { return _Inning; }
-        set { _Inning = value; }
-    }
+    public int Inning { get; set; } = 1;
 
     [XmlAttribute("InningHalf")]
     public EInningHalf InningHalf { get; set; }
@@ -50,25 +40,13 @@ public class ScoreboardData : Serializable<ScoreboardData>
     public int Strikes { get; set; }
 
     [XmlAttribute("PlayerOnFirst")]
-    public string PlayerOnFirst
-    {
-        get { return _PlayerOnFirst; }
-        set { _PlayerOnFirst = value; }
-    }
+    public string PlayerOnFirst { get; set; } = EMPTY_BASE;
 
     [XmlAttribute("PlayerOnSecond")]
-    public string PlayerOnSecond
-    {
-        get { return _PlayerOnSecond; }
-        set { _PlayerOnSecond = value; }
-    }
+    public string PlayerOnSecond { get; set; } = EMPTY_BASE;
 
     [XmlAttribute("PlayerOnThird")]
-    public string PlayerOnThird
-    {
-        get { return _PlayerOnThird; }
-        set { _PlayerOnThird = value; }
-    }
+    public string PlayerOnThird { get; set; } = EMPTY_BASE;
 
     [XmlAttribute("VisitingTeamScore")]
     public int VisitingTeamScore { get; set; }

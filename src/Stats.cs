@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 /// <summary>
-/// The counted statistics of a team or a player: batting, pitching, fielding and games.
+/// The counted statistics of a team or a player: games, pitchers' decisions and batting.
 /// </summary>
 public enum EStats
 {
@@ -11,22 +11,13 @@ public enum EStats
     Wins,
     Losses,
     Saves,
-    AtBats,
     Hits,
     Doubles,
     Triples,
     HomeRuns,
     Runs,
-    RunsBattedIn,
     Walks,
-    Strikeouts,
-    StolenBases,
-    InningsPitched,
-    HitsAllowed,
-    RunsAllowed,
-    WalksAllowed,
-    StrikeoutsPitched,
-    Errors
+    StolenBases
 }
 
 /// <summary>
@@ -75,21 +66,15 @@ public class Stats : Serializable<Stats>
 [XmlType("DictionaryOfStats")]
 public class DictionaryOfStats : Serializable<DictionaryOfStats>
 {
-    private List<Stats> _Items = new List<Stats>();
-
     [XmlElement("Stats")]
-    public List<Stats> Items
-    {
-        get { return _Items; }
-        set { _Items = value; }
-    }
+    public List<Stats> Items { get; set; } = new List<Stats>();
 
     /// <summary>
     /// Null when the player has no stats yet.
     /// </summary>
     public Stats Get(string playerID)
     {
-        return _Items.Find(stats => stats.ID == playerID);
+        return Items.Find(stats => stats.ID == playerID);
     }
 
     /// <summary>
@@ -102,7 +87,7 @@ public class DictionaryOfStats : Serializable<DictionaryOfStats>
         {
             stats = new Stats();
             stats.ID = playerID;
-            _Items.Add(stats);
+            Items.Add(stats);
         }
         stats.Add(stat, amount);
     }

@@ -18,7 +18,7 @@ public class UniformColors
 }
 
 /// <summary>
-/// A team's uniform set. The home uniform's colours are the team's colours (helmet, logo).
+/// A team's uniform. Its home colours are the team's colours (helmet, logo).
 /// </summary>
 [Serializable]
 [XmlType("UniformData")]
@@ -27,14 +27,8 @@ public class UniformData : Serializable<UniformData>
     [XmlAttribute("ID")]
     public string ID { get; set; }
 
-    [XmlAttribute("Name")]
-    public string Name { get; set; }
-
     [XmlElement("HomeUniform")]
     public UniformColors HomeUniform { get; set; } = new UniformColors();
-
-    [XmlElement("AwayUniform")]
-    public UniformColors AwayUniform { get; set; } = new UniformColors();
 
     [XmlIgnore]
     public Color32 PrimaryLightColor32

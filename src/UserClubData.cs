@@ -23,8 +23,6 @@ public class ClubData
 {
     public string ID;
 
-    public string Name;
-
     public Dictionary<string, int> inventory = new Dictionary<string, int>();
 
     public ClubAccolades ClubAccolades = new ClubAccolades();

@@ -234,9 +234,14 @@ public class UserData : Serializable<UserData>, IUserData
         }
     }
 
+    /// <summary>
+    /// A new tournament at its first round.
+    /// </summary>
     public void InitBracketTournamentData(string bracketTournamentID, List<UserDataForTournament> opponents)
     {
-        BracketTournamentData = new BracketTournamentData(bracketTournamentID, opponents);
+        BracketTournamentData = new BracketTournamentData();
+        BracketTournamentData.BracketTournamentId = bracketTournamentID;
+        BracketTournamentData.Rounds = BracketTournamentRoundData.ForOpponents(opponents);
     }
 
     public void InitUserPrimeEventRoundsData(List<UserDataForTournament> opponents)

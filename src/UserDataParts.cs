@@ -204,9 +204,6 @@ public class UserAchievementData
 [XmlType("Achievement")]
 public class UserAchievement
 {
-    [XmlAttribute("ID")]
-    public string ID { get; set; }
-
     [XmlAttribute("Complete")]
     public bool Complete { get; set; }
 

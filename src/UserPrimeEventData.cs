@@ -30,11 +30,7 @@ public class UserPrimeEventData
     /// </summary>
     public void InitRounds(List<UserDataForTournament> opponents)
     {
-        Rounds.Clear();
-        foreach (UserDataForTournament opponent in opponents)
-        {
-            Rounds.Add(new BracketTournamentRoundData(opponent));
-        }
+        Rounds = BracketTournamentRoundData.ForOpponents(opponents);
         RoundIndex = 0;
     }
 

@@ -9,7 +9,7 @@ namespace GameActions
     /// </summary>
     public class StoreActions
     {
-        static public int RETRY_COUNT = 3;
+        const int RETRY_COUNT = 3;
 
         /// <summary>
         /// Writes the named UserData sections; the callback (may be null) runs once saved.

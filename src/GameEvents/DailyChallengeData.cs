@@ -12,9 +12,6 @@ public class DailyChallengeData
     [XmlAttribute("ID")]
     public string ID { get; set; }
 
-    [XmlAttribute("Description")]
-    public string Description { get; set; }
-
     [XmlElement("Objective")]
     public Objective Objective { get; set; }
 

@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("AuthenticateRequest")]
     public partial class AuthenticateRequest : SerializableRequest<AuthenticateRequest>
     {
-        public AuthenticateRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

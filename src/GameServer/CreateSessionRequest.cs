@@ -10,10 +10,6 @@ namespace GameServer
     [XmlType("CreateSessionRequest")]
     public partial class CreateSessionRequest : SerializableRequest<CreateSessionRequest>
     {
-        public CreateSessionRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the device the session is created from
         /// </summary>

@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("CurrencyCreditRequest")]
     public partial class CurrencyCreditRequest : SerializableRequest<CurrencyCreditRequest>
     {
-        public CurrencyCreditRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

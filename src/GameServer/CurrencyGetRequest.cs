@@ -10,10 +10,6 @@ namespace GameServer
     [XmlType("CurrencyGetRequest")]
     public partial class CurrencyGetRequest : SerializableRequest<CurrencyGetRequest>
     {
-        public CurrencyGetRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

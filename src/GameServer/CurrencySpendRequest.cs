@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("CurrencySpendRequest")]
     public partial class CurrencySpendRequest : SerializableRequest<CurrencySpendRequest>
     {
-        public CurrencySpendRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

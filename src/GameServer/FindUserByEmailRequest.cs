@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("FindUserByEmailRequest")]
     public partial class FindUserByEmailRequest : SerializableRequest<FindUserByEmailRequest>
     {
-        public FindUserByEmailRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("FindUserByNicknameRequest")]
     public partial class FindUserByNicknameRequest : SerializableRequest<FindUserByNicknameRequest>
     {
-        public FindUserByNicknameRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

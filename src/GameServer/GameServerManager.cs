@@ -95,26 +95,21 @@ namespace GameServer
             WWW www = new WWW(url, Encoding.UTF8.GetBytes(body), headers);
             yield return www;
 
-            TResponse response = null;
+            TResponse response;
             if (www.error != null)
             {
-                response = new TResponse();
-                response.ResponseStatus = ResponseStatus.NETWORK_ERROR;
+                response = Failed<TResponse>(ResponseStatus.NETWORK_ERROR);
             }
             else
             {
                 LearnServerTime(www.responseHeaders);
                 try
                 {
-                    response = SerializableResponse<TResponse>.FromXml(www.text);
+                    response = SerializableResponse<TResponse>.FromXml(www.text) ?? Failed<TResponse>(ResponseStatus.SERVER_EXCEPTION);
                 }
                 catch (InvalidOperationException)
                 {
-                }
-                if (response == null)
-                {
-                    response = new TResponse();
-                    response.ResponseStatus = ResponseStatus.SERVER_EXCEPTION;
+                    response = Failed<TResponse>(ResponseStatus.SERVER_EXCEPTION);
                 }
             }
             ActiveRequests--;
@@ -122,6 +117,14 @@ namespace GameServer
             {
                 callback(response);
             }
+        }
+
+        static TResponse Failed<TResponse>(ResponseStatus status)
+            where TResponse : SerializableResponse<TResponse>, new()
+        {
+            TResponse response = new TResponse();
+            response.ResponseStatus = status;
+            return response;
         }
 
         /// <summary>

@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("GamesResponse")]
     public partial class GamesResponse : SerializableResponse<GamesResponse>
     {
-        public GamesResponse()
-        {
-        }
-
         /// <summary>
         /// The games the user is a member of
         /// </summary>

@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("GetUserAttributesRequest")]
     public partial class GetUserAttributesRequest : SerializableRequest<GetUserAttributesRequest>
     {
-        public GetUserAttributesRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

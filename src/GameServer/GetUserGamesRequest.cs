@@ -10,10 +10,6 @@ namespace GameServer
     [XmlType("GetUserGamesRequest")]
     public partial class GetUserGamesRequest : SerializableRequest<GetUserGamesRequest>
     {
-        public GetUserGamesRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

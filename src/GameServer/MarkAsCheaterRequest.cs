@@ -10,10 +10,6 @@ namespace GameServer
     [XmlType("MarkAsCheaterRequest")]
     public partial class MarkAsCheaterRequest : SerializableRequest<MarkAsCheaterRequest>
     {
-        public MarkAsCheaterRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

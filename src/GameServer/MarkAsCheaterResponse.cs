@@ -10,8 +10,5 @@ namespace GameServer
     [XmlType("MarkAsCheaterResponse")]
     public partial class MarkAsCheaterResponse : SerializableResponse<MarkAsCheaterResponse>
     {
-        public MarkAsCheaterResponse()
-        {
-        }
     }
 }

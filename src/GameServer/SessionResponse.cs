@@ -10,10 +10,6 @@ namespace GameServer
     [XmlType("SessionResponse")]
     public partial class SessionResponse : SerializableResponse<SessionResponse>
     {
-        public SessionResponse()
-        {
-        }
-
         /// <summary>
         /// The session that was just created
         /// </summary>

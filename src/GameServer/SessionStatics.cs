@@ -10,14 +10,14 @@ namespace GameServer
         /// <summary>
         /// Set by the login; null before it.
         /// </summary>
-        internal static Session Current { get; set; }
+        static Session current;
 
         /// <summary>
         /// The id of the current session; null before the login.
         /// </summary>
         public static string GetSessionId()
         {
-            return (Current != null) ? Current.SessionId : null;
+            return (current != null) ? current.SessionId : null;
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace GameServer
         /// </summary>
         public static GameServer.SessionType GetSessionType()
         {
-            return (Current != null) ? Current.SessionType : GameServer.SessionType.DEVICE;
+            return (current != null) ? current.SessionType : GameServer.SessionType.DEVICE;
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace GameServer
             {
                 if (response.ResponseStatus == ResponseStatus.NO_ERROR)
                 {
-                    Current = response.Session;
+                    current = response.Session;
                 }
                 if (callback != null)
                 {

@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("SetUserAttributesRequest")]
     public partial class SetUserAttributesRequest : SerializableRequest<SetUserAttributesRequest>
     {
-        public SetUserAttributesRequest()
-        {
-        }
-
         /// <summary>
         /// The id of the session the authenticated user created
         /// </summary>

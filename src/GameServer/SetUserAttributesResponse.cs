@@ -10,8 +10,5 @@ namespace GameServer
     [XmlType("SetUserAttributesResponse")]
     public partial class SetUserAttributesResponse : SerializableResponse<SetUserAttributesResponse>
     {
-        public SetUserAttributesResponse()
-        {
-        }
     }
 }

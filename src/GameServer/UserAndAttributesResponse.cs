@@ -11,10 +11,6 @@ namespace GameServer
     [XmlType("UserAndAttributesResponse")]
     public partial class UserAndAttributesResponse : SerializableResponse<UserAndAttributesResponse>
     {
-        public UserAndAttributesResponse()
-        {
-        }
-
         /// <summary>
         /// The user that was read or found
         /// </summary>

@@ -120,14 +120,9 @@ namespace Model
             return nextTurnUserID;
         }
 
-        public void SetNextTurnUserID(string userID)
-        {
-            nextTurnUserID = userID;
-        }
-
         /// <summary>
         /// A turn that names neither team's user is given to the user whose team bats next: the
-        /// visitors in the top half (and after the bottom half), the home team otherwise.
+        /// visitors in the top half, the home team otherwise.
         /// </summary>
         public string GetValidNextTurnID()
         {
@@ -158,7 +153,7 @@ namespace Model
         /// <summary>
         /// Over when a team resigned, or from the ninth inning on when the home team leads after a
         /// top half or at any time in a bottom half, or when the visitors lead after a bottom half.
-        /// A half is over at three outs, or once the scoreboard has moved on to Middle or End.
+        /// A half is over at three outs, or once the scoreboard has moved on to Middle.
         /// </summary>
         public bool IsGameNowOver()
         {
@@ -178,11 +173,9 @@ namespace Model
                     return bHalfOver && Scoreboard.HomeTeamScore > Scoreboard.VisitingTeamScore;
                 case EInningHalf.Middle:
                     return Scoreboard.HomeTeamScore > Scoreboard.VisitingTeamScore;
-                case EInningHalf.Bottom:
+                default:
                     return Scoreboard.HomeTeamScore > Scoreboard.VisitingTeamScore ||
                         (bHalfOver && Scoreboard.VisitingTeamScore > Scoreboard.HomeTeamScore);
-                default:
-                    return Scoreboard.HomeTeamScore != Scoreboard.VisitingTeamScore;
             }
         }
 

@@ -5,15 +5,11 @@ using UnityEngine;
 /// </summary>
 public class BadgeItem : MonoBehaviour
 {
-    public GameObject BadgeRoot;
     public LocalizedLabelProxy CountLabelProxy;
-
-    public int Count { get; private set; }
 
     public void Set(int count)
     {
-        Count = count;
-        ScreenUtil.SafeSetActive(BadgeRoot, count > 0);
+        gameObject.SetActive(count > 0);
         if (count > 0)
         {
             ScreenUtil.SafeSetText(CountLabelProxy, count.ToString());

@@ -3,6 +3,5 @@
 /// </summary>
 public enum EDialogPurchaseCurrencyMode
 {
-    SoftCurrencyMode,
     HardCurrencyMode
 }

@@ -12,8 +12,6 @@ public class GameSinglePlayerTournamentItem : MonoBehaviour
     public LocalizedLabelProxy ScoreLabelProxy;
     public TeamLogoItem OpponentLogo;
 
-    public BracketTournamentRoundData RoundData { get; private set; }
-
     /// <summary>
     /// A null round shows the round the user is on in the current tournament.
     /// </summary>
@@ -24,7 +22,6 @@ public class GameSinglePlayerTournamentItem : MonoBehaviour
             BracketTournamentData tournament = AppManager.Instance.UserData.BracketTournamentData;
             round = tournament == null ? null : tournament.GetRoundDataFromIndex(tournament.RoundIndex);
         }
-        RoundData = round;
         if (round == null)
         {
             return;

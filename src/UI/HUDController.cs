@@ -10,23 +10,6 @@ using UnityEngine;
 /// </summary>
 public class HUDController : MonoBehaviour
 {
-    /// <summary>
-    /// The effect that goes with the play result on screen.
-    /// </summary>
-    public enum EPlayResultEffect
-    {
-        None,
-        HomeRun,
-        RunScored,
-        Single,
-        Double,
-        Triple,
-        Error,
-        DoublePlay,
-        Strikeout,
-        Walk
-    }
-
     public static HUDController Instance;
 
     public HUDPlayerInfo playerInfo;
@@ -43,26 +26,10 @@ public class HUDController : MonoBehaviour
     /// <summary>
     /// How long a pitch text or a passing small text stays on screen.
     /// </summary>
-    public float TextSeconds = 1.5f;
+    private const float TextSeconds = 1.5f;
 
     private int textsShown;
     private int smallTextsShown;
-
-    public bool ExitButtonEnabled { get; private set; }
-    public bool ScoreboardDimmed { get; private set; }
-
-    /// <summary>
-    /// The play result on screen, null when hidden, with its effect and the player it features.
-    /// </summary>
-    public string PlayResultText { get; private set; }
-    public EPlayResultEffect PlayResultEffect { get; private set; }
-    public PlayerData PlayResultPlayer { get; private set; }
-
-    /// <summary>
-    /// The pitch text and the small text on screen, null when hidden.
-    /// </summary>
-    public string Text { get; private set; }
-    public string SmallText { get; private set; }
 
     private void Awake()
     {
@@ -78,13 +45,11 @@ public class HUDController : MonoBehaviour
 
     public void EnableOrDisableExitButton(bool enable)
     {
-        ExitButtonEnabled = enable;
         ScreenUtil.SafeSetActive(ExitButton, enable);
     }
 
     public void DimScoreboard(bool dim)
     {
-        ScoreboardDimmed = dim;
         ScreenUtil.SafeSetActive(ScoreboardDimmer, dim);
     }
 
@@ -98,54 +63,51 @@ public class HUDController : MonoBehaviour
 
     public void ShowPlayResult(string text)
     {
-        ShowPlayResult(text, EPlayResultEffect.None, null);
+        ScreenUtil.SafeSetText(PlayResultLabelProxy, text);
+        ScreenUtil.SafeSetActive(PlayResultRoot, true);
     }
 
     public void HidePlayResult()
     {
-        PlayResultText = null;
-        PlayResultEffect = EPlayResultEffect.None;
-        PlayResultPlayer = null;
         ScreenUtil.SafeSetActive(PlayResultRoot, false);
     }
 
+    /// <summary>
+    /// The effects of the play results are art, which is missing: each shows its text.
+    /// </summary>
     public void ShowPlayResultForHomeRunWithEffects(string text, PlayerData batter)
     {
-        ShowPlayResult(text, EPlayResultEffect.HomeRun, batter);
+        ShowPlayResult(text);
     }
 
-    /// <summary>
-    /// batter is null when the runs did not come from a hit.
-    /// </summary>
     public void ShowPlayResultForRunScoredPlayWithEffects(string text, PlayerData batter)
     {
-        ShowPlayResult(text, EPlayResultEffect.RunScored, batter);
+        ShowPlayResult(text);
     }
 
     public void ShowPlayResultForSingleDoubleOrTripleWithEffects(string text, bool isSingle, bool isDouble, bool isTriple, PlayerData batter)
     {
-        EPlayResultEffect effect = isSingle ? EPlayResultEffect.Single : (isDouble ? EPlayResultEffect.Double : EPlayResultEffect.Triple);
-        ShowPlayResult(text, effect, batter);
+        ShowPlayResult(text);
     }
 
     public void ShowPlayResultForErrorWithEffects(string text)
     {
-        ShowPlayResult(text, EPlayResultEffect.Error, null);
+        ShowPlayResult(text);
     }
 
     public void ShowPlayResultForDoublePlayWithEffects(string text)
     {
-        ShowPlayResult(text, EPlayResultEffect.DoublePlay, null);
+        ShowPlayResult(text);
     }
 
     public void ShowPlayResultForStrikeoutWithEffects(string text)
     {
-        ShowPlayResult(text, EPlayResultEffect.Strikeout, null);
+        ShowPlayResult(text);
     }
 
     public void ShowPlayResultForWalkWithEffects(string text)
     {
-        ShowPlayResult(text, EPlayResultEffect.Walk, null);
+        ShowPlayResult(text);
     }
 
     /// <summary>
@@ -153,7 +115,6 @@ public class HUDController : MonoBehaviour
     /// </summary>
     public void ShowText(string text, Action onDone)
     {
-        Text = text;
         ScreenUtil.SafeSetText(TextLabelProxy, text);
         ScreenUtil.SafeSetActive(TextRoot, true);
         StartCoroutine(HideTextLater(++textsShown, onDone));
@@ -164,7 +125,6 @@ public class HUDController : MonoBehaviour
     /// </summary>
     public void ShowSmallText(string text, bool stay)
     {
-        SmallText = text;
         ScreenUtil.SafeSetText(SmallTextLabelProxy, text);
         ScreenUtil.SafeSetActive(SmallTextRoot, true);
         int shown = ++smallTextsShown;
@@ -325,21 +285,11 @@ public class HUDController : MonoBehaviour
         throw new NotImplementedException();
     }
 
-    private void ShowPlayResult(string text, EPlayResultEffect effect, PlayerData player)
-    {
-        PlayResultText = text;
-        PlayResultEffect = effect;
-        PlayResultPlayer = player;
-        ScreenUtil.SafeSetText(PlayResultLabelProxy, text);
-        ScreenUtil.SafeSetActive(PlayResultRoot, true);
-    }
-
     private IEnumerator HideTextLater(int shown, Action onDone)
     {
         yield return new WaitForSeconds(TextSeconds);
         if (shown == textsShown)
         {
-            Text = null;
             ScreenUtil.SafeSetActive(TextRoot, false);
         }
         if (onDone != null)
@@ -353,7 +303,6 @@ public class HUDController : MonoBehaviour
         yield return new WaitForSeconds(TextSeconds);
         if (shown == smallTextsShown)
         {
-            SmallText = null;
             ScreenUtil.SafeSetActive(SmallTextRoot, false);
         }
     }

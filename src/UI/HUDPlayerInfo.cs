@@ -12,16 +12,11 @@ public class HUDPlayerInfo : MonoBehaviour
     public LocalizedLabelProxy BatterPositionLabelProxy;
     public LocalizedLabelProxy SpeedLabelProxy;
 
-    public PlayerData Batter { get; private set; }
-
-    public float PitchSpeed { get; private set; }
-
     /// <summary>
     /// A null batter hides the panel.
     /// </summary>
     public void ShowBatterInfo(PlayerData batter)
     {
-        Batter = batter;
         ScreenUtil.SafeSetActive(BatterInfoRoot, batter != null);
         if (batter != null)
         {
@@ -35,7 +30,6 @@ public class HUDPlayerInfo : MonoBehaviour
     /// </summary>
     public void ShowSpeedInfo(float speed)
     {
-        PitchSpeed = speed;
         ScreenUtil.SafeSetText(SpeedLabelProxy, string.Format(Strings.GetString("{0} MPH"), Mathf.RoundToInt(speed)));
     }
 }

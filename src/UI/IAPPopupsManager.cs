@@ -7,22 +7,9 @@ using UnityEngine;
 /// </summary>
 public class IAPPopupsManager : MonoBehaviour
 {
-    public const string GeneralRewardsAcquired = "GeneralRewardsAcquired";
-    public const string GetFreeStuff = "GetFreeStuff";
-    public const string NotEnoughCurrency = "NotEnoughCurrency";
-    public const string PurchaseCurrency = "PurchaseCurrency";
-
     public static IAPPopupsManager Instance;
 
     private static readonly List<ShellDialog> openDialogs = new List<ShellDialog>();
-
-    /// <summary>
-    /// The newest open dialog, or null.
-    /// </summary>
-    public static ShellDialog OpenedDialog
-    {
-        get { return ShellDialog.Top(openDialogs); }
-    }
 
     private void Awake()
     {
@@ -36,36 +23,33 @@ public class IAPPopupsManager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The subject is the list of rewards.
-    /// </summary>
     public static void ShowDialogGeneralRewardsAcquired(List<RewardData> rewards)
     {
-        openDialogs.Add(new ShellDialog(GeneralRewardsAcquired, rewards, null));
+        ShellDialog.Open(openDialogs, "GeneralRewardsAcquired", ShellDialog.RewardsText(rewards), null).AddButton("OkButton", null);
     }
 
     /// <summary>
-    /// The option is offerVideo: whether the dialog offers a video for hard currency.
+    /// Offers the offerwall, and with offerVideo a video for hard currency.
     /// </summary>
     public static void ShowDialogGetFreeStuff(bool offerVideo)
     {
-        openDialogs.Add(new ShellDialog(GetFreeStuff, null, null, offerVideo));
+        ShellDialog dialog = ShellDialog.Open(openDialogs, "GetFreeStuff", null, null);
+        dialog.AddButton("OfferwallButton", () => AppManager.Instance.OpenOfferwall());
+        if (offerVideo)
+        {
+            dialog.AddButton("VideoButton", () => AppManager.Instance.PlayVideoForGold());
+        }
+        dialog.AddButton("CloseButton", null);
     }
 
-    /// <summary>
-    /// The subject is the currency that is short.
-    /// </summary>
     public static void ShowNotEnoughCurrencyDialog(ECurrencyType currency)
     {
-        openDialogs.Add(new ShellDialog(NotEnoughCurrency, currency, null));
+        ShellDialog.Open(openDialogs, "NotEnoughCurrency", currency.ToString(), null).AddButton("OkButton", null);
     }
 
-    /// <summary>
-    /// The subject is the mode, the currency offered.
-    /// </summary>
     public static void ShowPurchaseCurrencyDialog(EDialogPurchaseCurrencyMode mode)
     {
-        openDialogs.Add(new ShellDialog(PurchaseCurrency, mode, null));
+        ShellDialog.Open(openDialogs, "PurchaseCurrency", mode.ToString(), null).AddButton("CloseButton", null);
     }
 
     /// <summary>
@@ -73,14 +57,6 @@ public class IAPPopupsManager : MonoBehaviour
     /// </summary>
     public void CloseOpenedDialog(bool all)
     {
-        ShellDialog.Close(openDialogs, all, false);
-    }
-
-    /// <summary>
-    /// The close button of the newest dialog.
-    /// </summary>
-    public static void OpenedDialogButtonPressed()
-    {
-        ShellDialog.Close(openDialogs, false, true);
+        ShellDialog.Close(openDialogs, all);
     }
 }

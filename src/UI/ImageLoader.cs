@@ -10,7 +10,7 @@ public static class ImageLoader
     /// <summary>
     /// Resources folder of the photos, each named by PlayerData.ImageName.
     /// </summary>
-    public const string PlayerPhotosPath = "PlayerPhotos/";
+    private const string PlayerPhotosPath = "PlayerPhotos/";
 
     /// <summary>
     /// Calls back with the photo and the image name it was loaded for; with no callback (a

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves between the menus and a game: keeps which scene is being loaded and where the load
-/// came from.
+/// Moves between the menus and a game: keeps which scene is being loaded.
 /// </summary>
 public static class Loading
 {
@@ -14,15 +13,12 @@ public static class Loading
     private static string sceneToLoad;
     private static int requestFrame;
 
-    public static LoadFrom From { get; private set; }
-
     /// <summary>
     /// Makes game the active game and loads the Gameplay scene, which plays it.
     /// </summary>
     public static void LoadGameplay(GameData game, LoadFrom from)
     {
         AppManager.Instance.ActiveGame = game;
-        From = from;
         sceneToLoad = "Gameplay";
         requestFrame = Time.frameCount;
         Application.LoadLevel(sceneToLoad);

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// What the menus write their text through: passes text and colour to the NGUI label it wraps,
-/// the label on its own object when none is assigned.
+/// What the menus write their text through: passes text and colour to the NGUI label on its own
+/// object, adding one when there is none.
 /// </summary>
 public class LocalizedLabelProxy : MonoBehaviour
 {
-    public UILabel label;
+    private UILabel label;
 
     public string text
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The progress indicator shown while a request is out, and the popups of failed requests: retry,
@@ -7,70 +8,52 @@ using System.Collections.Generic;
 /// </summary>
 public static class NetworkPopupsManager
 {
-    public const string NetworkRetry = "NetworkRetry";
-    public const string NetworkRestart = "NetworkRestart";
-    public const string NicknameNotFound = "NicknameNotFound";
-    public const string RandomMatchSearchFailed = "RandomMatchSearchFailed";
-    public const string RematchNotFound = "RematchNotFound";
-
     private static readonly List<ShellDialog> openPopups = new List<ShellDialog>();
 
-    public static bool IsNetworkProgressShown { get; private set; }
-
-    /// <summary>
-    /// The newest open popup, or null.
-    /// </summary>
-    public static ShellDialog OpenPopup
-    {
-        get { return ShellDialog.Top(openPopups); }
-    }
+    private static GameObject networkProgress;
 
     public static void ShowNetworkProgress()
     {
-        IsNetworkProgressShown = true;
+        if (networkProgress == null)
+        {
+            networkProgress = new GameObject("NetworkProgress");
+        }
     }
 
     public static void HideNetworkProgress()
     {
-        IsNetworkProgressShown = false;
+        if (networkProgress != null)
+        {
+            UnityEngine.Object.Destroy(networkProgress);
+            networkProgress = null;
+        }
     }
 
     /// <summary>
-    /// The popup's button runs retry again (a null retry only closes it).
+    /// The popup's button runs retry (a null retry only closes it).
     /// </summary>
     public static void ShowNetworkRetry(Action retry)
     {
-        openPopups.Add(new ShellDialog(NetworkRetry, null, ShellDialog.OnConfirm(retry)));
+        ShellDialog.Open(openPopups, "NetworkRetry", null, null).AddButton("RetryButton", retry);
     }
 
-    /// <summary>
-    /// The popup's button restarts the app.
-    /// </summary>
     public static void ShowNetworkRestart()
     {
-        openPopups.Add(new ShellDialog(NetworkRestart, null, ShellDialog.OnConfirm(() => AppManager.Instance.Reboot())));
+        ShellDialog.Open(openPopups, "NetworkRestart", null, null).AddButton("RestartButton", () => AppManager.Instance.Reboot());
     }
 
     public static void ShowNicknameNotFound(string nickname)
     {
-        openPopups.Add(new ShellDialog(NicknameNotFound, nickname, null));
+        ShellDialog.Open(openPopups, "NicknameNotFound", nickname, null).AddButton("OkButton", null);
     }
 
     public static void ShowRandomMatchSearchFailed(Action onClose)
     {
-        openPopups.Add(new ShellDialog(RandomMatchSearchFailed, null, ShellDialog.OnConfirm(onClose)));
+        ShellDialog.Open(openPopups, "RandomMatchSearchFailed", null, null).AddButton("OkButton", onClose);
     }
 
     public static void ShowRematchNotFound(string opponentName)
     {
-        openPopups.Add(new ShellDialog(RematchNotFound, opponentName, null));
-    }
-
-    /// <summary>
-    /// The button of the newest popup: closes it and does what it offers.
-    /// </summary>
-    public static void OpenPopupButtonPressed()
-    {
-        ShellDialog.Close(openPopups, false, true);
+        ShellDialog.Open(openPopups, "RematchNotFound", opponentName, null).AddButton("OkButton", null);
     }
 }

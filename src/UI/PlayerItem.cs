@@ -11,11 +11,8 @@ public class PlayerItem : MonoBehaviour
     public LocalizedLabelProxy PositionLabelProxy;
     public StarRating StarRatingItem;
 
-    public PlayerData PlayerData { get; private set; }
-
     public void Set(PlayerData playerData)
     {
-        PlayerData = playerData;
         if (playerData == null)
         {
             return;

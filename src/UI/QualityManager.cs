@@ -4,14 +4,14 @@
 /// </summary>
 public static class QualityManager
 {
-    public enum EQualityCategory
+    private enum EQualityCategory
     {
         Low = 1,
         Medium = 2,
         High = 3
     }
 
-    public static EQualityCategory QualityCategory { get; private set; }
+    private static EQualityCategory qualityCategory;
 
     public static bool UseDynamicFont { get; private set; }
 
@@ -22,24 +22,24 @@ public static class QualityManager
         int tier = AndroidQualitySettings.Quality.Tier;
         if (tier <= (int)EQualityCategory.Low)
         {
-            QualityCategory = EQualityCategory.Low;
+            qualityCategory = EQualityCategory.Low;
         }
         else if (tier == (int)EQualityCategory.Medium)
         {
-            QualityCategory = EQualityCategory.Medium;
+            qualityCategory = EQualityCategory.Medium;
         }
         else
         {
-            QualityCategory = EQualityCategory.High;
+            qualityCategory = EQualityCategory.High;
         }
 
-        UseDynamicFont = QualityCategory != EQualityCategory.Low;
-        UseHiResFont = QualityCategory == EQualityCategory.High;
+        UseDynamicFont = qualityCategory != EQualityCategory.Low;
+        UseHiResFont = qualityCategory == EQualityCategory.High;
     }
 
     public static string DebugString()
     {
         return string.Format("Quality: device tier {0} (fallback {1}), category {2}, dynamic font {3}, hi-res font {4}",
-            AndroidQualitySettings.Quality.Tier, AndroidQualitySettings.Quality.Fallback, QualityCategory, UseDynamicFont, UseHiResFont);
+            AndroidQualitySettings.Quality.Tier, AndroidQualitySettings.Quality.Fallback, qualityCategory, UseDynamicFont, UseHiResFont);
     }
 }

@@ -15,14 +15,11 @@ public class RewardItem : MonoBehaviour
     public GameObject FreeAgentRoot;
     public PlayerItem FreeAgent;
 
-    public RewardData Reward { get; private set; }
-
     /// <summary>
     /// showName also writes the reward's name; without it only the quantity shows.
     /// </summary>
     public void Set(RewardData reward, bool showName)
     {
-        Reward = reward;
         bool isPlayer = reward != null && reward.IsPlayer();
 
         ScreenUtil.SafeSetActive(FreeAgentRoot, isPlayer);

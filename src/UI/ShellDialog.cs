@@ -1,78 +1,84 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
+
+using Zenmetor.Localization;
 
 /// <summary>
-/// A dialog or popup open over the screen: which one it is, what it shows and what its button
-/// calls back. The managers keep the open ones in a list, the newest last.
+/// A dialog or popup open over the screen: an object named after it, with a label showing its
+/// text and the buttons it offers. Each button closes the dialog, then does what it offers. The
+/// managers keep the open ones in a list, the newest last.
 /// </summary>
-public class ShellDialog
+public class ShellDialog : MonoBehaviour
 {
-    public string Name { get; private set; }
+    private List<ShellDialog> dialogs;
+    private Action<bool> onClosed;
 
     /// <summary>
-    /// What the dialog is about, such as a list of rewards or a mystery box; null when nothing.
+    /// Opens the dialog and adds it to dialogs. onClosed (may be null) hears true when one of the
+    /// dialog's buttons closes it, false when it is closed from outside.
     /// </summary>
-    public object Subject { get; private set; }
-
-    /// <summary>
-    /// The dialog's yes/no setting, such as whether a nickname change may be cancelled.
-    /// </summary>
-    public bool Option { get; private set; }
-
-    /// <summary>
-    /// Called when the dialog closes: true from the dialog's own button, false when it is closed
-    /// from outside.
-    /// </summary>
-    public Action<bool> Callback { get; private set; }
-
-    public ShellDialog(string name, object subject, Action<bool> callback, bool option = false)
+    public static ShellDialog Open(List<ShellDialog> dialogs, string name, string text, Action<bool> onClosed)
     {
-        Name = name;
-        Subject = subject;
-        Callback = callback;
-        Option = option;
+        ShellDialog dialog = new GameObject(name).AddComponent<ShellDialog>();
+        dialog.dialogs = dialogs;
+        dialog.onClosed = onClosed;
+        dialog.gameObject.AddComponent<UILabel>().text = text;
+        dialogs.Add(dialog);
+        return dialog;
     }
 
     /// <summary>
-    /// A callback that runs action only when the dialog closes from its own button.
+    /// The text of a rewards dialog: the rewards' names, one a line.
     /// </summary>
-    public static Action<bool> OnConfirm(Action action)
+    public static string RewardsText(List<RewardData> rewards)
     {
-        if (action == null)
-        {
-            return null;
-        }
-        return confirmed =>
-        {
-            if (confirmed)
-            {
-                action();
-            }
-        };
+        return string.Join("\n", rewards.ConvertAll(reward => Strings.GetString(RewardsManager.GetInternalNameForRewardType(reward))));
     }
 
     /// <summary>
-    /// The newest open dialog of the list, or null.
+    /// Closes the newest dialog, or every one open when all is true, newest first; their onClosed
+    /// hear false. Dialogs gone with their scene are dropped.
     /// </summary>
-    public static ShellDialog Top(List<ShellDialog> dialogs)
+    public static void Close(List<ShellDialog> dialogs, bool all)
     {
-        return dialogs.Count > 0 ? dialogs[dialogs.Count - 1] : null;
-    }
-
-    /// <summary>
-    /// Closes the newest dialog, or every one open now when all is true, newest first.
-    /// </summary>
-    public static void Close(List<ShellDialog> dialogs, bool all, bool confirmed)
-    {
+        dialogs.RemoveAll(dialog => dialog == null);
         int count = all ? dialogs.Count : Math.Min(1, dialogs.Count);
         List<ShellDialog> closing = dialogs.GetRange(dialogs.Count - count, count);
-        dialogs.RemoveRange(dialogs.Count - count, count);
         for (int i = closing.Count - 1; i >= 0; i--)
         {
-            if (closing[i].Callback != null)
+            closing[i].Finish(false);
+        }
+    }
+
+    /// <summary>
+    /// Adds a button whose tap closes the dialog and then runs onPressed (may be null).
+    /// </summary>
+    public ShellDialog AddButton(string name, Action onPressed)
+    {
+        GameObject buttonObject = new GameObject(name);
+        buttonObject.transform.parent = transform;
+        buttonObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(() =>
+        {
+            Finish(true);
+            if (onPressed != null)
             {
-                closing[i].Callback(confirmed);
+                onPressed();
             }
+        }));
+        return this;
+    }
+
+    private void Finish(bool fromButton)
+    {
+        if (!dialogs.Remove(this))
+        {
+            return;
+        }
+        Destroy(gameObject);
+        if (onClosed != null)
+        {
+            onClosed(fromButton);
         }
     }
 }

@@ -10,13 +10,6 @@ using Zenmetor.Localization;
 /// </summary>
 public class ShellManager : MonoBehaviour
 {
-    public const string ChangeNicknameDialog = "ChangeNickname";
-    public const string GeneralRewardsAcquiredDialog = "GeneralRewardsAcquired";
-    public const string ErrorMessageDialog = "ErrorMessage";
-    public const string MoneyTreeEndorsementAcquiredDialog = "MoneyTreeEndorsementAcquired";
-    public const string MoneyTreeStadiumAcquiredDialog = "MoneyTreeStadiumAcquired";
-    public const string MysteryBoxInfoDialog = "MysteryBoxInfo";
-
     public static ShellManager Instance;
 
     /// <summary>
@@ -42,22 +35,9 @@ public class ShellManager : MonoBehaviour
     public string SectionName { get; private set; }
 
     /// <summary>
-    /// The name of the menu on screen.
-    /// </summary>
-    public string ActiveMenu { get; private set; }
-
-    /// <summary>
     /// Whether the open section shows its secondary menu (its ShellHeader).
     /// </summary>
     public bool SecondaryMenuOn { get; private set; }
-
-    /// <summary>
-    /// The newest dialog open over the menus, or null.
-    /// </summary>
-    public ShellDialog OpenedDialog
-    {
-        get { return ShellDialog.Top(openedDialogs); }
-    }
 
     private void Awake()
     {
@@ -298,55 +278,51 @@ public class ShellManager : MonoBehaviour
     }
 
     /// <summary>
-    /// mandatory: the user must pick a name and cannot cancel (the dialog's Option).
+    /// Shows the user's nickname; mandatory leaves out the button that closes it.
     /// </summary>
     public void ShowChangeNicknameDialog(bool mandatory)
     {
-        openedDialogs.Add(new ShellDialog(ChangeNicknameDialog, null, null, mandatory));
+        ShellDialog dialog = ShellDialog.Open(openedDialogs, "ChangeNickname", AppManager.Instance.UserData.Name, null);
+        if (!mandatory)
+        {
+            dialog.AddButton("CloseButton", null);
+        }
     }
 
+    /// <summary>
+    /// callback hears true from the dialog's button, false when the dialog is closed from outside.
+    /// </summary>
     public void ShowDialogGeneralRewardsAcquired(List<RewardData> rewards, Action<bool> callback)
     {
-        openedDialogs.Add(new ShellDialog(GeneralRewardsAcquiredDialog, rewards, callback));
+        ShellDialog.Open(openedDialogs, "GeneralRewardsAcquired", ShellDialog.RewardsText(rewards), callback).AddButton("OkButton", null);
     }
 
     public void ShowErrorMessageDialog(string message, Action onClose)
     {
-        openedDialogs.Add(new ShellDialog(ErrorMessageDialog, message, ShellDialog.OnConfirm(onClose)));
+        ShellDialog.Open(openedDialogs, "ErrorMessage", message, null).AddButton("OkButton", onClose);
     }
 
     public void ShowMoneyTreeEndorsementAcquiredDialog(MoneyTreeEndorsement endorsement)
     {
-        openedDialogs.Add(new ShellDialog(MoneyTreeEndorsementAcquiredDialog, endorsement, null));
+        ShellDialog.Open(openedDialogs, "MoneyTreeEndorsementAcquired", endorsement.ID, null).AddButton("OkButton", null);
     }
 
-    /// <summary>
-    /// fromReward: the stadium came as a reward rather than a purchase (the dialog's Option).
-    /// </summary>
     public void ShowMoneyTreeStadiumAcquiredDialog(MoneyTreeStadium stadium, bool fromReward)
     {
-        openedDialogs.Add(new ShellDialog(MoneyTreeStadiumAcquiredDialog, stadium, null, fromReward));
+        ShellDialog.Open(openedDialogs, "MoneyTreeStadiumAcquired", stadium.Name, null).AddButton("OkButton", null);
     }
 
     public void ShowMysteryBoxInfo(MysteryBox mysteryBox, Action onClose)
     {
-        openedDialogs.Add(new ShellDialog(MysteryBoxInfoDialog, mysteryBox, ShellDialog.OnConfirm(onClose)));
+        ShellDialog.Open(openedDialogs, "MysteryBoxInfo", mysteryBox.ID, null).AddButton("OkButton", onClose);
     }
 
     /// <summary>
-    /// Closes the newest dialog, or all of them; their callbacks hear false.
+    /// Closes the newest dialog, or all of them.
     /// </summary>
     public void CloseOpenedDialog(bool all)
     {
-        ShellDialog.Close(openedDialogs, all, false);
-    }
-
-    /// <summary>
-    /// The button of the newest dialog: closes it, and its callback hears true.
-    /// </summary>
-    public void OpenedDialogButtonPressed()
-    {
-        ShellDialog.Close(openedDialogs, false, true);
+        ShellDialog.Close(openedDialogs, all);
     }
 
     /// <summary>
@@ -356,7 +332,6 @@ public class ShellManager : MonoBehaviour
     private void Open(string section, string menuName, bool showSecondaryMenu)
     {
         SectionName = Strings.GetString(section);
-        ActiveMenu = menuName;
         SecondaryMenuOn = showSecondaryMenu;
 
         foreach (ShellMenu menu in Menus)

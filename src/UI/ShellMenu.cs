@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A menu of the main menu (shell). ShellManager initialises every menu once, and shows one
-/// named menu at a time, entering it when it comes on screen.
+/// named menu at a time, entering it when it comes on screen. Init and Refresh are for the menus
+/// to override; a plain menu has nothing to set up or redraw.
 /// </summary>
 public class ShellMenu : MonoBehaviour
 {
@@ -12,18 +13,10 @@ public class ShellMenu : MonoBehaviour
     /// </summary>
     public string MenuName;
 
-    public bool IsInitialized { get; private set; }
-
     public bool IsEntered { get; private set; }
-
-    /// <summary>
-    /// The frame of the latest Refresh of a menu that redraws on Refresh.
-    /// </summary>
-    public int LastRefreshFrame { get; private set; }
 
     public virtual void Init()
     {
-        IsInitialized = true;
     }
 
     /// <summary>
@@ -31,7 +24,6 @@ public class ShellMenu : MonoBehaviour
     /// </summary>
     public virtual void Refresh()
     {
-        LastRefreshFrame = Time.frameCount;
     }
 
     /// <summary>

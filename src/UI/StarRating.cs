@@ -9,11 +9,8 @@ public class StarRating : MonoBehaviour
     public GameObject[] Stars;
     public GameObject[] HalfStars;
 
-    public int Rating { get; private set; }
-
     public void Set(int rating)
     {
-        Rating = rating;
         int fullStars = rating / 2;
         bool halfStar = rating % 2 == 1;
 

@@ -14,36 +14,26 @@ public class TieredSpenderNotification : MonoBehaviour
     public LocalizedLabelProxy MoneyNewLabelProxy;
     public GameObject LevelRoot;
 
-    public int MoneyPrev { get; private set; }
-    public int MoneyNew { get; private set; }
-    public int Level { get; private set; }
-    public MoneyTreeStadium Stadium { get; private set; }
-
     /// <summary>
     /// showTier shows the tier reached next to the amounts.
     /// </summary>
     public void Init(int moneyPrev, int moneyNew, int tier, bool showTier)
     {
-        Stadium = null;
-        SetAmounts(moneyPrev, moneyNew, tier);
+        SetAmounts(moneyPrev, moneyNew);
         ScreenUtil.SafeSetActive(LevelRoot, showTier);
         ScreenUtil.SafeSetText(LevelLabelProxy, string.Format(Strings.GetString("Tier {0}"), tier));
     }
 
     public void StadiumInit(MoneyTreeStadium stadium, int moneyPrev, int moneyNew, int level)
     {
-        Stadium = stadium;
-        SetAmounts(moneyPrev, moneyNew, level);
+        SetAmounts(moneyPrev, moneyNew);
         ScreenUtil.SafeSetText(TitleLabelProxy, stadium != null ? stadium.Name : string.Empty);
         ScreenUtil.SafeSetActive(LevelRoot, true);
         ScreenUtil.SafeSetText(LevelLabelProxy, string.Format(Strings.GetString("Level {0}"), level));
     }
 
-    private void SetAmounts(int moneyPrev, int moneyNew, int level)
+    private void SetAmounts(int moneyPrev, int moneyNew)
     {
-        MoneyPrev = moneyPrev;
-        MoneyNew = moneyNew;
-        Level = level;
         ScreenUtil.SafeSetText(MoneyPrevLabelProxy, moneyPrev.ToString());
         ScreenUtil.SafeSetText(MoneyNewLabelProxy, moneyNew.ToString());
     }

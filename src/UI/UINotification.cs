@@ -6,14 +6,9 @@ using UnityEngine;
 /// </summary>
 public class UINotification : MonoBehaviour
 {
-    public float Duration = 3f;
+    private const float Duration = 3f;
 
     private float broughtInTime = -1f;
-
-    public bool IsBroughtIn
-    {
-        get { return broughtInTime >= 0f; }
-    }
 
     public void BringIn()
     {
@@ -23,6 +18,6 @@ public class UINotification : MonoBehaviour
 
     public bool IsFinished()
     {
-        return IsBroughtIn && Time.time - broughtInTime >= Duration;
+        return broughtInTime >= 0f && Time.time - broughtInTime >= Duration;
     }
 }

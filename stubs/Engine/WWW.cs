@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly object gate = new object();
@@ -135,10 +135,6 @@ namespace UnityEngine
                 failure = e.InnerException != null ? e.InnerException.Message : e.Message;
                 return new byte[0];
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

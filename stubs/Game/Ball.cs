@@ -11,10 +11,9 @@ public class Ball
     private List<Vector3> path;
     private float duration;
     private float time;
-
-    public Vector3 rotationAxis;
-    public float rotationSpeed;
-    public bool bTrailEnabled;
+    private Vector3 rotationAxis;
+    private float rotationSpeed;
+    private bool bTrailEnabled;
 
     public Ball()
     {

@@ -14,11 +14,11 @@ public class CameraManager : MonoBehaviour
 
     public State state = State.Batting;
 
-    public Pitcher playerInCloseup;
-    public Ball ballFollowed;
-    public Vector3 wallPosAndHeight;
-    public float fCameraRelativeHitAngle;
-    public bool bPullBackFartherThanNormal;
+    private Pitcher playerInCloseup;
+    private Ball ballFollowed;
+    private Vector3 wallPosAndHeight;
+    private float fCameraRelativeHitAngle;
+    private bool bPullBackFartherThanNormal;
 
     public void SwitchToBattingMode()
     {

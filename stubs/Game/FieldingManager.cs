@@ -29,8 +29,7 @@ public class FieldingManager : MonoBehaviour
     public enum DefenseType
     {
         Normal,
-        InfieldIn,
-        DoublePlayDepth
+        InfieldIn
     }
 
     /// <summary>
@@ -54,16 +53,15 @@ public class FieldingManager : MonoBehaviour
     /// <summary>
     /// The DefensePosition index of the fielder holding the ball, or -1 while it is loose.
     /// </summary>
-    public int iFielderWithBall = (int)DefensePosition.Pitcher;
-    public bool bFieldersMoving;
-    public bool bRunnersRunning;
-    public bool bBallLanded;
-    public bool bBallCaughtOnFly;
-    public bool bBalk;
-    public bool bPostPlay;
-    public bool bPostInning;
+    private int iFielderWithBall = (int)DefensePosition.Pitcher;
+    private bool bFieldersMoving;
+    private bool bRunnersRunning;
+    private bool bBallLanded;
+    private bool bBallCaughtOnFly;
+    private bool bBalk;
+    private bool bPostPlay;
+    private bool bPostInning;
 
-    private BaseballSim baseballSim;
     private Pitcher pitcher = new Pitcher();
     private Batter batter = new Batter();
     private Ball ball = new Ball();
@@ -91,7 +89,6 @@ public class FieldingManager : MonoBehaviour
 
     public void Init(BaseballSim sim)
     {
-        baseballSim = sim;
         SetUpPitcherAndBatter();
     }
 

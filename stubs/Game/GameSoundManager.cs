@@ -14,8 +14,8 @@ public class GameSoundManager
     /// <summary>
     /// Seconds before the "after brief delay" calls of the announcer and umpire.
     /// </summary>
-    public const float BRIEF_DELAY = 0.5f;
-    public const float CROWD_VOLUME_CHANGE_PER_SECOND = 0.5f;
+    private const float BRIEF_DELAY = 0.5f;
+    private const float CROWD_VOLUME_CHANGE_PER_SECOND = 0.5f;
 
     private class DelayedSound
     {
@@ -25,9 +25,7 @@ public class GameSoundManager
         public string effect;
     }
 
-    public bool bCrowdPlaying;
-    public string lastEffectPlayed;
-
+    private string lastEffectPlayed;
     private float crowdVolume;
     private float crowdTargetVolume;
     private List<DelayedSound> delayedSounds = new List<DelayedSound>();
@@ -63,7 +61,6 @@ public class GameSoundManager
 
     public void StartBackgroundCrowd(float volume)
     {
-        bCrowdPlaying = true;
         crowdVolume = volume;
         crowdTargetVolume = volume;
     }
@@ -162,7 +159,6 @@ public class GameSoundManager
     public void CleanUpCrowdAndDelayedSoundEffectsWhenGoingFromGameToMenus()
     {
         delayedSounds.Clear();
-        bCrowdPlaying = false;
         crowdVolume = 0f;
         crowdTargetVolume = 0f;
     }

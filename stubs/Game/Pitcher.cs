@@ -7,7 +7,7 @@ public class Pitcher
     /// <summary>
     /// Seconds from the start of the windup to the release; GameplayManager counts the same time.
     /// </summary>
-    public const float WINDUP_TIME = 0.784f;
+    private const float WINDUP_TIME = 0.784f;
 
     public enum EReaction
     {
@@ -22,9 +22,9 @@ public class Pitcher
     public EPitchType currentPitch = EPitchType.Fastball;
     public EHorizontalTarget currentHorizontalTarget = EHorizontalTarget.Center;
     public EVerticalTarget currentVerticalTarget = EVerticalTarget.Medium;
-    public bool bBallReleased;
     public EReaction reaction;
 
+    private bool bBallReleased;
     private Action releaseCallback;
     private float windupTimeLeft;
 

@@ -5,9 +5,9 @@ using System.Collections;
 [Serializable]
 public class PlayerOutfitManager
 {
-    public bool bInitialized;
-    public TeamData homeTeamDressed;
-    public TeamData visitingTeamDressed;
+    private bool bInitialized;
+    private TeamData homeTeamDressed;
+    private TeamData visitingTeamDressed;
 
     public IEnumerator Init()
     {

@@ -13,24 +13,22 @@ public static class TrajectoryManager
 
     public class PitchData
     {
-        public EPitchType pitchType;
         public PitchStyle pitchStyle;
 
-        public PitchData(EPitchType type, PitchStyle style)
+        public PitchData(PitchStyle style)
         {
-            pitchType = type;
             pitchStyle = style;
         }
     }
 
     /// <summary>
-    /// One entry per EPitchType, indexed by its value.
+    /// One entry per EPitchType, indexed by its value: fastball, curveball, slider, changeup.
     /// </summary>
     public static readonly PitchData[] pitchData = new PitchData[]
     {
-        new PitchData(EPitchType.Fastball, PitchStyle.Power),
-        new PitchData(EPitchType.Curveball, PitchStyle.Breaking),
-        new PitchData(EPitchType.Slider, PitchStyle.Breaking),
-        new PitchData(EPitchType.Changeup, PitchStyle.Offspeed)
+        new PitchData(PitchStyle.Power),
+        new PitchData(PitchStyle.Breaking),
+        new PitchData(PitchStyle.Breaking),
+        new PitchData(PitchStyle.Offspeed)
     };
 }

@@ -17,11 +17,11 @@ public class AAds_Wrapper
     /// <summary>
     /// Every placement ad shown, in order.
     /// </summary>
-    public readonly List<string> ShownPlacements = new List<string>();
+    readonly List<string> shownPlacements = new List<string>();
 
     public void ShowPlacementAd(string placement)
     {
-        ShownPlacements.Add(placement);
+        shownPlacements.Add(placement);
     }
 
     /// <summary>

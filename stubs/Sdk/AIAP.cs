@@ -6,26 +6,18 @@ using Zenmetor.IAP;
 
 /// <summary>
 /// The store. Callbacks wait in a queue while the store is not processing. A started transaction
-/// fails (unpaid); only CompleteTransaction, which no game code calls, makes a purchase succeed.
+/// fails (unpaid), so the store never holds a completed purchase.
 /// </summary>
 public class AIAP_Wrapper : IIAP
 {
     /// <summary>
     /// Google Play billing's BILLING_RESPONSE_RESULT_ERROR.
     /// </summary>
-    public const int BillingResponseError = 6;
+    const int BillingResponseError = 6;
 
     class Product : IIAPProduct
     {
         public string ProductId;
-    }
-
-    class Transaction
-    {
-        public string ProductId;
-        public int Quantity;
-        public string TransactionId;
-        public string Receipt;
     }
 
     public static AIAP_Wrapper Instance { get; private set; }
@@ -50,8 +42,6 @@ public class AIAP_Wrapper : IIAP
 
     readonly List<Action> pending = new List<Action>();
     readonly List<Product> validated = new List<Product>();
-    readonly List<Transaction> completed = new List<Transaction>();
-    readonly HashSet<string> unfinalized = new HashSet<string>();
     bool processing;
 
     /// <summary>
@@ -127,50 +117,20 @@ public class AIAP_Wrapper : IIAP
     }
 
     /// <summary>
-    /// Pays for a purchase (a test's call, never the game's): the store reports it completed.
-    /// </summary>
-    public void CompleteTransaction(string product, int quantity, string receipt)
-    {
-        Transaction transaction = new Transaction
-        {
-            ProductId = product,
-            Quantity = quantity,
-            TransactionId = Guid.NewGuid().ToString("N"),
-            Receipt = receipt
-        };
-        completed.Add(transaction);
-        unfinalized.Add(transaction.TransactionId);
-        pending.Add(() =>
-        {
-            Action<string, int, string, string> done = onTransactionCompleted;
-            if (done != null)
-            {
-                done(transaction.ProductId, transaction.Quantity, transaction.TransactionId, transaction.Receipt);
-            }
-        });
-        Deliver();
-    }
-
-    /// <summary>
-    /// Reports again every completed purchase.
+    /// No purchase was ever completed, so none is restored.
     /// </summary>
     public void RestoreCompletedTransactions()
     {
         Raise(onStartedRestoring);
-        foreach (Transaction transaction in completed)
-        {
-            Action<string, int, string, string> restored = onTransactionRestored;
-            if (restored != null)
-            {
-                restored(transaction.ProductId, transaction.Quantity, transaction.TransactionId, transaction.Receipt);
-            }
-        }
         Raise(onFinishedRestoring);
     }
 
+    /// <summary>
+    /// No purchase was ever completed, so no transaction waits to be finalized.
+    /// </summary>
     public void FinalizeTransaction(string transactionID)
     {
-        unfinalized.Remove(transactionID);
+        throw new ArgumentException("The store has no completed transaction " + transactionID, nameof(transactionID));
     }
 
     public bool IsEnabled()

@@ -9,20 +9,20 @@ public static class ANotificationManager
     /// <summary>
     /// Notifications waiting for their time.
     /// </summary>
-    public static readonly List<string> ScheduledNotifications = new List<string>();
+    static readonly List<string> scheduledNotifications = new List<string>();
 
     /// <summary>
     /// Notifications shown in the device's notification area.
     /// </summary>
-    public static readonly List<string> ActiveNotifications = new List<string>();
+    static readonly List<string> activeNotifications = new List<string>();
 
     public static void ClearScheduledNotifications()
     {
-        ScheduledNotifications.Clear();
+        scheduledNotifications.Clear();
     }
 
     public static void ClearActiveNotifications()
     {
-        ActiveNotifications.Clear();
+        activeNotifications.Clear();
     }
 }

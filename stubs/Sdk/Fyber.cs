@@ -11,23 +11,14 @@ namespace Zenmetor
     {
         public static event Action onOfferwallClosed;
 
-        public static string AppId { get; private set; }
+        static bool started;
 
-        public static string UserId { get; private set; }
-
-        public static string SecurityToken { get; private set; }
-
-        public static bool LoggingEnabled { get; private set; }
-
-        public static bool IsStarted { get; private set; }
-
+        /// <summary>
+        /// The stand-in's offerwall shows nothing, so it needs neither the keys nor the user.
+        /// </summary>
         public static void Init(string appId, string userId, string securityToken, bool enableLogging)
         {
-            AppId = appId;
-            UserId = userId;
-            SecurityToken = securityToken;
-            LoggingEnabled = enableLogging;
-            IsStarted = true;
+            started = true;
         }
 
         /// <summary>
@@ -35,7 +26,7 @@ namespace Zenmetor
         /// </summary>
         internal static void ShowOfferwall()
         {
-            if (!IsStarted)
+            if (!started)
             {
                 Debug.LogError("Fyber: the offerwall was asked for before Init");
                 return;

@@ -6,13 +6,10 @@ namespace Zenmetor
     /// </summary>
     public static class HelpShift
     {
-        public static string ApiKey { get; private set; }
-
-        public static string Domain { get; private set; }
-
-        public static string AppId { get; private set; }
-
-        public static string UserIdentifier { get; private set; }
+        static string apiKey;
+        static string domain;
+        static string appId;
+        static string userIdentifier;
 
         /// <summary>
         /// Support messages the user has not read; the stand-in's help desk sends none.
@@ -21,14 +18,14 @@ namespace Zenmetor
 
         public static void Init(string apiKey, string domain, string appId)
         {
-            ApiKey = apiKey;
-            Domain = domain;
-            AppId = appId;
+            HelpShift.apiKey = apiKey;
+            HelpShift.domain = domain;
+            HelpShift.appId = appId;
         }
 
         public static void SetUserIdentifier(string userId)
         {
-            UserIdentifier = userId;
+            userIdentifier = userId;
         }
     }
 }

@@ -22,51 +22,46 @@ namespace Zenmetor.Plugins.AStats
     /// </summary>
     public class KontagentEvent
     {
-        public int Value { get; private set; }
-
-        public int Level { get; private set; }
-
-        public string Subtype1 { get; private set; }
-
-        public string Subtype2 { get; private set; }
-
-        public string Subtype3 { get; private set; }
-
-        public Dictionary<string, object> Data { get; private set; }
+        int value;
+        int level;
+        string subtype1;
+        string subtype2;
+        string subtype3;
+        Dictionary<string, object> data;
 
         public KontagentEvent V(int value)
         {
-            Value = value;
+            this.value = value;
             return this;
         }
 
         public KontagentEvent L(int level)
         {
-            Level = level;
+            this.level = level;
             return this;
         }
 
         public KontagentEvent St1(string subtype)
         {
-            Subtype1 = subtype;
+            subtype1 = subtype;
             return this;
         }
 
         public KontagentEvent St2(string subtype)
         {
-            Subtype2 = subtype;
+            subtype2 = subtype;
             return this;
         }
 
         public KontagentEvent St3(string subtype)
         {
-            Subtype3 = subtype;
+            subtype3 = subtype;
             return this;
         }
 
         public KontagentEvent AddData(Dictionary<string, object> data)
         {
-            Data = data;
+            this.data = data;
             return this;
         }
     }
@@ -78,25 +73,23 @@ namespace Zenmetor.Plugins.AStats
     {
         const string DeviceIdKey = "kontagent_device_id";
 
-        public static readonly List<KeyValuePair<string, KontagentEvent>> SentEvents = new List<KeyValuePair<string, KontagentEvent>>();
-
-        public static KontagentProperties Properties { get; private set; }
-
-        public static decimal RevenueInUsd { get; private set; }
+        static readonly List<KeyValuePair<string, KontagentEvent>> sentEvents = new List<KeyValuePair<string, KontagentEvent>>();
+        static KontagentProperties properties;
+        static decimal revenueInUsd;
 
         public static void Init(KontagentProperties properties)
         {
-            Properties = properties;
+            Kontagent.properties = properties;
         }
 
         public static void LogEvent(string name, KontagentEvent kontagentEvent)
         {
-            SentEvents.Add(new KeyValuePair<string, KontagentEvent>(name, kontagentEvent));
+            sentEvents.Add(new KeyValuePair<string, KontagentEvent>(name, kontagentEvent));
         }
 
         public static void TrackRevenueInUsd(decimal value)
         {
-            RevenueInUsd += value;
+            revenueInUsd += value;
         }
 
         /// <summary>
@@ -129,11 +122,11 @@ namespace Zenmetor.Plugins.AStats
     /// </summary>
     public static class Adjust
     {
-        public static bool IsStarted { get; private set; }
+        static bool started;
 
         public static void Init()
         {
-            IsStarted = true;
+            started = true;
         }
     }
 }

@@ -7,18 +7,17 @@ namespace Zenmetor.Geolocation
     /// </summary>
     public class Locator
     {
-        public string ServiceUrl { get; private set; }
-
-        public bool IsRunning { get; private set; }
+        readonly string serviceUrl;
+        bool running;
 
         public Locator(string serviceUrl)
         {
-            ServiceUrl = serviceUrl;
+            this.serviceUrl = serviceUrl;
         }
 
         public void Start()
         {
-            IsRunning = true;
+            running = true;
         }
     }
 }

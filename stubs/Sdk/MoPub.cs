@@ -19,7 +19,7 @@ namespace Zenmetor.MoPub
 
         public IMoPubInterstitialPrefetch RequestInterstitialAd(string adUnitId, string keywords, Action<IMoPubInterstitialPrefetch> onFinish)
         {
-            Prefetch prefetch = new Prefetch(adUnitId, keywords, onFinish);
+            Prefetch prefetch = new Prefetch(adUnitId, onFinish);
             coroutineStarter.StartCoroutine(prefetch.GetEnumerator());
             return prefetch;
         }
@@ -27,14 +27,11 @@ namespace Zenmetor.MoPub
         class Prefetch : IMoPubInterstitialPrefetch
         {
             readonly string adUnitId;
-            readonly string keywords;
             readonly Action<IMoPubInterstitialPrefetch> onFinish;
-            bool cancelled;
 
-            public Prefetch(string adUnitId, string keywords, Action<IMoPubInterstitialPrefetch> onFinish)
+            public Prefetch(string adUnitId, Action<IMoPubInterstitialPrefetch> onFinish)
             {
                 this.adUnitId = adUnitId;
-                this.keywords = keywords;
                 this.onFinish = onFinish;
             }
 
@@ -48,7 +45,6 @@ namespace Zenmetor.MoPub
             {
                 if (!isFinished)
                 {
-                    cancelled = true;
                     isFinished = true;
                     exception = new OperationCanceledException("The interstitial request for " + adUnitId + " was cancelled");
                 }
@@ -56,16 +52,12 @@ namespace Zenmetor.MoPub
 
             public IEnumerator GetEnumerator()
             {
+                yield return null;
                 if (isFinished)
                 {
                     yield break;
                 }
-                yield return null;
-                if (cancelled)
-                {
-                    yield break;
-                }
-                result = new Interstitial(adUnitId, keywords);
+                result = new Interstitial();
                 isFinished = true;
                 if (onFinish != null)
                 {
@@ -74,20 +66,8 @@ namespace Zenmetor.MoPub
             }
         }
 
-        /// <summary>
-        /// An ad of the unit and keywords it was requested for.
-        /// </summary>
         class Interstitial : IMoPubInterstitial
         {
-            public readonly string AdUnitId;
-            public readonly string Keywords;
-
-            public Interstitial(string adUnitId, string keywords)
-            {
-                AdUnitId = adUnitId;
-                Keywords = keywords;
-            }
-
             public IMoPubInterstitialShow Show(Action<IMoPubInterstitialShow> onFinish)
             {
                 Showing showing = new Showing(onFinish);

@@ -4,7 +4,7 @@
 /// </summary>
 public static class PushNotifications
 {
-    public static bool IsRegistered { get; private set; }
+    static bool registered;
 
     /// <summary>
     /// The number on the app icon; 0 shows no badge.
@@ -13,7 +13,7 @@ public static class PushNotifications
 
     public static void Register()
     {
-        IsRegistered = true;
+        registered = true;
     }
 
     /// <summary>
