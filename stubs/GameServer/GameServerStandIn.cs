@@ -121,6 +121,7 @@ namespace ServerStandIn
             HttpListenerResponse response = context.Response;
             string service = request.Url.AbsolutePath.Trim('/');
             string text = string.Empty;
+            int status = 200;
             try
             {
                 Func<string, string> handler = services.Find(service);
@@ -142,17 +143,18 @@ namespace ServerStandIn
                 }
                 else
                 {
-                    response.StatusCode = 404;
+                    status = 404;
                 }
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine("GameServer " + service + ": " + e.Message);
-                response.StatusCode = 500;
+                status = 500;
                 text = e.Message;
             }
             try
             {
+                response.StatusCode = status;
                 byte[] bytes = Encoding.UTF8.GetBytes(text);
                 response.ContentType = "text/xml; charset=utf-8";
                 response.Headers["Date"] = DateTime.UtcNow.ToString("r");
