@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 
 namespace GameActions
 {
@@ -9,7 +9,12 @@ namespace GameActions
     {
         public static void UpdateGameWithMyFacebookName(UserData userData)
         {
-            throw new NotImplementedException();
+            string facebookName = FacebookAccess.FacebookManager.UserName;
+            if (!string.IsNullOrEmpty(facebookName) && facebookName != userData.Name)
+            {
+                userData.Name = facebookName;
+                Persistence.User.SetAttributes(userData, new List<string>() { "Name" }, null);
+            }
         }
     }
 }

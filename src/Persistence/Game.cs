@@ -14,7 +14,24 @@ namespace Persistence
         /// </summary>
         public static void Create(IGameData game, List<string> memberIds, List<string> attributeNames, Action<ResponseStatus> callback)
         {
-            throw new NotImplementedException();
+            CreateGameRequest request = new CreateGameRequest();
+            request.SessionId = Session.GetSessionId();
+            request.MemberIds = memberIds;
+            request.MetaData = game.ToMetaDataXML();
+            request.NextTurnUserId = game.GetValidNextTurnID();
+            request.GameAttributes = ToServerAttributes(game, attributeNames);
+            GameServerManager.Instance.SendRequest("CreateGame", request, delegate(GameResponse response)
+            {
+                if (response.ResponseStatus == ResponseStatus.NO_ERROR)
+                {
+                    game.ID = response.Game.GameId;
+                    SetTimes(game, response.Game);
+                }
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus);
+                }
+            });
         }
 
         /// <summary>
@@ -22,12 +39,54 @@ namespace Persistence
         /// </summary>
         public static void GetGameAndAttributes(IGameData game, List<string> attributeNames, Action<ResponseStatus> callback)
         {
-            throw new NotImplementedException();
+            GetGameAndAttributesRequest request = new GetGameAndAttributesRequest();
+            request.SessionId = Session.GetSessionId();
+            request.GameId = game.ID;
+            request.AttributeNames = attributeNames;
+            GameServerManager.Instance.SendRequest("GetGameAndAttributes", request, delegate(GameAndAttributesResponse response)
+            {
+                if (response.ResponseStatus == ResponseStatus.NO_ERROR)
+                {
+                    Dictionary<string, string> attributes = new Dictionary<string, string>();
+                    if (response.GameAttributes != null)
+                    {
+                        foreach (GameAttribute attribute in response.GameAttributes)
+                        {
+                            attributes[attribute.AttributeName] = attribute.AttributeValue;
+                        }
+                    }
+                    game.FromAttributes(attributes);
+                    SetTimes(game, response.Game);
+                }
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus);
+                }
+            });
         }
 
+        /// <summary>
+        /// Writes the named attributes, the meta data and whose turn it is.
+        /// </summary>
         public static void SaveGameAttributes(IGameData game, List<string> attributeNames, Action<ResponseStatus> callback)
         {
-            throw new NotImplementedException();
+            SaveGameAttributesRequest request = new SaveGameAttributesRequest();
+            request.SessionId = Session.GetSessionId();
+            request.GameId = game.ID;
+            request.MetaData = game.ToMetaDataXML();
+            request.NextTurnUserId = game.GetValidNextTurnID();
+            request.GameAttributes = ToServerAttributes(game, attributeNames);
+            GameServerManager.Instance.SendRequest("SaveGameAttributes", request, delegate(GameResponse response)
+            {
+                if (response.ResponseStatus == ResponseStatus.NO_ERROR)
+                {
+                    SetTimes(game, response.Game);
+                }
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus);
+                }
+            });
         }
 
         /// <summary>
@@ -70,7 +129,37 @@ namespace Persistence
         /// </summary>
         public static void Nudge(string gameId, string message, Action<ResponseStatus> callback)
         {
-            throw new NotImplementedException();
+            NudgeRequest request = new NudgeRequest();
+            request.SessionId = Session.GetSessionId();
+            request.GameId = gameId;
+            request.Message = message;
+            GameServerManager.Instance.SendRequest("Nudge", request, delegate(GameResponse response)
+            {
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus);
+                }
+            });
+        }
+
+        static List<GameAttribute> ToServerAttributes(IGameData game, List<string> attributeNames)
+        {
+            List<GameAttribute> attributes = new List<GameAttribute>();
+            foreach (KeyValuePair<string, string> attribute in game.ToAttributes(attributeNames))
+            {
+                GameAttribute serverAttribute = new GameAttribute();
+                serverAttribute.GameId = game.ID;
+                serverAttribute.AttributeName = attribute.Key;
+                serverAttribute.AttributeValue = attribute.Value;
+                attributes.Add(serverAttribute);
+            }
+            return attributes;
+        }
+
+        static void SetTimes(IGameData game, GameServer.Game serverGame)
+        {
+            game.CreatedAt = Utils.DateUtils.FromUnixTimestamp(serverGame.CreatedAt);
+            game.UpdatedAt = Utils.DateUtils.FromUnixTimestamp(serverGame.UpdatedAt);
         }
     }
 }

@@ -173,17 +173,28 @@ namespace Persistence
         /// Fills user from a found user's answer; the answer's status, or INVALID_DATA when an
         /// attribute does not parse.
         /// </summary>
-        static ResponseStatus FillUser(IUserData user, UserAndAttributesResponse response)
+        internal static ResponseStatus FillUser(IUserData user, UserAndAttributesResponse response)
         {
             if (response.ResponseStatus != ResponseStatus.NO_ERROR)
             {
                 return response.ResponseStatus;
             }
-            if (response.User != null)
+            UserAndAttributes found = new UserAndAttributes();
+            found.User = response.User;
+            found.UserAttributes = response.UserAttributes;
+            return FillUser(user, found);
+        }
+
+        /// <summary>
+        /// Fills user from a found user; INVALID_DATA when an attribute does not parse.
+        /// </summary>
+        internal static ResponseStatus FillUser(IUserData user, UserAndAttributes found)
+        {
+            if (found.User != null)
             {
-                user.FromServer(response.User);
+                user.FromServer(found.User);
             }
-            return user.FromAttributes(FromServerAttributes(response.UserAttributes)) ? ResponseStatus.NO_ERROR : ResponseStatus.INVALID_DATA;
+            return user.FromAttributes(FromServerAttributes(found.UserAttributes)) ? ResponseStatus.NO_ERROR : ResponseStatus.INVALID_DATA;
         }
     }
 }

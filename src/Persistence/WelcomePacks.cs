@@ -13,7 +13,7 @@ namespace Persistence
         /// </summary>
         public static void GetWelcomePack(string code, Action<ResponseStatus, string> callback)
         {
-            throw new NotImplementedException();
+            Send("GetWelcomePack", code, (status, pack) => callback(status, pack == null ? null : pack.Data));
         }
 
         /// <summary>
@@ -21,7 +21,21 @@ namespace Persistence
         /// </summary>
         public static void ClaimWelcomePack(string code, Action<ResponseStatus, bool, string> callback)
         {
-            throw new NotImplementedException();
+            Send("ClaimWelcomePack", code, (status, pack) => callback(status, pack != null && pack.Claimed, pack == null ? null : pack.Data));
+        }
+
+        static void Send(string service, string code, Action<ResponseStatus, WelcomePack> callback)
+        {
+            WelcomePackRequest request = new WelcomePackRequest();
+            request.SessionId = Session.GetSessionId();
+            request.Code = code;
+            GameServerManager.Instance.SendRequest(service, request, delegate(WelcomePackResponse response)
+            {
+                if (callback != null)
+                {
+                    callback(response.ResponseStatus, response.WelcomePack);
+                }
+            });
         }
     }
 }

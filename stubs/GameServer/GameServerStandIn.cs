@@ -88,6 +88,36 @@ namespace ServerStandIn
             }
         }
 
+        public ServerGame FindGame(string gameId)
+        {
+            lock (state)
+            {
+                return gameId == null ? null : state.Games.GetValueOrDefault(gameId);
+            }
+        }
+
+        public ServerLeague FindLeague(string leagueId)
+        {
+            lock (state)
+            {
+                return leagueId == null ? null : state.Leagues.GetValueOrDefault(leagueId);
+            }
+        }
+
+        /// <summary>
+        /// The codes of the welcome packs the server was seeded with.
+        /// </summary>
+        public IEnumerable<string> WelcomePackCodes
+        {
+            get
+            {
+                lock (state)
+                {
+                    return new List<string>(state.WelcomePacks.Keys);
+                }
+            }
+        }
+
         public void Dispose()
         {
             if (listener.IsListening)

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the users, sessions and games it keeps in memory.
+// Stand-in for the game's server: the users, sessions, games, leagues, scores and welcome packs it keeps in memory.
 using System;
 using System.Collections.Generic;
 using GameServer;
@@ -25,6 +25,11 @@ namespace ServerStandIn
         public bool FlaggedAsCheater { get; set; }
 
         public string CheaterReason { get; set; }
+
+        /// <summary>
+        /// When the user was made, in Unix milliseconds.
+        /// </summary>
+        public long CreatedAt { get; set; }
     }
 
     public sealed class ServerSession
@@ -53,7 +58,36 @@ namespace ServerStandIn
 
         public long LastNudgeTime { get; set; }
 
+        public string NudgeMessage { get; set; }
+
         public long CreatedAt { get; set; }
+
+        public long UpdatedAt { get; set; }
+    }
+
+    /// <summary>
+    /// A league as the server stores it. Each member's data is the attribute "LeagueUserData_" + its user id;
+    /// ExpirationDateTime is an ISO 8601 UTC string, empty until the league has started.
+    /// </summary>
+    public sealed class ServerLeague
+    {
+        public string LeagueId { get; set; }
+
+        public string LeagueTypeId { get; set; }
+
+        public string Bucket { get; set; }
+
+        public int TotalUsers { get; set; }
+
+        public int TimeLimitInHours { get; set; }
+
+        public bool Started { get; set; }
+
+        public string ExpirationDateTime { get; set; } = string.Empty;
+
+        public Dictionary<string, string> Attributes { get; } = new Dictionary<string, string>();
+
+        public List<string> MemberUserIds { get; } = new List<string>();
 
         public long UpdatedAt { get; set; }
     }
@@ -66,8 +100,36 @@ namespace ServerStandIn
         public readonly Dictionary<string, ServerUser> Users = new Dictionary<string, ServerUser>();
         public readonly Dictionary<string, ServerSession> Sessions = new Dictionary<string, ServerSession>();
         public readonly Dictionary<string, ServerGame> Games = new Dictionary<string, ServerGame>();
+        public readonly Dictionary<string, ServerLeague> Leagues = new Dictionary<string, ServerLeague>();
+
+        /// <summary>
+        /// Per user id: the division rank and time of the user's last bonus-game score.
+        /// </summary>
+        public readonly Dictionary<string, (int DivisionRank, long Time)> BonusGameScores = new Dictionary<string, (int DivisionRank, long Time)>();
+
+        /// <summary>
+        /// Every addition of points to a leaderboard, in the order they came.
+        /// </summary>
+        public readonly List<(string Tag, string UserId, long Points, long Time)> LeaderboardAdditions = new List<(string Tag, string UserId, long Points, long Time)>();
+
+        /// <summary>
+        /// Welcome packs by code.
+        /// </summary>
+        public readonly Dictionary<string, WelcomePack> WelcomePacks = new Dictionary<string, WelcomePack>();
+
+        public readonly Random Random = new Random();
+
+        static readonly string[] WelcomePackCodes = { "WELCOME", "ROOKIE", "OPENINGDAY" };
 
         int lastId;
+
+        public ServerState()
+        {
+            foreach (string code in WelcomePackCodes)
+            {
+                WelcomePacks.Add(code, new WelcomePack { Code = code, CreatedAt = Now() });
+            }
+        }
 
         public static long Now()
         {

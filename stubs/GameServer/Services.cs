@@ -9,7 +9,7 @@ namespace ServerStandIn
     /// The service table: service name → handler from request XML to response XML. The caller holds
     /// the lock on the state while a handler runs.
     /// </summary>
-    sealed class Services
+    sealed partial class Services
     {
         readonly ServerState state;
         readonly Dictionary<string, Func<string, string>> handlers = new Dictionary<string, Func<string, string>>();
@@ -32,6 +32,8 @@ namespace ServerStandIn
             AddForUser<CurrencyCreditRequest, CurrencyResponse>("CurrencyCredit", r => r.SessionId, CurrencyCredit);
             AddForUser<CurrencySpendRequest, CurrencyResponse>("CurrencySpend", r => r.SessionId, CurrencySpend);
             AddForUser<GetUserGamesRequest, GamesResponse>("GetUserGames", r => r.SessionId, GetUserGames);
+            AddGames();
+            AddCompetitions();
         }
 
         /// <summary>
@@ -82,7 +84,7 @@ namespace ServerStandIn
                     }
                     nickname += number;
                 }
-                user = new ServerUser { UserId = state.NewId(), Nickname = nickname, DeviceId = request.DeviceId };
+                user = new ServerUser { UserId = state.NewId(), Nickname = nickname, DeviceId = request.DeviceId, CreatedAt = ServerState.Now() };
                 user.Currencies["SOFT"] = 0;
                 user.Currencies["HARD"] = 0;
                 state.Users.Add(user.UserId, user);
@@ -161,7 +163,7 @@ namespace ServerStandIn
             {
                 if (game.MemberUserIds.Contains(user.UserId) && (request.UpdatedSince == 0 || game.UpdatedAt > request.UpdatedSince))
                 {
-                    response.Games.Add(new Game { GameId = game.GameId, MetaData = game.MetaData, LastNudgeTime = game.LastNudgeTime, CreatedAt = game.CreatedAt, UpdatedAt = game.UpdatedAt });
+                    response.Games.Add(ToGame(game));
                     response.UnreadMessageCounts.Add(new UnreadMessageCount { Id = game.GameId, Value = 0 });
                 }
             }

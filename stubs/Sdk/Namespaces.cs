@@ -1,4 +1,4 @@
-// Stand-in for the SDK namespaces that AppManager and TeamData import but take no type from (Frankenstein events, Slot, Facebook access, AForge UI manager, AUi).
+// Stand-in for the SDK namespaces that AppManager and TeamData import but take no type from (Frankenstein events, Slot, AForge UI manager, AUi).
 namespace Frankenstein.Core
 {
 }
@@ -12,10 +12,6 @@ namespace Frankenstein.Event.Arguments
 }
 
 namespace Slot
-{
-}
-
-namespace FacebookAccess
 {
 }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -30,11 +31,61 @@ static class GameSetup
     /// <summary>
     /// A new device: its own data folder, so its own device id and PlayerPrefs.
     /// </summary>
-    public static void NewDevice()
+    public static string NewDevice()
     {
         string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        UseDevice(folder);
+        return folder;
+    }
+
+    public static void UseDevice(string folder)
+    {
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
         PlayerPrefs.Reload();
+    }
+
+    /// <summary>
+    /// Runs frames until done holds; the test fails when it does not within ten seconds of game time.
+    /// </summary>
+    public static void Run(Func<bool> done)
+    {
+        Assert.True(PlayerLoop.RunUntil(done, 600));
+    }
+
+    /// <summary>
+    /// The name of the dialog that is open, or null.
+    /// </summary>
+    public static string OpenDialog()
+    {
+        ShellDialog dialog = UnityEngine.Object.FindObjectOfType<ShellDialog>();
+        return dialog == null ? null : dialog.name;
+    }
+
+    /// <summary>
+    /// Waits for the dialog of that name, then taps its first button.
+    /// </summary>
+    public static void Tap(string dialogName)
+    {
+        Run(() => OpenDialog() == dialogName);
+        UnityEngine.Object.FindObjectOfType<ShellDialog>().GetComponentInChildren<UIButton>().Click();
+        PlayerLoop.Frame();
+    }
+
+    /// <summary>
+    /// The booted user takes the computer team of that division rank as its own, saved on the server.
+    /// </summary>
+    public static void GiveTeam(int rank)
+    {
+        UserData user = AppManager.Instance.UserData;
+        UserData team = AppManager.Instance.Configuration.PlayoffRosters.Items[rank];
+        user.RosterData = team.RosterData;
+        user.UpgradesOwned = team.UpgradesOwned;
+        user.Gameplan = team.Gameplan;
+        user.ActiveUniform = team.ActiveUniform;
+        user.UserProgressionData.DivisionRank = rank;
+        bool saved = false;
+        GameActions.StoreActions.SaveAttributes(new List<string> { "RosterData", "UpgradesOwned", "Gameplan", "ActiveUniformID", "UserProgressionData" }, () => saved = true);
+        Run(() => saved);
     }
 
     /// <summary>

@@ -21,5 +21,13 @@ namespace Persistence.Utils
             }
             return (long)(dateTime - UnixEpoch).TotalMilliseconds;
         }
+
+        /// <summary>
+        /// The UTC time of a Unix timestamp.
+        /// </summary>
+        public static DateTime FromUnixTimestamp(long timestamp)
+        {
+            return UnixEpoch.AddMilliseconds(timestamp);
+        }
     }
 }
