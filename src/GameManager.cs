@@ -72,40 +72,243 @@ public static class GameManager
         return game.ResignedBy == AppManager.Instance.UserData.ID;
     }
 
+    /// <summary>
+    /// Adds the finished game (already counted into its teams' stats) to the local user's record:
+    /// a win or a loss, the user's team's stats, the opponent's stats against it and the user's
+    /// players' stats. The user's team is then marked as updated, so a game is counted only once.
+    /// </summary>
     public static void UpdateAllUserTeamAndPlayerStatsForLocalUser(GameData game)
     {
-        throw new NotImplementedException();
-    }
-
-    public static void UpdateProgressionInfoForLocalUser(GameData game)
-    {
-        throw new NotImplementedException();
-    }
-
-    public static void UpdateBracketTournamentInfoForLocalUser(GameData game)
-    {
-        throw new NotImplementedException();
+        UserData user = AppManager.Instance.UserData;
+        TeamData team = UserTeam(game);
+        if (team.UserID != user.ID || team.PostGameUpdate)
+        {
+            return;
+        }
+        if (game.DidCurrentUserWon())
+        {
+            user.UserStatData.OverallWins++;
+        }
+        else
+        {
+            user.UserStatData.OverallLosses++;
+        }
+        AddStats(user.ForTeamStats, team.TeamStats);
+        AddStats(user.AgainstTeamStats, OpponentTeam(game).TeamStats);
+        foreach (Stats player in team.PlayerStats.Items)
+        {
+            foreach (EStats stat in Enum.GetValues(typeof(EStats)))
+            {
+                user.PlayerStats.Add(player.ID, stat, player.Get(stat));
+            }
+        }
+        team.PostGameUpdate = true;
     }
 
     /// <summary>
-    /// Returns whether the league record needs a server write.
+    /// Counts the game in the user's division ladder; the Just... flags tell what this game
+    /// changed. Outside the playoffs, a win counts as a division win when the opponent's team is
+    /// of the user's division rank or a greater one (the comparison of the prize popup), and the
+    /// division's WinsToReachPlayoffs wins put the user in the playoffs. There, playoff games make
+    /// a best-of series: WinsToCompletePlayoffs wins promote the user one division up (rank 0, the
+    /// top, wins the championship instead), as many losses end the playoffs; either way the
+    /// division wins start again from 0. Other games do not count during the playoffs.
+    /// </summary>
+    public static void UpdateProgressionInfoForLocalUser(GameData game)
+    {
+        UserProgressionData upd = AppManager.Instance.UserData.UserProgressionData;
+        ProgressionDivisions divisions = AppManager.Instance.Configuration.ProgressionDivisions;
+        ProgressionDivision division = divisions.getByRank(upd.DivisionRank);
+        upd.JustMadePlayoffs = false;
+        upd.JustLostPlayoffs = false;
+        upd.JustWonPlayoffsAndGotPromoted = false;
+        upd.JustWonPlayoffsForHighestDivChampionship = false;
+        if (division == null || game.IsTutorial || game.Matchup == MatchType.Tutorial)
+        {
+            return;
+        }
+
+        bool bWon = game.DidCurrentUserWon();
+        if (upd.CurrentlyInPlayoffs)
+        {
+            if (game.Matchup != MatchType.PlayoffSimulation)
+            {
+                return;
+            }
+            if (bWon)
+            {
+                upd.PlayoffWins++;
+            }
+            else
+            {
+                upd.PlayoffLosses++;
+            }
+            if (upd.PlayoffWins >= division.WinsToCompletePlayoffs)
+            {
+                upd.DivisionRankForMostRecentPlayoffWin = upd.DivisionRank;
+                if (divisions.getByRank(upd.DivisionRank - 1) != null)
+                {
+                    upd.DivisionRank--;
+                    upd.JustWonPlayoffsAndGotPromoted = true;
+                }
+                else
+                {
+                    upd.JustWonPlayoffsForHighestDivChampionship = true;
+                }
+            }
+            else if (upd.PlayoffLosses >= division.WinsToCompletePlayoffs)
+            {
+                upd.JustLostPlayoffs = true;
+            }
+            else
+            {
+                return;
+            }
+            upd.CurrentlyInPlayoffs = false;
+            upd.PlayoffWins = 0;
+            upd.PlayoffLosses = 0;
+            upd.DivisionWins = 0;
+        }
+        else if (bWon && upd.DivisionRank <= OpponentTeam(game).DivisionRank)
+        {
+            upd.DivisionWins++;
+            if (upd.DivisionWins >= division.WinsToReachPlayoffs)
+            {
+                upd.CurrentlyInPlayoffs = true;
+                upd.JustMadePlayoffs = true;
+                upd.PlayoffWins = 0;
+                upd.PlayoffLosses = 0;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Records the game in the round of the bracket tournament it was played for (the current
+    /// round, by game ID): a win moves RoundIndex on to the next round, and past the finals
+    /// (RoundIndex NumberOfRounds) completes the tournament; a loss keeps RoundIndex on the lost
+    /// round and completes the tournament, until a replay takes the loss back.
+    /// </summary>
+    public static void UpdateBracketTournamentInfoForLocalUser(GameData game)
+    {
+        BracketTournamentData data = AppManager.Instance.UserData.BracketTournamentData;
+        BracketTournamentRoundData round = data == null ? null : data.GetRoundDataFromIndex(data.RoundIndex);
+        if (round == null || data.Complete || round.GameID != game.ID)
+        {
+            return;
+        }
+        bool bWon = RecordRound(round, game);
+        if (bWon)
+        {
+            data.RoundIndex++;
+        }
+        data.Complete = !bWon || data.RoundIndex >= BracketTournamentData.NumberOfRounds;
+    }
+
+    /// <summary>
+    /// Notes the game in the local user's record of the game's league. The record keeps no
+    /// results, only when it was last updated. Returns whether the league record needs a server
+    /// write: false when the user is not in the league.
     /// </summary>
     public static bool UpdateLeagueInfoAfterHomeGameCompletedByLocalUser(GameData game, bool bResigned)
     {
-        throw new NotImplementedException();
+        LeagueData league = AppManager.Instance.UserData.LeagueList.Get(game.CompetitionID);
+        LeagueUserData leagueUserData = league == null ? null : league.GetLeagueUserDataForID(null);
+        if (leagueUserData == null)
+        {
+            return false;
+        }
+        leagueUserData.LastUpdateTime = AppManager.Instance.CurrentDateTime();
+        return true;
     }
 
     /// <summary>
-    /// Returns whether the prime event data changed and needs saving.
+    /// Records the game in the prime event round it was played for (the current round, by game
+    /// ID) and moves on to the next opponent. A win lengthens the winning streak and scores the
+    /// points of the new streak length; a loss ends the streak, unless the running club event is
+    /// this prime event and the user still has a streak loss forgive (from the club's forgive
+    /// accolade): that one is used up, the streak stays and ShowLossForgiveness is set. A
+    /// resignation is a loss like any other. Returns whether the prime event data changed and
+    /// needs saving.
     /// </summary>
     public static bool UpdatePrimeEventInfoAfterGameCompleted(GameData game, bool bResigned)
     {
-        throw new NotImplementedException();
+        UserPrimeEventData data = AppManager.Instance.UserData.PrimeEventData;
+        BracketTournamentRoundData round = data == null || data.RoundIndex < 0 || data.RoundIndex >= data.Rounds.Count ? null : data.Rounds[data.RoundIndex];
+        if (round == null || round.GameID != game.ID)
+        {
+            return false;
+        }
+        data.RoundIndex++;
+        if (RecordRound(round, game))
+        {
+            data.OverallWinStreakIndex++;
+            data.Score += AppManager.Instance.Configuration.PrimeEventConfig.GetScoreForPrimeEventWinningStreakLen(data.OverallWinStreakIndex);
+            return true;
+        }
+        UserClubEventData clubEventData = AppManager.Instance.UserData.ActiveClubEventData;
+        EventDefinition clubEvent = AppManager.Instance.Configuration.EventsList.GetActiveEvent();
+        if (data.OverallWinStreakIndex > 0 && clubEventData.ActiveGameIsForClubEvent(game, clubEvent) && clubEvent.GetEventID() == game.CompetitionID)
+        {
+            clubEventData.UpdateEventID(clubEvent.GetEventID());
+            if (clubEventData.NumberOfRemainingStreakLossForgives > 0)
+            {
+                clubEventData.NumberOfRemainingStreakLossForgives--;
+                ShowLossForgiveness = true;
+                return true;
+            }
+        }
+        data.OverallWinStreakIndex = 0;
+        return true;
     }
 
+    /// <summary>
+    /// A finished bonus game (a full or short simulation) scores the user as a bonus-game player
+    /// of the user's division on the server, where match making finds opponents.
+    /// </summary>
     public static void UpdateBonusGameInfoAfterGameCompleted(GameData game)
     {
-        throw new NotImplementedException();
+        if (game.Matchup == MatchType.Simulation || game.Matchup == MatchType.ShortSimulation)
+        {
+            Persistence.MatchMaking.UpdateBonusGameScore(AppManager.Instance.UserData.UserProgressionData.DivisionRank, null);
+        }
+    }
+
+    private static TeamData UserTeam(GameData game)
+    {
+        return game.IsCurrentUserVisitingTeam() ? game.VisitingTeam : game.HomeTeam;
+    }
+
+    private static TeamData OpponentTeam(GameData game)
+    {
+        return game.IsCurrentUserVisitingTeam() ? game.HomeTeam : game.VisitingTeam;
+    }
+
+    private static void AddStats(Stats total, Stats added)
+    {
+        foreach (EStats stat in Enum.GetValues(typeof(EStats)))
+        {
+            total.Add(stat, added.Get(stat));
+        }
+    }
+
+    /// <summary>
+    /// Counts the game as a win or a loss of the round, with its final score; true for a win.
+    /// </summary>
+    private static bool RecordRound(BracketTournamentRoundData round, GameData game)
+    {
+        bool bVisiting = game.IsCurrentUserVisitingTeam();
+        bool bWon = game.DidCurrentUserWon();
+        if (bWon)
+        {
+            round.Wins++;
+        }
+        else
+        {
+            round.Losses++;
+        }
+        round.FinalScoreUserMostRecentGame = bVisiting ? game.Scoreboard.VisitingTeamScore : game.Scoreboard.HomeTeamScore;
+        round.FinalScoreOpponentMostRecentGame = bVisiting ? game.Scoreboard.HomeTeamScore : game.Scoreboard.VisitingTeamScore;
+        return bWon;
     }
 
     /// <summary>

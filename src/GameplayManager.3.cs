@@ -1,83 +1,673 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// The pitch, swing and hit steps, the sounds and saves of a play, and the handlers that the HUD's
-/// popups call (each takes no arguments). The bodies come with the gameplay issue.
+/// The per-frame loop of the states, the pitch, swing and hit steps, the sounds and saves of a
+/// play, and the handlers that the HUD's popups call (each takes no arguments).
 /// </summary>
 public partial class GameplayManager
 {
+    /// <summary>
+    /// Miles per hour of each pitch type (EPitchType order) from an average arm.
+    /// </summary>
+    private static readonly float[] PITCH_SPEEDS_MPH = { 90f, 77f, 84f, 81f };
+
+    /// <summary>
+    /// Feet from the release point to the front of the plate, and from the plate to the mitt.
+    /// </summary>
+    private const float RELEASE_DISTANCE = 55f;
+    private const float CATCHER_DISTANCE = 2.5f;
+
+    /// <summary>
+    /// The strike zone at the plate, in feet: 17 inches across and from the knees to the letters.
+    /// </summary>
+    private const float STRIKE_ZONE_HALF_WIDTH = 0.71f;
+    private const float STRIKE_ZONE_BOTTOM = 1.5f;
+    private const float STRIKE_ZONE_TOP = 3.5f;
+
+    private float swingTiming;
+    private bool bContactPending;
+    private bool bFoulTip;
+    private bool bExtraBaseChoiceMade;
+    private bool bScoreShownForPlay;
+
+    /// <summary>
+    /// Moves the states on that wait for time, a tap, the ball or the runners; the states that
+    /// wait for a popup move on from its handler.
+    /// </summary>
+    private void Update()
+    {
+        if (isLoading)
+        {
+            return;
+        }
+        switch (state)
+        {
+            case STATE_PRE_PITCH:
+                prePitchTime -= Time.deltaTime;
+                if (prePitchTime <= 0f)
+                {
+                    bContactPending = false;
+                    bFoulTip = false;
+                    StartThrowPitch();
+                }
+                break;
+            case STATE_PITCHER_WINDING_UP:
+                timeRemainingTilPitcherReleasesPitch -= Time.deltaTime;
+                alreadyStartedBuntAnimation = isBunting;
+                break;
+            case STATE_PITCH_IN_THE_AIR:
+                if (Input.GetMouseButtonDown(0) && !isBunting)
+                {
+                    Hit();
+                }
+                if (bContactPending && fieldingManager.Ball.CurrentTime() >= PitchTimeAtPlate())
+                {
+                    ResolveContact();
+                }
+                else if (fieldingManager.Ball.IsFlightOver())
+                {
+                    if (isHitByPitch)
+                    {
+                        didHitByPitch = true;
+                        hitByPitchTime = fieldingManager.Batter.Data.Handedness == EHandedness.Left ? HIT_BY_PITCH_DELAY_LEFTY : HIT_BY_PITCH_DELAY_RIGHTY;
+                        SetState(STATE_HIT_BY_PITCH_WAIT);
+                    }
+                    else
+                    {
+                        SetState(STATE_POST_PITCH);
+                    }
+                }
+                break;
+            case STATE_HIT_BY_PITCH_WAIT:
+                hitByPitchTime -= Time.deltaTime;
+                if (hitByPitchTime <= 0f)
+                {
+                    baseballSim.hitResult = BaseballSim.EHitResult.HitByPitch;
+                    StoreGameHitResult();
+                    fieldingManager.StartBaserunnersAfterWalk(true, 0f);
+                    SetState(STATE_END_OF_PLAY);
+                }
+                break;
+            case STATE_POST_PITCH:
+                // Strikeouts, walks, steals, wild pitches and passed balls end when the runners are
+                // done; other pitches move on when their text is done.
+                if (!fieldingManager.RunnersRunning && IsPlateAppearanceEndingOnThisPitch())
+                {
+                    SetState(STATE_END_OF_PLAY);
+                }
+                else if (!fieldingManager.RunnersRunning && (IsStealing || baseballSim.hitResult == BaseballSim.EHitResult.WildPitch || baseballSim.hitResult == BaseballSim.EHitResult.PassedBall))
+                {
+                    SetState(STATE_WAITING_FOR_KEY_RUNNER_TO_COMPLETE);
+                }
+                break;
+            case STATE_PICKOFF_ATTEMPT:
+                preCutToBaseTime -= Time.deltaTime;
+                if (preCutToBaseTime <= 0f && !fieldingManager.RunnersRunning)
+                {
+                    SetState(STATE_END_OF_PLAY);
+                }
+                break;
+            case STATE_HIT_IN_THE_AIR:
+            case STATE_HIT_LANDS:
+            case STATE_HIT_CAUGHT_ON_FLY:
+            case STATE_HIT_FIELDED_IN_INFIELD:
+            case STATE_HIT_FIELDED_IN_OUTFIELD:
+            case STATE_FIELDED_BALL_AT_FIRST_BASE:
+            case STATE_FIELDED_BALL_AT_SECOND_BASE:
+            case STATE_FIELDED_BALL_AT_THIRD_BASE:
+            case STATE_FIELDED_BALL_AT_HOME:
+            case STATE_REACT_TO_FLY_BALL_ERROR:
+            case STATE_WAITING_FOR_ERRORED_BALL_TO_BE_FIELDED:
+            case STATE_REACT_TO_GROUNDER_OR_THROWING_ERROR:
+                UpdateBallInPlay();
+                break;
+            case STATE_WAITING_FOR_KEY_RUNNER_TO_COMPLETE:
+                if (bDelayRunnerCompleteToEndOfPlayDueToClosePlay && !fieldingManager.RunnersRunning)
+                {
+                    fTimerDelayRunnerCompleteToEndOfPlayDueToClosePlay -= Time.deltaTime;
+                }
+                if (!fieldingManager.RunnersRunning && (!bDelayRunnerCompleteToEndOfPlayDueToClosePlay || fTimerDelayRunnerCompleteToEndOfPlayDueToClosePlay <= 0f))
+                {
+                    SetState(STATE_END_OF_PLAY);
+                }
+                break;
+            case STATE_END_OF_PLAY:
+                ballLandTime -= Time.deltaTime;
+                if (ballLandTime <= 0f)
+                {
+                    AfterPlay();
+                }
+                break;
+            case STATE_PRE_AT_BAT:
+                SetState(STATE_PRE_PITCH);
+                break;
+            case STATE_DO_SIMULATION_FOR_HALF_INNING:
+                SimulateHalfInning();
+                SetState(STATE_SHOW_END_OF_INNING);
+                break;
+            case STATE_WAIT_FOR_IDLE_AND_SWITCH_TO_PRE_PITCH:
+                if (GameServer.GameServerManager.Instance.ActiveRequests == 0)
+                {
+                    SetState(STATE_PRE_PITCH);
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// A hit ball moves on as the fielders report: an error, a catch, a ball fielded on the infield
+    /// or in the outfield, a throw reaching a base; once a fielding state says the play is over, the
+    /// play ends when the runners are done.
+    /// </summary>
+    private void UpdateBallInPlay()
+    {
+        if (bBallErrored)
+        {
+            bBallErrored = false;
+            SetState(fieldingManager.BallCaughtOnFly || baseballSim.contactType == BaseballSim.EContactType.FlyBall || baseballSim.contactType == BaseballSim.EContactType.DeepFlyBall || baseballSim.contactType == BaseballSim.EContactType.WeakPopFly
+                ? STATE_REACT_TO_FLY_BALL_ERROR : STATE_REACT_TO_GROUNDER_OR_THROWING_ERROR);
+            SetState(STATE_WAITING_FOR_ERRORED_BALL_TO_BE_FIELDED);
+        }
+        else if (bBallFieldedOrCaught)
+        {
+            bBallFieldedOrCaught = false;
+            if (state == STATE_WAITING_FOR_ERRORED_BALL_TO_BE_FIELDED)
+            {
+                SetState(STATE_WAITING_FOR_KEY_RUNNER_TO_COMPLETE);
+            }
+            else if (fieldingManager.BallCaughtOnFly)
+            {
+                SetState(STATE_HIT_CAUGHT_ON_FLY);
+            }
+            else
+            {
+                SetState(iFieldingPlayerWithBall > (int)FieldingManager.DefensePosition.Shortstop ? STATE_HIT_FIELDED_IN_OUTFIELD : STATE_HIT_FIELDED_IN_INFIELD);
+            }
+        }
+        else if (bFielderTouchingBaseWithBall)
+        {
+            bFielderTouchingBaseWithBall = false;
+            SetState(STATE_FIELDED_BALL_AT_FIRST_BASE + iBaseTouchedByFielder - 1);
+        }
+        else if (state == STATE_HIT_IN_THE_AIR && fieldingManager.BallLanded)
+        {
+            SetState(IsHitAWideFoulThatWontBeCaught() ? STATE_END_OF_PLAY : STATE_HIT_LANDS);
+        }
+        else if (!fieldingManager.RunnersRunning && IsPlayOverInThisFieldingState())
+        {
+            SetState(STATE_WAITING_FOR_KEY_RUNNER_TO_COMPLETE);
+        }
+    }
+
+    private bool IsPlayOverInThisFieldingState()
+    {
+        switch (state)
+        {
+            case STATE_HIT_LANDS:
+                // Only a ball out of play is not fielded after it lands.
+                return baseballSim.hitResult == BaseballSim.EHitResult.HomeRun || baseballSim.hitResult == BaseballSim.EHitResult.HomeRunWeak || baseballSim.hitResult == BaseballSim.EHitResult.GroundRuleDouble;
+            case STATE_HIT_CAUGHT_ON_FLY:
+                return baseballSim.IsPlayOverBallCaughtOnFly();
+            case STATE_HIT_FIELDED_IN_INFIELD:
+                return baseballSim.IsPlayOverHitFieldedInInfield();
+            case STATE_HIT_FIELDED_IN_OUTFIELD:
+                return true;
+            case STATE_FIELDED_BALL_AT_FIRST_BASE:
+            case STATE_FIELDED_BALL_AT_SECOND_BASE:
+            case STATE_FIELDED_BALL_AT_THIRD_BASE:
+            case STATE_FIELDED_BALL_AT_HOME:
+                return baseballSim.IsPlayOverWhenBallAtBase(state - STATE_FIELDED_BALL_AT_FIRST_BASE + 1);
+            default:
+                return false;
+        }
+    }
+
+    /// <summary>
+    /// When the pitch crosses the front of the plate, in the ball's flight time.
+    /// </summary>
+    private float PitchTimeAtPlate()
+    {
+        return targetTime * RELEASE_DISTANCE / (RELEASE_DISTANCE + CATCHER_DISTANCE);
+    }
+
+    private bool IsPitchInStrikeZone()
+    {
+        return Mathf.Abs(targetWorldPoint.x) <= STRIKE_ZONE_HALF_WIDTH && targetWorldPoint.y >= STRIKE_ZONE_BOTTOM && targetWorldPoint.y <= STRIKE_ZONE_TOP;
+    }
+
+    /// <summary>
+    /// The swing meets the ball at the plate: where it goes, then what it is by the rules (the
+    /// bunt rules for a bunt, the lesson's result in the tutorial).
+    /// </summary>
+    private void ResolveContact()
+    {
+        bContactPending = false;
+        didHit = true;
+        fieldingManager.Batter.Bat.swingTiming = swingTiming;
+        baseballSim.CalculateBatBallCollision(fieldingManager.Ball, fieldingManager.Batter.Bat, ref hitBallTime, ref hitAngle, ref hitPosition, ref hitDirection);
+        int inningsPlayed = AppManager.Instance.UserData.UserStatData.InningsPlayed;
+        if (isBunting)
+        {
+            baseballSim.DetermineBuntResult(fieldingManager.Pitcher.Data, fieldingManager.Batter.Data, activeGame.Scoreboard.Strikes < 2);
+        }
+        else if (activeGame.IsTutorial)
+        {
+            baseballSim.DetermineTutorialHitResult(activeGame.TutorialStep);
+        }
+        else
+        {
+            baseballSim.DetermineHitResult(fieldingManager.Pitcher.Data, fieldingManager.Batter.Data, hitAngle, inningsPlayed, inningsPlayed > EXPERIENCED_PLAYER_INNINGS_PLAYED_THRESHOLD);
+        }
+        if (OnHit != null)
+        {
+            OnHit();
+        }
+        if (!baseballSim.IsHitResultAFoul())
+        {
+            StoreGameHitResult();
+        }
+        SetState(STATE_HIT_IN_THE_AIR);
+    }
+
+    /// <summary>
+    /// Whether the throw at a base is for an out: the throws of grounders, bunts, a runner doubled
+    /// off and a runner thrown out going for an extra base.
+    /// </summary>
+    private bool IsThrowForAnOut()
+    {
+        switch (baseballSim.hitResult)
+        {
+            case BaseballSim.EHitResult.GroundOut:
+            case BaseballSim.EHitResult.GroundOutPossibleDP:
+            case BaseballSim.EHitResult.SacrificeBuntRunnersAdvance:
+            case BaseballSim.EHitResult.PoorBuntLeadRunnerOut:
+            case BaseballSim.EHitResult.LineoutPossibleExtraOuts:
+            case BaseballSim.EHitResult.OutGoingForExtraBase:
+                return true;
+            default:
+                return false;
+        }
+    }
+
+    private bool IsPlateAppearanceEndingOnThisPitch()
+    {
+        return baseballSim.hitResult == BaseballSim.EHitResult.Strikeout || baseballSim.hitResult == BaseballSim.EHitResult.Walk;
+    }
+
+    private bool IsAnyStrategyChoiceOffered()
+    {
+        return baseballSim.ShouldUserGetChoiceForBunt() || baseballSim.ShouldUserGetChoiceForSteal() ||
+            baseballSim.ShouldUserGetChoiceForPinchHitter() || baseballSim.ShouldUserGetChoiceForPinchRunner();
+    }
+
+    /// <summary>
+    /// The same batter gets the next pitch, with the strategy choices first when there are any.
+    /// </summary>
+    private void NextPitch()
+    {
+        SetState(IsAnyStrategyChoiceOffered() ? STATE_SHOW_CHOOSE_STRATEGY_DIALOG : STATE_PRE_PITCH);
+    }
+
+    private TeamData BattingTeam()
+    {
+        return activeGame.Scoreboard.InningHalf == EInningHalf.Top ? activeGame.VisitingTeam : activeGame.HomeTeam;
+    }
+
+    /// <summary>
+    /// After a play has been applied: a count that a steal or wild pitch finished becomes a
+    /// strikeout or walk, then the end of the game, the runner's extra-base choice, the end of the
+    /// half, the new score, and the next batter or the next pitch, in that order.
+    /// </summary>
+    private void AfterPlay()
+    {
+        activeGame.DataSavedWhenHitResultDetermined = false;
+        if (activeGame.IsTutorial)
+        {
+            AfterTutorialPlay();
+            return;
+        }
+        if (!IsPlateAppearanceEndingOnThisPitch() && (activeGame.Scoreboard.Strikes >= 3 || activeGame.Scoreboard.Balls >= 4))
+        {
+            if (activeGame.Scoreboard.Strikes >= 3)
+            {
+                baseballSim.ForceHitResultToStrikeout();
+            }
+            else
+            {
+                baseballSim.ForceHitResultToWalk();
+            }
+            StoreGameHitResult();
+            SetState(STATE_END_OF_PLAY);
+            return;
+        }
+        if (activeGame.IsGameNowOver())
+        {
+            EndGame();
+            return;
+        }
+        if (!bExtraBaseChoiceMade && activeGame.Scoreboard.Outs < 3 && baseballSim.ShouldUserGetChoiceForExtraBase(didRunsScore))
+        {
+            SetState(STATE_DECIDE_RUNNER_EXTRA_BASE);
+            return;
+        }
+        if (activeGame.Scoreboard.Outs >= 3)
+        {
+            bExtraBaseChoiceMade = false;
+            bScoreShownForPlay = false;
+            isStealing = false;
+            isPickoff = false;
+            baseballSim.ResetHitResult();
+            SetState(STATE_SHOW_END_OF_INNING);
+            return;
+        }
+        if (didRunsScore && !bScoreShownForPlay)
+        {
+            SetState(STATE_SHOW_UPDATED_SCORE);
+            return;
+        }
+        bExtraBaseChoiceMade = false;
+        bScoreShownForPlay = false;
+        didRunsScore = false;
+        isStealing = false;
+        isPickoff = false;
+        TeamData batting = BattingTeam();
+        if (fieldingManager.Batter.Data.ID != batting.BattingOrder[batting.NextBatterSlot])
+        {
+            bRestrictOrganCheerForNextBatter = false;
+            isBunting = false;
+            baseballSim.ResetHitResult();
+            SetState(STATE_SHOW_BATTER_INFO);
+        }
+        else
+        {
+            // The pre-pitch state still reads a foul or a steal attempt; other results are done.
+            if (!baseballSim.IsHitResultAFoul() && !baseballSim.IsHitResultAStealAttempt())
+            {
+                baseballSim.ResetHitResult();
+            }
+            NextPitch();
+        }
+    }
+
+    /// <summary>
+    /// The half inning just shown ended (the end-of-inning state moved the half on: Top to Middle,
+    /// the half in which the home team bats, or Middle to Bottom, which closes the inning). The
+    /// count, outs and bases are cleared; the turn goes on only to simulate the other team's half,
+    /// otherwise this session ends and the game is saved for whoever bats next.
+    /// </summary>
+    private void NextHalfInning()
+    {
+        if (activeGame.IsGameNowOver())
+        {
+            EndGame();
+            return;
+        }
+        ScoreboardData scoreboard = activeGame.Scoreboard;
+        if (scoreboard.InningHalf == EInningHalf.Bottom)
+        {
+            scoreboard.Inning++;
+            scoreboard.InningHalf = EInningHalf.Top;
+        }
+        scoreboard.Outs = 0;
+        scoreboard.Balls = 0;
+        scoreboard.Strikes = 0;
+        scoreboard.PlayerOnFirst = ScoreboardData.EMPTY_BASE;
+        scoreboard.PlayerOnSecond = ScoreboardData.EMPTY_BASE;
+        scoreboard.PlayerOnThird = ScoreboardData.EMPTY_BASE;
+        activeGame.CurrentInningLog = new InningLogEntry();
+        if (BattingTeam().UserID != AppManager.Instance.UserData.ID && ShouldHalfInningBeSimulated(scoreboard.Inning, scoreboard.InningHalf))
+        {
+            SetState(STATE_SHOW_START_OF_INNING);
+        }
+        else
+        {
+            SetState(STATE_END_OF_CURRENT_SESSION);
+        }
+    }
+
+    /// <summary>
+    /// The other team's half inning, played out by the rules from the ratings, plate appearance by
+    /// plate appearance; fouls are rolled again.
+    /// </summary>
+    private void SimulateHalfInning()
+    {
+        int inningsPlayed = AppManager.Instance.UserData.UserStatData.InningsPlayed;
+        for (int plays = 0; plays < 100 && activeGame.Scoreboard.Outs < 3 && !activeGame.IsGameNowOver(); plays++)
+        {
+            fieldingManager.Reset();
+            PlayerData pitcher = fieldingManager.Pitcher.Data;
+            PlayerData batter = fieldingManager.Batter.Data;
+            baseballSim.ComputeAndSetAtBatExpectedStyle(pitcher, batter, inningsPlayed);
+            if (baseballSim.atBatExpectedStyle == BaseballSim.ETypicalAtBatEnding.Strikeout)
+            {
+                baseballSim.ForceHitResultToStrikeout();
+            }
+            else if (baseballSim.atBatExpectedStyle == BaseballSim.ETypicalAtBatEnding.Walk)
+            {
+                baseballSim.ForceHitResultToWalk();
+            }
+            else
+            {
+                do
+                {
+                    baseballSim.DetermineHitResult(pitcher, batter, UnityEngine.Random.Range(-40f, 40f), inningsPlayed, true);
+                }
+                while (baseballSim.IsHitResultAFoul());
+            }
+            baseballSim.UpdateGameStatusAtEndOfPlay(batter);
+            baseballSim.UpdateInningLogLastFewPlaysEntry(batter);
+        }
+        fieldingManager.Reset();
+    }
+
+    /// <summary>
+    /// The start-of-turn choices follow one another in Start's order; after the last one the
+    /// user's first turn is set up, and a saved hit result is played out or the inning starts.
+    /// </summary>
+    private void ContinueOpening(int finishedState)
+    {
+        int[] steps = { STATE_SHOW_START_OF_GAME_ICE_WRAP_CHOICE, STATE_SHOW_HANDICAP_CHOICE, STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST, STATE_SHOW_MATCHUP_SCREEN };
+        for (int i = Array.IndexOf(steps, finishedState) + 1; i < steps.Length; i++)
+        {
+            if ((steps[i] == STATE_SHOW_HANDICAP_CHOICE && activeGame.IsHandicapChoiceAllowed()) ||
+                (steps[i] == STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST && activeGame.IsBattingBoostChoiceAllowed()) ||
+                (steps[i] == STATE_SHOW_MATCHUP_SCREEN && activeGame.IsAutoMatchupScreenAppropriate()))
+            {
+                SetState(steps[i]);
+                return;
+            }
+        }
+        (activeGame.IsCurrentUserVisitingTeam() ? activeGame.VisitingTeam : activeGame.HomeTeam).FirstTurnUpdate = true;
+        if (activeGame.DataSavedWhenHitResultDetermined)
+        {
+            UpdateGameDataPerPreviouslySavedHitResult();
+        }
+        else
+        {
+            SetState(STATE_SHOW_START_OF_INNING);
+        }
+    }
+
+    private void EndGame()
+    {
+        activeGame.Complete = true;
+        SetState(STATE_SHOW_END_OF_GAME);
+    }
+
+    private void LeaveToMenus()
+    {
+        Stop();
+        Application.LoadLevel("Shell");
+    }
+
+    /// <summary>
+    /// The tutorial's steps after each play.
+    /// </summary>
+    private void AfterTutorialPlay()
+    {
+        throw new NotImplementedException();
+    }
+
     /// <summary>
     /// Works out the pitch's trajectory to the target for the pitcher's hand and arm rating.
     /// bInit marks the warm-up pass in Start.
     /// </summary>
     private void ThrowPitch(int iHorizontalTarget, int iVerticalTarget, EPitchType pitchType, EHandedness pitcherHandedness, int armRating, bool bInit)
     {
-        throw new NotImplementedException();
+        float mph = PITCH_SPEEDS_MPH[(int)pitchType] * (1f + (armRating - 5) * GAMEPLAY_PITCH_SPEED_OFFSET_FOR_ARM_RATING);
+        fSpeedCurrentPitch = Mathf.RoundToInt(mph);
+        fCurrentPitchFeetPerSecondUsedInGameplay = mph * 5280f / 3600f * GAMEPLAY_PITCH_SPEED_MULTIPLIER;
+
+        // The pitcher misses his target by up to a quarter foot with the best control, and by
+        // nearly a foot with the worst.
+        float spread = bInit ? 0f : 0.25f + (PlayerData.MAX_RATING - fieldingManager.Pitcher.Data.ControlRating) * 0.07f;
+        float[] targetX = { -0.55f, 0f, 0.55f, -3f, 3f };
+        float[] targetY = { 3.2f, 2.5f, 1.8f };
+        targetWorldPoint = new Vector3(targetX[iHorizontalTarget] + UnityEngine.Random.Range(-spread, spread), targetY[iVerticalTarget] + UnityEngine.Random.Range(-spread, spread), 0f);
+        targetPitchType = pitchType;
+
+        Vector3 release = new Vector3(pitcherHandedness == EHandedness.Left ? 1.5f : -1.5f, 6f, RELEASE_DISTANCE);
+        Vector3 mitt = targetWorldPoint + (targetWorldPoint - release) * (CATCHER_DISTANCE / RELEASE_DISTANCE);
+        targetTrajectory = new List<Vector3>();
+        for (int i = 0; i <= 20; i++)
+        {
+            targetTrajectory.Add(release + (mitt - release) * (i / 20f));
+        }
+        targetTime = (RELEASE_DISTANCE + CATCHER_DISTANCE) / fCurrentPitchFeetPerSecondUsedInGameplay;
+        targetVelocity = (mitt - release) * (1f / targetTime);
+        targetRotationAxis = Vector3.up;
+        targetRotationSpeed = pitchType == EPitchType.Fastball ? 1500f : 2500f;
     }
 
     private void Hit()
     {
-        throw new NotImplementedException();
+        if (didSwing)
+        {
+            return;
+        }
+        didSwing = true;
+        if (OnSwing != null)
+        {
+            OnSwing();
+        }
+        // A bunter holds the bat out, so he is always on time.
+        swingTiming = isBunting ? 0f : fieldingManager.Ball.CurrentTime() - PitchTimeAtPlate();
+        bSwungTooEarly = swingTiming < -BaseballSim.SWING_TIMING_WINDOW;
+        bSwungTooLate = swingTiming > BaseballSim.SWING_TIMING_WINDOW;
+        bSwungAtBadPitch = !IsPitchInStrikeZone();
+        bool bOutOfReach = isPitchout || isIntentionalWalk || isHitByPitch || baseballSim.hitResult == BaseballSim.EHitResult.WildPitch;
+        bContactPending = !bSwungTooEarly && !bSwungTooLate && !bOutOfReach;
+        bFoulTip = !bContactPending && !bOutOfReach && Mathf.Abs(swingTiming) < 1.5f * BaseballSim.SWING_TIMING_WINDOW;
     }
 
     private bool WasPitchAStrike()
     {
-        throw new NotImplementedException();
+        if (didSwing)
+        {
+            return true;
+        }
+        return !isPitchout && !isIntentionalWalk && !isHitByPitch && IsPitchInStrikeZone();
     }
 
     private bool WasItAFoulTip()
     {
-        throw new NotImplementedException();
+        return bFoulTip;
     }
 
     private bool DidBatterSwingAndMiss()
     {
-        throw new NotImplementedException();
+        return didSwing && !didHit;
     }
 
     private string GetWherePitchMissedString()
     {
-        throw new NotImplementedException();
+        if (targetWorldPoint.y > STRIKE_ZONE_TOP)
+        {
+            return Zenmetor.Localization.Strings.GetString("Too High");
+        }
+        if (targetWorldPoint.y < STRIKE_ZONE_BOTTOM)
+        {
+            return Zenmetor.Localization.Strings.GetString("Too Low");
+        }
+        // A right-handed batter stands on the catcher's left.
+        bool bLeftSide = targetWorldPoint.x < 0f;
+        bool bBatterOnLeft = fieldingManager.Batter.Data.Handedness != EHandedness.Left;
+        return Zenmetor.Localization.Strings.GetString(bLeftSide == bBatterOnLeft ? "Inside" : "Outside");
     }
 
     private bool IsHitAWideFoulThatWontBeCaught()
     {
-        throw new NotImplementedException();
+        return baseballSim.hitResult == BaseballSim.EHitResult.Foul || baseballSim.hitResult == BaseballSim.EHitResult.FoulBunt;
     }
 
     private bool IsCameraRelativeHitAngleNearCornersOfField()
     {
-        throw new NotImplementedException();
+        return Mathf.Abs(baseballSim.fCameraRelativeHitAngle) > 30f;
     }
 
     private bool ShouldHalfInningBeSimulated(int inning, EInningHalf inningHalf)
     {
-        throw new NotImplementedException();
+        if (activeGame.IsTutorial || (activeGame.Matchup != MatchType.Simulation && activeGame.Matchup != MatchType.ShortSimulation &&
+            activeGame.Matchup != MatchType.PlayoffSimulation && activeGame.Matchup != MatchType.LeagueSimulation &&
+            activeGame.Matchup != MatchType.TournamentSimulation && activeGame.Matchup != MatchType.PrimeEventSimulation))
+        {
+            return false;
+        }
+        TeamData batting = inningHalf == EInningHalf.Top ? activeGame.VisitingTeam : activeGame.HomeTeam;
+        return bUserWantsToAutoSimOneTurn || batting.UserID != AppManager.Instance.UserData.ID;
     }
 
     private void DisplayInfieldPositioningMessageIfAppropriate()
     {
-        throw new NotImplementedException();
+        if (fieldingManager.defenseTypeInfield == FieldingManager.DefenseType.InfieldIn)
+        {
+            HUDController.Instance.ShowSmallText(Zenmetor.Localization.Strings.GetString("The Infield is In!"), true);
+            bNeedToDismissDefendingPositioningMessage = true;
+        }
     }
 
     private float ComputePrePlayCrowdVolume()
     {
-        throw new NotImplementedException();
+        float volume = 0.2f;
+        for (int iBase = 1; iBase <= 3; iBase++)
+        {
+            if (activeGame.ManOnBase(iBase))
+            {
+                volume += 0.1f;
+            }
+        }
+        if (activeGame.Scoreboard.Inning >= 7 && Mathf.Abs(activeGame.Scoreboard.HomeTeamScore - activeGame.Scoreboard.VisitingTeamScore) <= 1)
+        {
+            volume += 0.2f;
+        }
+        return Mathf.Min(volume, 1f);
     }
 
     private float ComputeHitBallBackgroundCrowdVolumeChange(out bool bNeedToRampUpCrowd)
     {
-        throw new NotImplementedException();
+        bNeedToRampUpCrowd = !baseballSim.WasMostRecentContactHitPoorly();
+        if (baseballSim.WasMostRecentContactHitWell())
+        {
+            return 0.3f;
+        }
+        return bNeedToRampUpCrowd ? 0.1f : -0.1f;
     }
 
     private void PlayOrganRallyIfAppropriate()
     {
-        throw new NotImplementedException();
+        // The rally plays once for a batter with a runner in scoring position.
+        if (!bRestrictOrganCheerForNextBatter && (activeGame.ManOnBase(2) || activeGame.ManOnBase(3)))
+        {
+            soundManager.PlayAudioSource(AudioCrowdMediumCheer, 0.5f, ComputePrePlayCrowdVolume());
+            bRestrictOrganCheerForNextBatter = true;
+        }
     }
 
     private void HaveCrowdReactToError(bool bBigReaction)
     {
-        throw new NotImplementedException();
+        soundManager.PlayAudioSource(bBigReaction ? AudioCrowdBigCheer : AudioCrowdSurprise, 0.1f, soundManager.CrowdCurrentVolume() + 0.2f);
     }
 
     /// <summary>
@@ -85,27 +675,55 @@ public partial class GameplayManager
     /// </summary>
     private void PlayUmpSafeOrOutCallAsNeededWhenBallAtBase(int iBase)
     {
-        throw new NotImplementedException();
+        if (IsThrowForAnOut())
+        {
+            soundManager.PlayUmpOutAfterBriefDelay(Vector3.zero);
+        }
     }
 
     private void PlayCrowdReactionToSafeOrOutCallAsNeededWhenBallAtBase(int iBase)
     {
-        throw new NotImplementedException();
+        if (IsThrowForAnOut())
+        {
+            soundManager.PlayAudioSource(AudioCrowdGroan, 0.3f, soundManager.CrowdCurrentVolume());
+        }
+        else
+        {
+            soundManager.PlayAudioSource(AudioCrowdSmallCheer, 0.3f, soundManager.CrowdCurrentVolume());
+        }
     }
 
     private void PlayPostPlayAnnouncerSound(BaseballSim.EHitResult result, int runsScored, bool bDoublePlayPossible, int outsGained)
     {
-        throw new NotImplementedException();
+        if (outsGained > 1)
+        {
+            soundManager.PlayAnnouncerOhMy(Vector3.zero, bDoublePlayPossible);
+        }
+        else if (runsScored > 0)
+        {
+            soundManager.PlayAnnouncerItsAHitAfterBriefDelay(Vector3.zero);
+        }
     }
 
     private void PlayPostPlayCrowdSoundsAndAdjustVolume(BaseballSim.EHitResult result, int runsScored, int outsGained)
     {
-        throw new NotImplementedException();
+        if (runsScored > 0)
+        {
+            soundManager.PlayAudioSource(AudioCrowdBigCheer, 0.1f, Mathf.Min(0.4f + 0.2f * runsScored, 1f));
+        }
+        else if (outsGained > 0)
+        {
+            soundManager.PlayAudioSource(AudioCrowdGroan, 0.1f, soundManager.CrowdCurrentVolume());
+        }
+        soundManager.SetBackgroundCrowdVolumeGradual(ComputePrePlayCrowdVolume(), false);
     }
 
     private void PlayPostPlayStingerIfAppropriate(int runsScored, int outsGained)
     {
-        throw new NotImplementedException();
+        if (runsScored >= 2 || outsGained >= 2)
+        {
+            soundManager.PlayLongPostPlayStinger(Vector3.zero);
+        }
     }
 
     /// <summary>
@@ -113,32 +731,78 @@ public partial class GameplayManager
     /// </summary>
     private void StoreGameHitResult()
     {
-        throw new NotImplementedException();
+        if (activeGame.IsTutorial)
+        {
+            return;
+        }
+        activeGame.DataSavedWhenHitResultDetermined = true;
+        activeGame.SavedHitResult = baseballSim.hitResult;
+        GameActions.GameActions.SaveHitResult(activeGame, null);
     }
 
     private void StoreGameSilent(bool bForce)
     {
-        throw new NotImplementedException();
+        // The tutorial game is never saved. Unless forced, a background save waits for a quiet
+        // moment rather than queue behind requests still out.
+        if (!activeGame.IsTutorial && (bForce || GameServer.GameServerManager.Instance.ActiveRequests == 0))
+        {
+            GameActions.GameActions.SaveGame(activeGame, null);
+        }
     }
 
     private void StoreGameToServer()
     {
-        throw new NotImplementedException();
+        activeGame.GiveTurnToNextBattingTeam();
+        SetState(STATE_WAITING_FOR_SERVER_RESPONSE);
+        if (activeGame.IsTutorial)
+        {
+            LeaveToMenus();
+            return;
+        }
+        GameActions.GameActions.SaveGame(activeGame, LeaveToMenus);
     }
 
     private void UpdateGameDataPerPreviouslySavedHitResult()
     {
-        throw new NotImplementedException();
+        baseballSim.hitResult = activeGame.SavedHitResult;
+        activeGame.DataSavedWhenHitResultDetermined = false;
+        SetState(STATE_END_OF_PLAY);
     }
 
     private void UpdateGameDataAsNeededIfUserDataHasChanged()
     {
-        throw new NotImplementedException();
+        UserData user = AppManager.Instance.UserData;
+        TeamData team = activeGame.IsCurrentUserVisitingTeam() ? activeGame.VisitingTeam : activeGame.HomeTeam;
+        if (activeGame.IsTutorial || team.UserID != user.ID)
+        {
+            return;
+        }
+        team.Name = user.Name;
+        team.ClubName = user.LastKnownClubName;
+        team.Uniform = user.ActiveUniform;
+        if (user.UpgradesOwned != null)
+        {
+            team.UpgradesOwned = user.UpgradesOwned;
+        }
     }
 
     private void UpdateLeaderboardEntriesForUserRunsAndHits(InningLogEntry inningLog, bool bGameOver)
     {
-        throw new NotImplementedException();
+        // Called as the half inning ends: the team that batted is the user's when its half was
+        // played rather than simulated.
+        TeamData batting = activeGame.Scoreboard.InningHalf == EInningHalf.Top ? activeGame.VisitingTeam : activeGame.HomeTeam;
+        if (activeGame.IsTutorial || batting.UserID != AppManager.Instance.UserData.ID || ShouldHalfInningBeSimulated(activeGame.Scoreboard.Inning, activeGame.Scoreboard.InningHalf))
+        {
+            return;
+        }
+        if (inningLog.RunsCount > 0)
+        {
+            Persistence.Leaderboard.UpdateLeaderboardData("Runs", inningLog.RunsCount, null);
+        }
+        if (inningLog.HitsCount > 0)
+        {
+            Persistence.Leaderboard.UpdateLeaderboardData("Hits", inningLog.HitsCount, null);
+        }
     }
 
     private void UpdateUserPrimeEventLeaderboardData()
@@ -186,7 +850,8 @@ public partial class GameplayManager
 
     private void HitAwayAction()
     {
-        throw new NotImplementedException();
+        isBunting = false;
+        SetState(activeGame.Scoreboard.Balls == 0 && activeGame.Scoreboard.Strikes == 0 ? STATE_PRE_AT_BAT : STATE_PRE_PITCH);
     }
 
     private void StealAction()
@@ -291,7 +956,7 @@ public partial class GameplayManager
 
     private void OnAutoMatchupComplete()
     {
-        throw new NotImplementedException();
+        ContinueOpening(STATE_SHOW_MATCHUP_SCREEN);
     }
 
     private void OnBattingBoost1Selected()
@@ -331,47 +996,62 @@ public partial class GameplayManager
 
     private void OnBattingBoostChoiceComplete()
     {
-        throw new NotImplementedException();
+        ContinueOpening(STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST);
     }
 
     private void DecideRunnerGoChoiceAndUpdateStates()
     {
-        throw new NotImplementedException();
+        Time.timeScale = 1f;
+        bExtraBaseChoiceMade = true;
+        // A runner of average speed makes it half the time, a tagging runner more often; each
+        // speed point is worth 7%.
+        float chance = 0.5f + 0.07f * (playerRunnerForDecision.SpeedRating - 5) + (iBasesGainedByRunnersBeforeExtraBaseChoice == 0 ? 0.15f : 0f);
+        baseballSim.hitResult = UnityEngine.Random.Range(0f, 1f) < chance ? BaseballSim.EHitResult.SafeGoingForExtraBase : BaseballSim.EHitResult.OutGoingForExtraBase;
+        StoreGameHitResult();
+        fieldingManager.StartBaserunnersAfterBallHit();
+        SetState(STATE_WAITING_FOR_KEY_RUNNER_TO_COMPLETE);
     }
 
     private void DecideRunnerStayChoice()
     {
-        throw new NotImplementedException();
+        Time.timeScale = 1f;
+        bExtraBaseChoiceMade = true;
+        AfterPlay();
     }
 
     private void OnPostPitchTextDone()
     {
-        throw new NotImplementedException();
+        if (state == STATE_POST_PITCH && !IsPlateAppearanceEndingOnThisPitch())
+        {
+            NextPitch();
+        }
     }
 
     private void DismissStartOfGamePopup()
     {
-        throw new NotImplementedException();
+        ContinueOpening(STATE_SHOW_START_OF_GAME_ICE_WRAP_CHOICE);
     }
 
     private void DismissHandicapPopup()
     {
-        throw new NotImplementedException();
+        ContinueOpening(STATE_SHOW_HANDICAP_CHOICE);
     }
 
     private void DismissStartOfInningPopup()
     {
-        throw new NotImplementedException();
+        // A new half starts with no play behind it, whatever the warm-up pass of Start rolled.
+        baseballSim.ResetHitResult();
+        SetState(STATE_SHOW_PITCHER_INFO);
     }
 
     private void DismissPitcherPopup()
     {
-        throw new NotImplementedException();
+        SetState(STATE_SHOW_BATTER_INFO);
     }
 
     private void DismissBatterPopup()
     {
-        throw new NotImplementedException();
+        SetState(IsAnyStrategyChoiceOffered() ? STATE_SHOW_CHOOSE_STRATEGY_DIALOG : STATE_PRE_AT_BAT);
     }
 
     private void DismissTutorialPopup()
@@ -386,7 +1066,8 @@ public partial class GameplayManager
 
     private void DismissTakingOffBuntConfirmationPopup()
     {
-        throw new NotImplementedException();
+        isBunting = false;
+        NextPitch();
     }
 
     private void DismissPitchingChangeConfirmationPopup()
@@ -401,12 +1082,13 @@ public partial class GameplayManager
 
     private void DismissUpdatedScorePopup()
     {
-        throw new NotImplementedException();
+        bScoreShownForPlay = true;
+        AfterPlay();
     }
 
     private void DismissEndOfInningPopup()
     {
-        throw new NotImplementedException();
+        NextHalfInning();
     }
 
     private void DismissEndOfGamePopup()
@@ -426,12 +1108,12 @@ public partial class GameplayManager
 
     private void DismissNotYourTurnPopup()
     {
-        throw new NotImplementedException();
+        LeaveToMenus();
     }
 
     private void DismissDebugInfoPopup()
     {
-        throw new NotImplementedException();
+        SetState(STATE_PRE_PITCH);
     }
 
     private void TransitionToShowStartOfGameIceWrapChoice()
@@ -451,12 +1133,12 @@ public partial class GameplayManager
 
     private void TransitionToShowPitcherStatus()
     {
-        throw new NotImplementedException();
+        SetState(STATE_SHOW_PITCHER_STATUS);
     }
 
     private void TransitionToNotYourTurn()
     {
-        throw new NotImplementedException();
+        SetState(STATE_NOT_YOUR_TURN);
     }
 
     private void CreateARematch()

@@ -12,6 +12,8 @@ public static class Scenes
     {
         Application.RegisterLevel("Boot", BuildBoot);
         Application.RegisterLevel("Shell", BuildShell);
+        Application.RegisterLevel("Gameplay", BuildGameplay);
+        Application.RegisterLevel("FieldVisualsNight", BuildFieldVisualsNight);
     }
 
     static void BuildBoot()
@@ -86,7 +88,52 @@ public static class Scenes
             Button(compete.gameObject, handler + "Button", compete, handler);
         }
 
-        shell.Menus = new ShellMenu[] { header, footer, compete };
+        CompeteTournamentsMenu tournaments = Child<CompeteTournamentsMenu>(shellObject, "CompeteTournaments");
+        tournaments.MenuName = "CompeteTournaments";
+        tournaments.StandingsItem = TournamentStandings(tournaments.gameObject, "TournamentStandingsItem");
+        tournaments.JoinButtonsRoot = Group(tournaments.gameObject, "JoinButtons");
+
+        shell.Menus = new ShellMenu[] { header, footer, compete, tournaments };
+    }
+
+    static void BuildGameplay()
+    {
+        GameObject hudObject = new GameObject("HUD");
+        HUDController hud = hudObject.AddComponent<HUDController>();
+        hud.playerInfo = Child<HUDPlayerInfo>(hudObject, "PlayerInfo");
+        hud.playerInfo.BatterInfoRoot = Child<Transform>(hud.playerInfo.gameObject, "BatterInfo").gameObject;
+        hud.playerInfo.BatterNameLabelProxy = Child<LocalizedLabelProxy>(hud.playerInfo.BatterInfoRoot, "BatterName");
+        hud.playerInfo.BatterPositionLabelProxy = Child<LocalizedLabelProxy>(hud.playerInfo.BatterInfoRoot, "BatterPosition");
+        hud.playerInfo.SpeedLabelProxy = Child<LocalizedLabelProxy>(hud.playerInfo.gameObject, "Speed");
+        hud.ExitButton = Child<Transform>(hudObject, "ExitButton").gameObject;
+        hud.ScoreboardDimmer = Child<Transform>(hudObject, "ScoreboardDimmer").gameObject;
+        hud.PlayResultLabelProxy = Child<LocalizedLabelProxy>(hudObject, "PlayResult");
+        hud.PlayResultRoot = hud.PlayResultLabelProxy.gameObject;
+        hud.TextLabelProxy = Child<LocalizedLabelProxy>(hudObject, "Text");
+        hud.TextRoot = hud.TextLabelProxy.gameObject;
+        hud.SmallTextLabelProxy = Child<LocalizedLabelProxy>(hudObject, "SmallText");
+        hud.SmallTextRoot = hud.SmallTextLabelProxy.gameObject;
+
+        GameObject gameplayObject = new GameObject("Gameplay");
+        GameplayManager gameplay = gameplayObject.AddComponent<GameplayManager>();
+        gameplay.baseballSim = gameplayObject.AddComponent<BaseballSim>();
+        gameplay.fieldingManager = Child<FieldingManager>(gameplayObject, "FieldingManager");
+        gameplay.cameraManager = Child<CameraManager>(gameplayObject, "CameraManager");
+        gameplay.AudioBackgroundCrowd = Child<AudioSource>(gameplayObject, "AudioBackgroundCrowd");
+        gameplay.AudioCrowdBigCheer = Child<AudioSource>(gameplayObject, "AudioCrowdBigCheer");
+        gameplay.AudioCrowdMediumCheer = Child<AudioSource>(gameplayObject, "AudioCrowdMediumCheer");
+        gameplay.AudioCrowdSmallCheer = Child<AudioSource>(gameplayObject, "AudioCrowdSmallCheer");
+        gameplay.AudioCrowdBoo = Child<AudioSource>(gameplayObject, "AudioCrowdBoo");
+        gameplay.AudioCrowdGroan = Child<AudioSource>(gameplayObject, "AudioCrowdGroan");
+        gameplay.AudioCrowdSurprise = Child<AudioSource>(gameplayObject, "AudioCrowdSurprise");
+    }
+
+    /// <summary>
+    /// The night field: lights and stands, which are art, so an empty object.
+    /// </summary>
+    static void BuildFieldVisualsNight()
+    {
+        new GameObject("FieldVisualsNight");
     }
 
     /// <summary>
@@ -97,6 +144,140 @@ public static class Scenes
         GameObject child = new GameObject(name);
         child.transform.parent = parent.transform;
         return child.GetComponent<T>() ?? (T)child.AddComponent(typeof(T));
+    }
+
+    /// <summary>
+    /// A new empty child object, for an area or a marker that is only shown and hidden.
+    /// </summary>
+    static GameObject Group(GameObject parent, string name)
+    {
+        return Child<Transform>(parent, name).gameObject;
+    }
+
+    /// <summary>
+    /// The standings of the user's bracket tournament: title, collect and join-new areas, the game
+    /// of the current round with its play button, the four bracket rounds, and the rewards with
+    /// the difficulty.
+    /// </summary>
+    static TournamentStandingsItem TournamentStandings(GameObject parent, string name)
+    {
+        TournamentStandingsItem item = Child<TournamentStandingsItem>(parent, name);
+        item.TournamentTitleLabelProxy = Child<LocalizedLabelProxy>(item.gameObject, "TournamentTitle");
+
+        item.CollectArea = Group(item.gameObject, "CollectArea");
+        item.CollectYouWonLabelProxy = Child<LocalizedLabelProxy>(item.CollectArea, "CollectYouWon");
+        item.CollectButtonLabelProxy = Child<LocalizedLabelProxy>(Button(item.CollectArea, "CollectButton", item, "CollectRewardAction").gameObject, "Label");
+
+        item.JoinNewTournamentArea = Group(item.gameObject, "JoinNewTournamentArea");
+        item.PreviousResultsLabelProxy = Child<LocalizedLabelProxy>(item.JoinNewTournamentArea, "PreviousResults");
+        item.JoinNewTournamentLabelProxy = Child<LocalizedLabelProxy>(Button(item.JoinNewTournamentArea, "JoinNewTournamentButton", item, "ForceJoinTournamentMenu").gameObject, "Label");
+
+        item.GameItemArea = Group(item.gameObject, "GameItemArea");
+        GameSinglePlayerTournamentItem game = Child<GameSinglePlayerTournamentItem>(item.GameItemArea, "GameSinglePlayerTournamentItem");
+        game.OpponentNameLabelProxy = Child<LocalizedLabelProxy>(game.gameObject, "OpponentName");
+        game.ScoreLabelProxy = Child<LocalizedLabelProxy>(game.gameObject, "Score");
+        game.OpponentLogo = Child<TeamLogoItem>(game.gameObject, "OpponentLogo");
+        game.OpponentLogo.HelmetBase = Child<UISprite>(game.OpponentLogo.gameObject, "HelmetBase");
+        game.OpponentLogo.HelmetBill = Child<UISprite>(game.OpponentLogo.gameObject, "HelmetBill");
+        game.OpponentLogo.InitialLabelProxy = Child<LocalizedLabelProxy>(game.OpponentLogo.gameObject, "Initial");
+        Button(game.gameObject, "PlayButton", item, "GameButtonAction");
+        item.gameSinglePlayerTournamentItem = game;
+
+        item.BracketsArea = Group(item.gameObject, "BracketsArea");
+        item.tsbr1 = BracketRound(item.BracketsArea, "Round1");
+        item.Round1LabelProxy = Child<LocalizedLabelProxy>(item.tsbr1.gameObject, "RoundName");
+        item.Round1OpponentProxy = Child<LocalizedLabelProxy>(item.tsbr1.gameObject, "Opponent");
+        item.UserCap1 = item.tsbr1.transform.Find("UserCap").gameObject;
+        item.OpponentCap1 = item.tsbr1.transform.Find("OpponentCap").gameObject;
+        item.tsbr2 = BracketRound(item.BracketsArea, "Round2");
+        item.Round2LabelProxy = Child<LocalizedLabelProxy>(item.tsbr2.gameObject, "RoundName");
+        item.Round2OpponentProxy = Child<LocalizedLabelProxy>(item.tsbr2.gameObject, "Opponent");
+        item.UserCap2 = item.tsbr2.transform.Find("UserCap").gameObject;
+        item.OpponentCap2 = item.tsbr2.transform.Find("OpponentCap").gameObject;
+        item.UserUnknown2 = Group(item.tsbr2.gameObject, "UserUnknown");
+        item.OpponentUnknown2 = Group(item.tsbr2.gameObject, "OpponentUnknown");
+        item.tsbr3 = BracketRound(item.BracketsArea, "Round3");
+        item.Round3LabelProxy = Child<LocalizedLabelProxy>(item.tsbr3.gameObject, "RoundName");
+        item.Round3OpponentProxy = Child<LocalizedLabelProxy>(item.tsbr3.gameObject, "Opponent");
+        item.UserCap3 = item.tsbr3.transform.Find("UserCap").gameObject;
+        item.OpponentCap3 = item.tsbr3.transform.Find("OpponentCap").gameObject;
+        item.UserUnknown3 = Group(item.tsbr3.gameObject, "UserUnknown");
+        item.OpponentUnknown3 = Group(item.tsbr3.gameObject, "OpponentUnknown");
+        item.tsbr4 = BracketRound(item.BracketsArea, "Round4");
+        item.Round4LabelProxy = Child<LocalizedLabelProxy>(item.tsbr4.gameObject, "RoundName");
+        item.Round4OpponentProxy = Child<LocalizedLabelProxy>(item.tsbr4.gameObject, "Opponent");
+        item.UserCap4 = item.tsbr4.transform.Find("UserCap").gameObject;
+        item.OpponentCap4 = item.tsbr4.transform.Find("OpponentCap").gameObject;
+        item.UserUnknown4 = Group(item.tsbr4.gameObject, "UserUnknown");
+        item.OpponentUnknown4 = Group(item.tsbr4.gameObject, "OpponentUnknown");
+
+        item.RewardsArea = Group(item.gameObject, "RewardsArea");
+        item.RewardsDescriptionLabelProxy = Child<LocalizedLabelProxy>(item.RewardsArea, "RewardsDescription");
+        item.DifficultyTitleLabelProxy = Child<LocalizedLabelProxy>(item.RewardsArea, "DifficultyTitle");
+        item.DifficultyLabelProxy = Child<LocalizedLabelProxy>(item.RewardsArea, "Difficulty");
+        item.SuperHardIcon = Group(item.RewardsArea, "SuperHardIcon");
+        item.HardIcon = Group(item.RewardsArea, "HardIcon");
+        item.MediumIcon = Group(item.RewardsArea, "MediumIcon");
+        item.EasyIcon = Group(item.RewardsArea, "EasyIcon");
+        item.SuperEasyIcon = Group(item.RewardsArea, "SuperEasyIcon");
+        item.SingleRewardPlayerItemRoot = Group(item.RewardsArea, "SingleRewardPlayer");
+        item.SingleRewardPlayerItem = PlayerCard(item.SingleRewardPlayerItemRoot, "PlayerItem");
+        item.SingleRewardPlayerItemRoot.SetActive(false);
+        item.SingleRewardPlayerItemRootSmall = Group(item.RewardsArea, "SingleRewardPlayerSmall");
+        item.SingleRewardPlayerItemSmall = PlayerCard(item.SingleRewardPlayerItemRootSmall, "PlayerItem");
+        item.RewardItems = new RewardItem[3];
+        for (int i = 0; i < item.RewardItems.Length; i++)
+        {
+            RewardItem reward = Child<RewardItem>(item.RewardsArea, "Reward" + (i + 1));
+            reward.RewardRoot = Group(reward.gameObject, "Reward");
+            reward.QuantityLabelProxy = Child<LocalizedLabelProxy>(reward.RewardRoot, "Quantity");
+            reward.NameLabelProxy = Child<LocalizedLabelProxy>(reward.RewardRoot, "Name");
+            // The first slot shows a player reward on the small single card (the item swaps it in).
+            reward.FreeAgentRoot = i == 0 ? item.SingleRewardPlayerItemRootSmall : Group(reward.gameObject, "FreeAgent");
+            reward.FreeAgent = i == 0 ? item.SingleRewardPlayerItemSmall : PlayerCard(reward.FreeAgentRoot, "PlayerItem");
+            Button(reward.gameObject, "Button", item, "Reward" + (i + 1) + "Pressed");
+            item.RewardItems[i] = reward;
+        }
+        return item;
+    }
+
+    /// <summary>
+    /// One bracket round: the user's and the opponent's caps (helmet and initial), their lines to
+    /// the next round, and the score.
+    /// </summary>
+    static TournamentStandingsBracketRound BracketRound(GameObject parent, string name)
+    {
+        TournamentStandingsBracketRound round = Child<TournamentStandingsBracketRound>(parent, name);
+        GameObject userCap = Group(round.gameObject, "UserCap");
+        round.UserInitialLabelProxy = Child<LocalizedLabelProxy>(userCap, "Initial");
+        round.UserHelmetBase = Child<UISprite>(userCap, "HelmetBase");
+        round.UserHelmetBill = Child<UISprite>(userCap, "HelmetBill");
+        round.UserHelmetTop = Child<UISprite>(userCap, "HelmetTop");
+        GameObject opponentCap = Group(round.gameObject, "OpponentCap");
+        round.OpponentInitialLabelProxy = Child<LocalizedLabelProxy>(opponentCap, "Initial");
+        round.OpponentHelmetBase = Child<UISprite>(opponentCap, "HelmetBase");
+        round.OpponentHelmetBill = Child<UISprite>(opponentCap, "HelmetBill");
+        round.OpponentHelmetTop = Child<UISprite>(opponentCap, "HelmetTop");
+        round.UserAdvanceToNextRoundLine = Group(round.gameObject, "UserAdvanceToNextRoundLine");
+        round.OpponentAdvanceToNextRoundLine = Group(round.gameObject, "OpponentAdvanceToNextRoundLine");
+        round.RoundScoreLabelProxy = Child<LocalizedLabelProxy>(round.gameObject, "RoundScore");
+        return round;
+    }
+
+    static PlayerItem PlayerCard(GameObject parent, string name)
+    {
+        PlayerItem player = Child<PlayerItem>(parent, name);
+        player.NameLabelProxy = Child<LocalizedLabelProxy>(player.gameObject, "Name");
+        player.PositionLabelProxy = Child<LocalizedLabelProxy>(player.gameObject, "Position");
+        player.StarRatingItem = Child<StarRating>(player.gameObject, "StarRating");
+        player.StarRatingItem.Stars = new GameObject[5];
+        player.StarRatingItem.HalfStars = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            player.StarRatingItem.Stars[i] = Group(player.StarRatingItem.gameObject, "Star" + i);
+            player.StarRatingItem.HalfStars[i] = Group(player.StarRatingItem.gameObject, "HalfStar" + i);
+        }
+        return player;
     }
 
     static BadgeItem Badge(GameObject parent, string name)

@@ -134,6 +134,15 @@ namespace Model
             return nextTurnUserID;
         }
 
+        /// <summary>
+        /// Gives the turn to the user whose team bats next.
+        /// </summary>
+        public void GiveTurnToNextBattingTeam()
+        {
+            nextTurnUserID = null;
+            GetValidNextTurnID();
+        }
+
         public bool IsYourTurn()
         {
             return !Complete && GetValidNextTurnID() == AppManager.Instance.UserData.ID;

@@ -232,9 +232,37 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Taps come from the host: PressMouseButton puts a button down for the next frame only.
+    /// </summary>
     public static class Input
     {
+        static HashSet<int> buttonsDown = new HashSet<int>();
+        static HashSet<int> buttonsPressed = new HashSet<int>();
+
         public static bool multiTouchEnabled { get; set; }
+
+        /// <summary>
+        /// True during the frame the button went down.
+        /// </summary>
+        public static bool GetMouseButtonDown(int button)
+        {
+            return buttonsDown.Contains(button);
+        }
+
+        public static void PressMouseButton(int button)
+        {
+            buttonsPressed.Add(button);
+        }
+
+        /// <summary>
+        /// At the start of a frame: the buttons pressed since the last frame are down for this one.
+        /// </summary>
+        internal static void NextFrame()
+        {
+            buttonsDown = buttonsPressed;
+            buttonsPressed = new HashSet<int>();
+        }
     }
 
     /// <summary>

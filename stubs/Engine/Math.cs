@@ -222,6 +222,30 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
+        public const float Deg2Rad = PI / 180f;
+        public const float Rad2Deg = 180f / PI;
+
+        public static float Sqrt(float value)
+        {
+            return (float)Math.Sqrt(value);
+        }
+
+        public static float Sin(float radians)
+        {
+            return (float)Math.Sin(radians);
+        }
+
+        public static float Cos(float radians)
+        {
+            return (float)Math.Cos(radians);
+        }
+
+        public static float Atan2(float y, float x)
+        {
+            return (float)Math.Atan2(y, x);
+        }
+
         public static int Abs(int value)
         {
             return Math.Abs(value);

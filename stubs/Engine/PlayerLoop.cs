@@ -35,6 +35,7 @@ namespace UnityEngine
             WWW.WaitForRequests(100);
             Application.LoadPendingLevels();
             Time.Advance();
+            Input.NextFrame();
             foreach (MonoBehaviour behaviour in LiveBehaviours())
             {
                 if (!behaviour.started && IsRunning(behaviour))

@@ -53,6 +53,14 @@ public class Ball
         time = Mathf.Clamp(newTime, 0f, duration);
     }
 
+    /// <summary>
+    /// The ball is at the end of its path: landed, or in the catcher's mitt.
+    /// </summary>
+    public bool IsFlightOver()
+    {
+        return time >= duration;
+    }
+
     public Vector3 CurrentPosition()
     {
         return PositionAt(time);

@@ -1,11 +1,13 @@
-// Stand-in for the fielding manager that animates fielders, runners and the ball; here it keeps their state.
+// Stand-in for the fielding manager that animates fielders, runners and the ball; here it keeps their state and times the play.
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Keeps who pitches and who bats, the ball, which fielder has it, and whether fielders and
 /// runners are moving. It moves the ball along its flight and lets the pitcher's windup run out
-/// each frame.
+/// each frame. A hit ball comes down where its flight ends: it is caught, or lands and is fielded
+/// by the nearest fielder after a moment, who throws to the base the play calls for; each of these
+/// is reported to GameplayManager through its fielding fields, as the fielders do in the game.
 /// </summary>
 public class FieldingManager : MonoBehaviour
 {
@@ -61,6 +63,13 @@ public class FieldingManager : MonoBehaviour
     private bool bBalk;
     private bool bPostPlay;
     private bool bPostInning;
+    private bool bBallInPlay;
+    private float runningTimeLeft;
+    private float fieldingTimeLeft;
+    private float throwTimeLeft;
+    private int iThrowBase;
+
+    private BaseballSim sim;
 
     private Pitcher pitcher = new Pitcher();
     private Batter batter = new Batter();
@@ -81,14 +90,57 @@ public class FieldingManager : MonoBehaviour
         get { return ball; }
     }
 
+    /// <summary>
+    /// Runners are on their way to the bases the play gives them.
+    /// </summary>
+    public bool RunnersRunning
+    {
+        get { return bRunnersRunning && runningTimeLeft > 0f; }
+    }
+
+    public bool BallCaughtOnFly
+    {
+        get { return bBallCaughtOnFly; }
+    }
+
+    public bool BallLanded
+    {
+        get { return bBallLanded; }
+    }
+
     private void Update()
     {
-        ball.Update(Time.deltaTime);
-        pitcher.Update(Time.deltaTime);
+        float deltaTime = Time.deltaTime;
+        ball.Update(deltaTime);
+        pitcher.Update(deltaTime);
+        runningTimeLeft -= deltaTime;
+        if (bBallInPlay && !bBallLanded && !bBallCaughtOnFly && ball.IsFlightOver())
+        {
+            BallComesDown();
+        }
+        if (fieldingTimeLeft > 0f)
+        {
+            fieldingTimeLeft -= deltaTime;
+            if (fieldingTimeLeft <= 0f)
+            {
+                Fielded();
+            }
+        }
+        if (throwTimeLeft > 0f)
+        {
+            throwTimeLeft -= deltaTime;
+            if (throwTimeLeft <= 0f)
+            {
+                iFielderWithBall = iThrowBase == 4 ? (int)DefensePosition.Catcher : (int)DefensePosition.FirstBase + iThrowBase - 1;
+                GameplayManager.Instance.iBaseTouchedByFielder = iThrowBase;
+                GameplayManager.Instance.bFielderTouchingBaseWithBall = true;
+            }
+        }
     }
 
     public void Init(BaseballSim sim)
     {
+        this.sim = sim;
         SetUpPitcherAndBatter();
     }
 
@@ -106,6 +158,10 @@ public class FieldingManager : MonoBehaviour
         bBalk = false;
         bPostPlay = false;
         bPostInning = false;
+        bBallInPlay = false;
+        runningTimeLeft = 0f;
+        fieldingTimeLeft = 0f;
+        throwTimeLeft = 0f;
         SetUpPitcherAndBatter();
     }
 
@@ -149,12 +205,12 @@ public class FieldingManager : MonoBehaviour
 
     public void SendRunnerBackSafelyOnPickoffThrow()
     {
-        bRunnersRunning = true;
+        Run(1f);
     }
 
     public void SendRunnerBackSafelyOnBalkPickoffThrow()
     {
-        bRunnersRunning = true;
+        Run(1.5f);
     }
 
     public void ForceSecondBasemanToMoveAfterABalk(float delay)
@@ -165,27 +221,51 @@ public class FieldingManager : MonoBehaviour
     public void StartFieldersAtBeginningOfSteal()
     {
         bFieldersMoving = true;
-        bRunnersRunning = true;
+        Run(STOLEN_BASE_THROW_DELAY + 2f);
     }
 
     public void StartFieldersAfterBallHit()
     {
         bFieldersMoving = true;
+        bBallInPlay = true;
     }
 
+    /// <summary>
+    /// The batter runs as far as the hit takes him, about a second and a half a base.
+    /// </summary>
     public void StartBaserunnersAfterBallHit()
     {
-        bRunnersRunning = true;
+        switch (sim.hitResult)
+        {
+            case BaseballSim.EHitResult.HomeRun:
+            case BaseballSim.EHitResult.HomeRunWeak:
+                Run(6f);
+                break;
+            case BaseballSim.EHitResult.Triple:
+                Run(4.5f);
+                break;
+            case BaseballSim.EHitResult.Double:
+            case BaseballSim.EHitResult.DoubleRunnersTwoBases:
+            case BaseballSim.EHitResult.DoubleRunnersScore:
+            case BaseballSim.EHitResult.GroundRuleDouble:
+            case BaseballSim.EHitResult.ErrorTwoBasesOnFlyBall:
+            case BaseballSim.EHitResult.SingleAndError:
+                Run(3f);
+                break;
+            default:
+                Run(1.5f);
+                break;
+        }
     }
 
     public void StartBaserunnersAfterStrikeout()
     {
-        bRunnersRunning = true;
+        Run(1f);
     }
 
     public void StartBaserunnersAfterWalk(bool bHitByPitch, float delay)
     {
-        bRunnersRunning = true;
+        Run(delay + 1.5f);
     }
 
     public void LetRunnersKnowThatHitBallLanded()
@@ -207,34 +287,56 @@ public class FieldingManager : MonoBehaviour
         bFieldersMoving = true;
     }
 
+    /// <summary>
+    /// The play goes on after the catch: the ball goes to first, where a runner has to get back.
+    /// </summary>
     public void RestartFieldersWhenBallCaughtOnFly(int iFielder)
     {
-        iFielderWithBall = iFielder;
-        bFieldersMoving = true;
+        Throw(iFielder, 1);
     }
 
+    /// <summary>
+    /// The play goes on at the base: the relay goes to first.
+    /// </summary>
     public void RestartFieldersWhenBallAtBase(int iBase, int iFielder)
     {
-        iFielderWithBall = iFielder;
-        bFieldersMoving = true;
+        Throw(iFielder, 1);
     }
 
+    /// <summary>
+    /// The infielder throws to second to start a double play, to the lead runner's base on a poor
+    /// bunt, and to first otherwise.
+    /// </summary>
     public void StartFieldersAfterGrounderFielded(int iFielder)
     {
-        iFielderWithBall = iFielder;
-        bFieldersMoving = true;
+        GameData game = GameplayManager.Instance.activeGame;
+        int iBase = 1;
+        if (sim.hitResult == BaseballSim.EHitResult.GroundOutPossibleDP && game.ManOnBase(1) && game.Scoreboard.Outs < 2)
+        {
+            iBase = 2;
+        }
+        else if (sim.hitResult == BaseballSim.EHitResult.PoorBuntLeadRunnerOut && game.ManOnBase(1))
+        {
+            iBase = !game.ManOnBase(2) ? 2 : (!game.ManOnBase(3) ? 3 : 4);
+        }
+        Throw(iFielder, iBase);
     }
 
+    /// <summary>
+    /// The misplayed ball rolls away and is picked up a moment later.
+    /// </summary>
     public void RestartFieldersAfterFlyBallError(int iFielder)
     {
         iFielderWithBall = -1;
         bFieldersMoving = true;
+        fieldingTimeLeft = 1.5f;
     }
 
     public void RestartFieldersAfterGrounderOrThrowingError(int iFielder)
     {
         iFielderWithBall = -1;
         bFieldersMoving = true;
+        fieldingTimeLeft = 1.5f;
     }
 
     /// <summary>
@@ -272,6 +374,94 @@ public class FieldingManager : MonoBehaviour
         bFieldersMoving = false;
         bRunnersRunning = false;
         bPostInning = true;
+    }
+
+    private void Run(float seconds)
+    {
+        bRunnersRunning = true;
+        runningTimeLeft = seconds;
+    }
+
+    private void Throw(int iFielder, int iBase)
+    {
+        iFielderWithBall = iFielder;
+        bFieldersMoving = true;
+        iThrowBase = iBase;
+        throwTimeLeft = 0.8f;
+    }
+
+    /// <summary>
+    /// The end of the hit's flight: a fly ball or line drive that makes an out is caught; one that
+    /// is misplayed is an error; a ball out of play (home run, ground rule double, foul) is dead;
+    /// any other ball is fielded, at once on the infield and after a second in the outfield.
+    /// </summary>
+    private void BallComesDown()
+    {
+        GameplayManager manager = GameplayManager.Instance;
+        switch (sim.hitResult)
+        {
+            case BaseballSim.EHitResult.FlyOutRunnersHold:
+            case BaseballSim.EHitResult.FlyOutRunnersAdvance:
+            case BaseballSim.EHitResult.Popout:
+            case BaseballSim.EHitResult.Lineout:
+            case BaseballSim.EHitResult.LineoutPossibleExtraOuts:
+            case BaseballSim.EHitResult.BuntPopout:
+                bBallCaughtOnFly = true;
+                iFielderWithBall = NearestFielder(ball.CurrentPosition());
+                manager.iFieldingPlayerWithBall = iFielderWithBall;
+                manager.bBallFieldedOrCaught = true;
+                break;
+            case BaseballSim.EHitResult.ErrorOneBaseOnFlyBall:
+            case BaseballSim.EHitResult.ErrorTwoBasesOnFlyBall:
+            case BaseballSim.EHitResult.ErrorOneBaseOnPopUp:
+            case BaseballSim.EHitResult.ErrorOneBaseOnGrounderField:
+            case BaseballSim.EHitResult.ErrorOneBaseOnGrounderThrow:
+                bBallLanded = true;
+                manager.bBallErrored = true;
+                break;
+            case BaseballSim.EHitResult.HomeRun:
+            case BaseballSim.EHitResult.HomeRunWeak:
+            case BaseballSim.EHitResult.GroundRuleDouble:
+            case BaseballSim.EHitResult.Foul:
+            case BaseballSim.EHitResult.FoulBunt:
+                bBallLanded = true;
+                break;
+            default:
+                bBallLanded = true;
+                fieldingTimeLeft = NearestFielder(ball.CurrentPosition()) > (int)DefensePosition.Shortstop ? 1f : 0.001f;
+                break;
+        }
+    }
+
+    private void Fielded()
+    {
+        iFielderWithBall = NearestFielder(ball.CurrentPosition());
+        GameplayManager.Instance.iFieldingPlayerWithBall = iFielderWithBall;
+        GameplayManager.Instance.bBallFieldedOrCaught = true;
+    }
+
+    /// <summary>
+    /// The fielder whose part of the field the point is in: the catcher behind the plate and the
+    /// pitcher in front of it, the infielders within 150 feet and the outfielders beyond, left to
+    /// right by the angle off the line to center field.
+    /// </summary>
+    private static int NearestFielder(Vector3 point)
+    {
+        float distance = Mathf.Sqrt(point.x * point.x + point.z * point.z);
+        float angle = Mathf.Atan2(point.x, point.z) * Mathf.Rad2Deg;
+        if (point.z < 0f)
+        {
+            return (int)DefensePosition.Catcher;
+        }
+        if (distance < 40f)
+        {
+            return (int)DefensePosition.Pitcher;
+        }
+        if (distance < 150f)
+        {
+            return angle < -20f ? (int)DefensePosition.ThirdBase : angle < 0f ? (int)DefensePosition.Shortstop : angle < 20f ? (int)DefensePosition.SecondBase : (int)DefensePosition.FirstBase;
+        }
+        return angle < -15f ? (int)DefensePosition.LeftField : angle < 15f ? (int)DefensePosition.CenterField : (int)DefensePosition.RightField;
     }
 
     /// <summary>

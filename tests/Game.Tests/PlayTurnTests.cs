@@ -1,0 +1,182 @@
+extern alias server;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using server::ServerStandIn;
+using UnityEngine;
+using Xunit;
+
+using GameData = Model.GameData;
+
+/// <summary>
+/// A turn of a tournament game, opened from the Tournaments tab after booting and played with taps.
+/// </summary>
+public class PlayTurnTests : IDisposable
+{
+    static readonly string[] Answers = { "HitAwayButton", "StayButton", "NoThanksButton", "KeepGoingButton", "OkButton", "NoButton" };
+
+    readonly GameServerStandIn gameServer = GameServerStandIn.Start(0);
+
+    /// <summary>
+    /// The saves still on their way are answered first: the server client's count of requests in
+    /// flight outlives the test.
+    /// </summary>
+    public void Dispose()
+    {
+        PlayerLoop.RunUntil(() => GameServer.GameServerManager.Instance.ActiveRequests == 0, 600);
+        gameServer.Dispose();
+    }
+
+    static UIButton FindButton(Component root, string name)
+    {
+        return root.gameObject.GetComponentsInChildren<UIButton>().FirstOrDefault(button => button.name == name && button.gameObject.activeInHierarchy);
+    }
+
+    /// <summary>
+    /// Boots a user with a team and the rookie tournament joined, then taps play on its first round.
+    /// </summary>
+    void OpenTournamentGame(bool join)
+    {
+        Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
+        if (join)
+        {
+            GameSetup.GiveTeam(3);
+            gameServer.SetCurrency(AppManager.Instance.UserData.ID, "SOFT", 1000);
+            bool refreshed = false;
+            GameActions.UserActions.RefreshCurrencies(() => refreshed = true);
+            GameSetup.Run(() => refreshed);
+        }
+        FindButton(UnityEngine.Object.FindObjectOfType<CommonFooter>(), "CompetePressedButton").Click();
+        FindButton(UnityEngine.Object.FindObjectOfType<CompeteHeader>(), "TournamentsPressedButton").Click();
+        CompeteTournamentsMenu menu = UnityEngine.Object.FindObjectOfType<CompeteTournamentsMenu>();
+        if (join)
+        {
+            FindButton(menu, "JoinTOURNEY_ROOKIE").Click();
+            GameSetup.Run(() => menu.StandingsItem.gameObject.activeSelf);
+            Assert.Equal("Rookie Cup", menu.StandingsItem.TournamentTitleLabelProxy.text);
+            Assert.Equal(700, gameServer.FindUserById(AppManager.Instance.UserData.ID).Currencies["SOFT"]);
+        }
+        FindButton(menu.StandingsItem, "PlayButton").Click();
+        GameSetup.Run(() => GameplayManager.Instance != null && !GameplayManager.Instance.IsLoading());
+    }
+
+    /// <summary>
+    /// Runs frames as a player: each popup is answered, and the pitches that swing picks (by their
+    /// number in the turn) are swung at when the ball reaches the plate. Returns the frames run.
+    /// </summary>
+    static int Play(Func<bool> done, Func<int, bool> swing, Action<int> onState = null)
+    {
+        int state = -1;
+        int pitches = 0;
+        GameplayManager.Instance.OnStateChange += (newState, oldState) =>
+        {
+            state = newState;
+            if (newState == GameplayManager.STATE_PITCH_IN_THE_AIR)
+            {
+                pitches++;
+            }
+            if (onState != null)
+            {
+                onState(newState);
+            }
+        };
+        bool swung = false;
+        int frame = 0;
+        for (; frame < 60 * 60 * 10 && !done(); frame++)
+        {
+            ShellDialog dialog = UnityEngine.Object.FindObjectOfType<ShellDialog>();
+            if (dialog != null)
+            {
+                UIButton answer = Answers.Select(name => FindButton(dialog, name)).FirstOrDefault(button => button != null);
+                (answer ?? dialog.GetComponentInChildren<UIButton>()).Click();
+            }
+            else if (state == GameplayManager.STATE_PITCH_IN_THE_AIR && GameplayManager.Instance.fieldingManager.Ball.CurrentPosition().z <= 2f && !swung && swing(pitches))
+            {
+                Input.PressMouseButton(0);
+                swung = true;
+            }
+            if (state != GameplayManager.STATE_PITCH_IN_THE_AIR)
+            {
+                swung = false;
+            }
+            PlayerLoop.Frame();
+        }
+        return frame;
+    }
+
+    [Fact]
+    public void ATurnIsPlayedWithTapsAndSavedForTheNextInning()
+    {
+        GameSetup.NewDevice();
+        OpenTournamentGame(true);
+        GameData game = GameplayManager.Instance.activeGame;
+        string userId = AppManager.Instance.UserData.ID;
+
+        Play(() => Application.loadedLevelName == "Shell", pitch => pitch % 2 == 0);
+
+        Assert.Equal(2, game.Scoreboard.Inning);
+        Assert.Equal(EInningHalf.Top, game.Scoreboard.InningHalf);
+        Assert.Equal(0, game.Scoreboard.Outs);
+        GameData saved = null;
+        GameActions.GameActions.LoadGame(game.ToMetaData(), loaded => saved = loaded);
+        GameSetup.Run(() => saved != null);
+        Assert.Equal(2, saved.Scoreboard.Inning);
+        Assert.Equal(game.Scoreboard.VisitingTeamScore, saved.Scoreboard.VisitingTeamScore);
+        Assert.Equal(game.Scoreboard.HomeTeamScore, saved.Scoreboard.HomeTeamScore);
+        Assert.True(saved.IsYourTurn());
+        Assert.Equal(userId, gameServer.FindGame(game.ID).TurnUserId);
+        Assert.True(AppManager.Instance.UserData.UserStatData.InningsPlayed >= 1);
+    }
+
+    [Fact]
+    public void APitchTakenIsABallOrAStrikeByWhereItCrossedThePlate()
+    {
+        GameSetup.NewDevice();
+        OpenTournamentGame(true);
+        GameData game = GameplayManager.Instance.activeGame;
+        Vector3 atPlate = Vector3.zero;
+        bool crossed = false;
+        bool counted = false;
+        Play(() => counted, pitch => false, state => counted = state == GameplayManager.STATE_POST_PITCH);
+
+        // The ball ends in the mitt along the line through the plate; step back to z = 0.
+        Ball ball = GameplayManager.Instance.fieldingManager.Ball;
+        float time = ball.CurrentTime();
+        for (float t = time; t >= 0f && !crossed; t -= 0.001f)
+        {
+            ball.SetCurrentTime(t);
+            if (ball.CurrentPosition().z >= 0f)
+            {
+                atPlate = ball.CurrentPosition();
+                crossed = true;
+            }
+        }
+        ball.SetCurrentTime(time);
+
+        bool inZone = Mathf.Abs(atPlate.x) <= 0.71f && atPlate.y >= 1.5f && atPlate.y <= 3.5f;
+        Assert.True(crossed);
+        Assert.Equal(inZone ? 1 : 0, game.Scoreboard.Strikes);
+        Assert.Equal(inZone ? 0 : 1, game.Scoreboard.Balls);
+    }
+
+    [Fact]
+    public void ATurnReopenedAfterASavedHitResultGoesOnFromIt()
+    {
+        string device = GameSetup.NewDevice();
+        OpenTournamentGame(true);
+        string gameId = GameplayManager.Instance.activeGame.ID;
+        Play(() => gameServer.FindGame(gameId).Attributes.GetValueOrDefault("DataSavedWhenHitResultDetermined") == "True" && GameServer.GameServerManager.Instance.ActiveRequests == 0, pitch => true);
+        BaseballSim.EHitResult result = (BaseballSim.EHitResult)Enum.Parse(typeof(BaseballSim.EHitResult), gameServer.FindGame(gameId).Attributes["SavedHitResult"]);
+
+        GameSetup.UseDevice(device);
+        OpenTournamentGame(false);
+        GameData game = GameplayManager.Instance.activeGame;
+        bool applied = false;
+        Play(() => applied, pitch => false, state => applied = state == GameplayManager.STATE_END_OF_PLAY);
+
+        Assert.Equal(result, GameplayManager.Instance.baseballSim.hitResult);
+        Assert.Single(game.CurrentInningLog.Plays);
+        Assert.False(game.DataSavedWhenHitResultDetermined);
+    }
+}
