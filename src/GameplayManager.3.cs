@@ -836,11 +836,13 @@ public partial class GameplayManager
     }
 
     /// <summary>
-    /// Returns whether the user's achievement data changed and needs saving.
+    /// Returns whether the user's achievement data changed and needs saving. An achievement is
+    /// only kept as complete and collected; the configuration defines no goals that a game could
+    /// meet, so a game completes none.
     /// </summary>
     public bool UpdateUserAchievementsAsAppropriate(bool bGameOver)
     {
-        throw new NotImplementedException();
+        return false;
     }
 
     private void BuntAction()

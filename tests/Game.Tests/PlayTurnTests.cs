@@ -179,4 +179,23 @@ public class PlayTurnTests : IDisposable
         Assert.Single(game.CurrentInningLog.Plays);
         Assert.False(game.DataSavedWhenHitResultDetermined);
     }
+
+    [Fact]
+    public void ResigningATournamentGameRecordsTheLossThenSavesTheGame()
+    {
+        GameSetup.NewDevice();
+        OpenTournamentGame(true);
+        GameData game = GameplayManager.Instance.activeGame;
+        string userId = AppManager.Instance.UserData.ID;
+        bool resigned = false;
+
+        GameActions.GameActions.ResignFromGame(game, () => resigned = true);
+        GameSetup.Run(() => resigned);
+
+        Assert.Equal("True", gameServer.FindGame(game.ID).Attributes["Complete"]);
+        Assert.Equal(userId, gameServer.FindGame(game.ID).Attributes["ResignedBy"]);
+        Assert.Contains("OverallLosses=\"1\"", gameServer.FindUserById(userId).Attributes["UserStatData"]);
+        Assert.Contains("Losses=\"1\"", gameServer.FindUserById(userId).Attributes["BracketTournamentData"]);
+        Assert.True(AppManager.Instance.UserData.BracketTournamentData.Complete);
+    }
 }
