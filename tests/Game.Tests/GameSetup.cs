@@ -94,6 +94,9 @@ static class GameSetup
     /// </summary>
     public static bool Boot(string statusUrl)
     {
+        // The server client counts the requests it has out; those of the world being left are
+        // answered (or fail) first, so the count starts right.
+        PlayerLoop.RunUntil(() => GameServer.GameServerManager.Instance.ActiveRequests == 0, 600);
         Environment.SetEnvironmentVariable("GAME_STATUS_URL", statusUrl);
         PlayerLoop.Reset();
         AppManager.Instance = null;

@@ -18,13 +18,8 @@ public class PlayTurnTests : IDisposable
 
     readonly GameServerStandIn gameServer = GameServerStandIn.Start(0);
 
-    /// <summary>
-    /// The saves still on their way are answered first: the server client's count of requests in
-    /// flight outlives the test.
-    /// </summary>
     public void Dispose()
     {
-        PlayerLoop.RunUntil(() => GameServer.GameServerManager.Instance.ActiveRequests == 0, 600);
         gameServer.Dispose();
     }
 
@@ -143,14 +138,17 @@ public class PlayTurnTests : IDisposable
         // The ball ends in the mitt along the line through the plate; step back to z = 0.
         Ball ball = GameplayManager.Instance.fieldingManager.Ball;
         float time = ball.CurrentTime();
+        Vector3 behind = ball.CurrentPosition();
         for (float t = time; t >= 0f && !crossed; t -= 0.001f)
         {
             ball.SetCurrentTime(t);
-            if (ball.CurrentPosition().z >= 0f)
+            Vector3 point = ball.CurrentPosition();
+            if (point.z >= 0f)
             {
-                atPlate = ball.CurrentPosition();
+                atPlate = point + (behind - point) * (point.z / (point.z - behind.z));
                 crossed = true;
             }
+            behind = point;
         }
         ball.SetCurrentTime(time);
 
