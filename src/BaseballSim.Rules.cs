@@ -374,8 +374,9 @@ public partial class BaseballSim
         UpgradesOwned fieldingUpgrades = GetUpgrades(FieldingTeam(game));
         int iDefenseLevel = bInTheAir ? fieldingUpgrades.Outfield : fieldingUpgrades.Infield;
 
+        BattingBoost boost = Array.Find(AppManager.Instance.Configuration.BattingBoosts ?? new BattingBoost[0], item => item.ID == BattingTeam(game).BattingBoostID);
         float hitChance = HIT_CHANCE_BY_CONTACT[(int)contactType]
-            + (batterData.HittingRating - 5) * HIT_CHANCE_OFFSET_PER_HITTING_POINT
+            + (batterData.HittingRating + (boost == null ? 0 : boost.HittingBonus) - 5) * HIT_CHANCE_OFFSET_PER_HITTING_POINT
             + (pitcherData.StuffRating - 5) * HIT_CHANCE_OFFSET_PER_STUFF_POINT
             + (GetUpgrades(BattingTeam(game)).Offense - iDefenseLevel) * HIT_CHANCE_OFFSET_PER_UPGRADE_LEVEL;
         if (!bExperiencedPlayer)

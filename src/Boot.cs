@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 using UnityEngine;
 
@@ -90,8 +91,15 @@ public class Boot : MonoBehaviour
         }
 
         app.UserData = userData;
+        List<string> changed = new List<string> { "MiscUserData" };
+        if (userData.MiscUserData.OverallLogins == 0)
+        {
+            // A new user starts in the entry division, the greatest rank (rank 0 is the top).
+            userData.UserProgressionData.DivisionRank = app.Configuration.ProgressionDivisions.Items.Max(division => division.Rank);
+            changed.Add("UserProgressionData");
+        }
         userData.MiscUserData.OverallLogins++;
-        Persistence.User.SetAttributes(userData, new List<string> { "MiscUserData" }, null);
+        Persistence.User.SetAttributes(userData, changed, null);
 
         app.InitClubs();
         yield return StartCoroutine(app.InitSDKs());

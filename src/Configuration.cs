@@ -37,6 +37,13 @@ public class Configuration : Serializable<Configuration>
     [XmlElement("Consumables")]
     public Consumables Consumables { get; set; }
 
+    /// <summary>
+    /// The three batting boosts the pre-game offer lists, weakest first.
+    /// </summary>
+    [XmlArray("BattingBoosts")]
+    [XmlArrayItem("BattingBoost")]
+    public BattingBoost[] BattingBoosts { get; set; }
+
     [XmlElement("MysteryBoxes")]
     public MysteryBoxes MysteryBoxes { get; set; }
 

@@ -30,4 +30,13 @@ public class Consumable
     /// </summary>
     [XmlAttribute("Category")]
     public string Category { get; set; }
+
+    /// <summary>
+    /// The price of one, bought during a game.
+    /// </summary>
+    [XmlAttribute("Cost")]
+    public int Cost { get; set; }
+
+    [XmlAttribute("CurrencyType")]
+    public ECurrencyType CurrencyType { get; set; }
 }

@@ -322,7 +322,7 @@ public static class GameManager
         team.Name = user.Name;
         team.ClubName = user.LastKnownClubName;
         team.Uniform = user.ActiveUniform;
-        team.RosterData = user.RosterData;
+        team.RosterData = RosterData.FromXML(user.RosterData.ToXML());
         team.DivisionRank = user.UserProgressionData == null ? 0 : user.UserProgressionData.DivisionRank;
         team.UpgradesOwned = user.UpgradesOwned;
         team.Gameplan = user.Gameplan;

@@ -4,7 +4,10 @@ using UnityEngine;
 
 /// <summary>
 /// The per-frame loop of the states, the pitch, swing and hit steps, the sounds and saves of a
-/// play, and the handlers that the HUD's popups call (each takes no arguments).
+/// play, and the handlers that the HUD's popups call (each takes no arguments). At the end of a
+/// game, after its final score, the user's record, the game, the competition and the progression
+/// are saved in that order, the game's prize and a championship's prizes are given, then the one
+/// offer that fits the game, and the final score stays up until the user leaves.
 /// </summary>
 public partial class GameplayManager
 {
@@ -307,7 +310,206 @@ public partial class GameplayManager
     /// </summary>
     private void NextPitch()
     {
-        SetState(IsAnyStrategyChoiceOffered() ? STATE_SHOW_CHOOSE_STRATEGY_DIALOG : STATE_PRE_PITCH);
+        if (IsAnyStrategyChoiceOffered())
+        {
+            SetState(STATE_SHOW_CHOOSE_STRATEGY_DIALOG);
+        }
+        else
+        {
+            StartAtBatOrPitch();
+        }
+    }
+
+    /// <summary>
+    /// A new batter's first pitch comes after the at bat's setup; later pitches come at once.
+    /// </summary>
+    private void StartAtBatOrPitch()
+    {
+        SetState(activeGame.Scoreboard.Balls == 0 && activeGame.Scoreboard.Strikes == 0 ? STATE_PRE_AT_BAT : STATE_PRE_PITCH);
+    }
+
+    private TeamData UserTeam()
+    {
+        return activeGame.IsCurrentUserVisitingTeam() ? activeGame.VisitingTeam : activeGame.HomeTeam;
+    }
+
+    /// <summary>
+    /// The team that takes the field in the half about to be played: the home team in the top
+    /// half, the visitors from the middle of the inning on.
+    /// </summary>
+    private TeamData FieldingTeamNext()
+    {
+        return activeGame.Scoreboard.InningHalf == EInningHalf.Top ? activeGame.HomeTeam : activeGame.VisitingTeam;
+    }
+
+    /// <summary>
+    /// The sub bats for the batter: he takes the batter's place in the order and his spot on the
+    /// roster, and both are used up for the game.
+    /// </summary>
+    private void PinchHit(PlayerData sub)
+    {
+        TeamData team = BattingTeam();
+        PutInSub(team, sub, team.BattingOrder[team.NextBatterSlot]);
+        StoreGameSilent(true);
+        SetState(STATE_SHOW_BATTER_INFO);
+    }
+
+    /// <summary>
+    /// The sub runs for the runner on first (else second) and takes his place in the order.
+    /// </summary>
+    private void PinchRun(PlayerData sub)
+    {
+        ScoreboardData scoreboard = activeGame.Scoreboard;
+        bool bOnFirst = activeGame.ManOnBase(1);
+        PutInSub(BattingTeam(), sub, bOnFirst ? scoreboard.PlayerOnFirst : scoreboard.PlayerOnSecond);
+        if (bOnFirst)
+        {
+            scoreboard.PlayerOnFirst = sub.ID;
+        }
+        else
+        {
+            scoreboard.PlayerOnSecond = sub.ID;
+        }
+        StoreGameSilent(true);
+        SetState(STATE_SHOW_RUNNER_CHANGE_CONFIRMATION);
+    }
+
+    private static void PutInSub(TeamData team, PlayerData sub, string replacedID)
+    {
+        int slot = Array.IndexOf(team.BattingOrder, replacedID);
+        if (slot >= 0)
+        {
+            team.BattingOrder[slot] = sub.ID;
+        }
+        ERosterPositionType replacedPosition = ERosterPositionType.Inactive;
+        ERosterPositionType subPosition = ERosterPositionType.Inactive;
+        for (ERosterPositionType position = ERosterPositionType.Catcher; position <= ERosterPositionType.SSBenchSlot3; position++)
+        {
+            string id = team.RosterData.GetID(position);
+            replacedPosition = id == replacedID ? position : replacedPosition;
+            subPosition = id == sub.ID ? position : subPosition;
+        }
+        team.RosterData.SetID(replacedPosition, sub.ID);
+        team.RosterData.SetID(subPosition, replacedID);
+        team.UsedSubs = Append(Append(team.UsedSubs, sub.ID), replacedID);
+        team.BoxScoreOrderBatters = Append(team.BoxScoreOrderBatters, sub.ID);
+    }
+
+    private static string[] Append(string[] ids, string id)
+    {
+        List<string> list = new List<string>(ids ?? new string[0]);
+        list.Add(id);
+        return list.ToArray();
+    }
+
+    private void ChangePitcher(string pitcherID)
+    {
+        TeamData team = FieldingTeamNext();
+        team.Pitcher = pitcherID;
+        team.UsedPitchers = Append(team.UsedPitchers, pitcherID);
+        team.BoxScoreOrderPitchers = Append(team.BoxScoreOrderPitchers, pitcherID);
+        team.CurrentPitcherInningsPitched = 0;
+        team.CurrentPitcherRunsAllowed = 0;
+        SetState(STATE_SHOW_PITCHING_CHANGE_CONFIRMATION);
+    }
+
+    /// <summary>
+    /// The ice wrap lets the user's better-rated reliever start the game instead.
+    /// </summary>
+    private void IceWrapTheStarter()
+    {
+        TeamData team = UserTeam();
+        PlayerData first = AppManager.Instance.PlayerDataList.getByID(team.RosterData.ReliefPitcher1);
+        PlayerData second = AppManager.Instance.PlayerDataList.getByID(team.RosterData.ReliefPitcher2);
+        string starter = (second != null && (first == null || second.OverallRating > first.OverallRating)) ? second.ID : first.ID;
+        team.Pitcher = starter;
+        team.UsedPitchers = new string[] { starter };
+        team.BoxScoreOrderPitchers = new string[] { starter };
+        bThisUserSuccessfullyUsedAnIceWrap = true;
+        ContinueOpening(STATE_SHOW_START_OF_GAME_ICE_WRAP_CHOICE);
+    }
+
+    private void UseConsumable(string category)
+    {
+        AppManager.Instance.UserData.ConsumablesOwned.Add(AppManager.Instance.Configuration.Consumables.FindByCategory(category), -1);
+        GameActions.StoreActions.SaveAttributes(new List<string>() { "ConsumablesOwned" }, null);
+    }
+
+    private void SetBuyPrice(string category)
+    {
+        Consumable item = AppManager.Instance.Configuration.Consumables.FindByCategory(category);
+        buySingleConsumableCost = item.Cost;
+        buySingleConsumableCurrency = item.CurrencyType;
+    }
+
+    /// <summary>
+    /// Spends the price on the server and adds one to the items owned, then onBought runs; a
+    /// balance too short shows the not-enough-currency dialog and onRefused runs.
+    /// </summary>
+    private void BuyConsumable(string category, Action onBought, Action onRefused)
+    {
+        Consumable item = AppManager.Instance.Configuration.Consumables.FindByCategory(category);
+        Pay(item.CurrencyType, item.Cost, new List<string>() { "ConsumablesOwned" }, () => AppManager.Instance.UserData.ConsumablesOwned.Add(item, 1), () => AppManager.Instance.UserData.ConsumablesOwned.Add(item, -1), onBought, onRefused);
+    }
+
+    private void BuyBattingBoost(int index)
+    {
+        BattingBoost boost = AppManager.Instance.Configuration.BattingBoosts[index];
+        _battingBoostUserAttemptedToPurchase = boost;
+        Pay(boost.CurrencyType, boost.Cost, null, null, null, () => SetBattingBoost(boost), () => SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST));
+    }
+
+    private void Pay(ECurrencyType currency, int cost, List<string> attributeNames, Action take, Action giveBack, Action onBought, Action onRefused)
+    {
+        UserData user = AppManager.Instance.UserData;
+        if (!user.IsEnoughCurrency(currency, cost))
+        {
+            IAPPopupsManager.ShowNotEnoughCurrencyDialog(currency);
+            onRefused();
+            return;
+        }
+        if (take != null)
+        {
+            take();
+        }
+        Persistence.Currency.SpendCurrency(user, currency.ToString(), cost, attributeNames, status =>
+        {
+            if (status == GameServer.ResponseStatus.NO_ERROR)
+            {
+                onBought();
+                return;
+            }
+            if (giveBack != null)
+            {
+                giveBack();
+            }
+            IAPPopupsManager.ShowNotEnoughCurrencyDialog(currency);
+            onRefused();
+        });
+    }
+
+    private void SetBattingBoost(BattingBoost boost)
+    {
+        UserTeam().BattingBoostID = boost.ID;
+        ContinueOpening(STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST);
+    }
+
+    /// <summary>
+    /// A prime event's boost is earned by watching a video to its end.
+    /// </summary>
+    private void WatchVideoForBattingBoost(int index)
+    {
+        AppManager.Instance.PlayVideoForItem(VideoRewardType.Prime, rewarded =>
+        {
+            if (rewarded)
+            {
+                SetBattingBoost(AppManager.Instance.Configuration.BattingBoosts[index]);
+            }
+            else
+            {
+                SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST);
+            }
+        });
     }
 
     private TeamData BattingTeam()
@@ -394,7 +596,8 @@ public partial class GameplayManager
     /// <summary>
     /// The half inning just shown ended (the end-of-inning state moved the half on: Top to Middle,
     /// the half in which the home team bats, or Middle to Bottom, which closes the inning). The
-    /// count, outs and bases are cleared; the turn goes on only to simulate the other team's half,
+    /// count, outs and bases are cleared, and a tired pitcher of the user's that takes the field
+    /// next is offered a change; the turn goes on only to simulate the other team's half,
     /// otherwise this session ends and the game is saved for whoever bats next.
     /// </summary>
     private void NextHalfInning()
@@ -417,6 +620,21 @@ public partial class GameplayManager
         scoreboard.PlayerOnSecond = ScoreboardData.EMPTY_BASE;
         scoreboard.PlayerOnThird = ScoreboardData.EMPTY_BASE;
         activeGame.CurrentInningLog = new InningLogEntry();
+        TeamData fielding = FieldingTeamNext();
+        if (fielding.UserID == AppManager.Instance.UserData.ID && (baseballSim.IsPitcherOnTeamFatiguing(fielding) || baseballSim.IsPitcherOnTeamStruggling(fielding)))
+        {
+            SetState(STATE_SHOW_PITCHER_STATUS);
+            return;
+        }
+        ContinueToNextHalf();
+    }
+
+    /// <summary>
+    /// The other team's half is simulated now, or this session ends.
+    /// </summary>
+    private void ContinueToNextHalf()
+    {
+        ScoreboardData scoreboard = activeGame.Scoreboard;
         if (BattingTeam().UserID != AppManager.Instance.UserData.ID && ShouldHalfInningBeSimulated(scoreboard.Inning, scoreboard.InningHalf))
         {
             SetState(STATE_SHOW_START_OF_INNING);
@@ -507,7 +725,26 @@ public partial class GameplayManager
     /// </summary>
     private void AfterTutorialPlay()
     {
-        throw new NotImplementedException();
+        // A lesson is passed by a hit (hitting, then crushing a fastball), the second one by
+        // taking a walk; any other end of the at bat is tried again.
+        BaseballSim.EHitResult result = baseballSim.hitResult;
+        int step = activeGame.TutorialStep;
+        bool bHit = didHit && (result == BaseballSim.EHitResult.DoubleRunnersTwoBases || result == BaseballSim.EHitResult.SingleRunnersTwoBases);
+        if ((step == 1 && result == BaseballSim.EHitResult.Walk) || (step != 1 && bHit))
+        {
+            activeGame.TutorialStep++;
+            iTutorialAttemptsOnThisStep = 0;
+            SetState(SHOW_TUTORIAL_DIALOG_FOR_CURRENT_STEP);
+        }
+        else if (activeGame.Scoreboard.Strikes >= 3 || activeGame.Scoreboard.Balls >= 4 || (didHit && !baseballSim.IsHitResultAFoul()))
+        {
+            iTutorialAttemptsOnThisStep++;
+            SetState(SHOW_TUTORIAL_TRY_AGAIN_DIALOG);
+        }
+        else
+        {
+            NextPitch();
+        }
     }
 
     /// <summary>
@@ -805,35 +1042,11 @@ public partial class GameplayManager
         }
     }
 
-    private void UpdateUserPrimeEventLeaderboardData()
-    {
-        throw new NotImplementedException();
-    }
 
-    private void UpdateUserLeaderboardRank()
-    {
-        throw new NotImplementedException();
-    }
 
-    private void SaveUserBracketPlayoffToServer()
-    {
-        throw new NotImplementedException();
-    }
 
-    private void SaveLeagueInfoForLeagueAndLocalUserToServer(string leagueID)
-    {
-        throw new NotImplementedException();
-    }
 
-    private void UpdateAndSaveUserDataForRewardTypeToServer()
-    {
-        throw new NotImplementedException();
-    }
 
-    private void UpdateAndSaveUserDataProgressionLevelUpRewardsToServer()
-    {
-        throw new NotImplementedException();
-    }
 
     /// <summary>
     /// Returns whether the user's achievement data changed and needs saving. An achievement is
@@ -847,113 +1060,127 @@ public partial class GameplayManager
 
     private void BuntAction()
     {
-        throw new NotImplementedException();
+        isBunting = true;
+        StartAtBatOrPitch();
     }
 
     private void HitAwayAction()
     {
         isBunting = false;
-        SetState(activeGame.Scoreboard.Balls == 0 && activeGame.Scoreboard.Strikes == 0 ? STATE_PRE_AT_BAT : STATE_PRE_PITCH);
+        StartAtBatOrPitch();
     }
 
     private void StealAction()
     {
-        throw new NotImplementedException();
+        isStealing = true;
+        StartAtBatOrPitch();
     }
 
     private void PinchHitAction()
     {
-        throw new NotImplementedException();
+        SetState(STATE_SHOW_PINCH_HITTER_SELECTION);
     }
 
     private void PinchRunAction()
     {
-        throw new NotImplementedException();
+        SetState(STATE_SHOW_PINCH_RUNNER_SELECTION);
     }
 
     private void ChangePinchHitterSelectionChoice1()
     {
-        throw new NotImplementedException();
+        PinchHit(pinchHitter1);
     }
 
     private void ChangePinchHitterSelectionChoice2()
     {
-        throw new NotImplementedException();
+        PinchHit(pinchHitter2);
     }
 
     private void ChangePinchHitterSelectionKeepGoing()
     {
-        throw new NotImplementedException();
+        SetState(STATE_SHOW_CHOOSE_STRATEGY_DIALOG);
     }
 
     private void ChangePinchRunnerSelectionChoice1()
     {
-        throw new NotImplementedException();
+        PinchRun(pinchHitter1);
     }
 
     private void ChangePinchRunnerSelectionChoice2()
     {
-        throw new NotImplementedException();
+        PinchRun(pinchHitter2);
     }
 
     private void ChangePitcherAction()
     {
-        throw new NotImplementedException();
+        SetState(STATE_SHOW_PITCHER_SELECTION);
     }
 
     private void ChangePitcherKeepGoing()
     {
-        throw new NotImplementedException();
+        ContinueToNextHalf();
     }
 
     private void ChangePitcherUseEnergyDrink()
     {
-        throw new NotImplementedException();
+        // A drink takes the pitcher's innings and runs off him: he is as fresh as when he came in.
+        UseConsumable("Energy Drink");
+        TeamData team = FieldingTeamNext();
+        team.CurrentPitcherInningsPitched = 0;
+        team.CurrentPitcherRunsAllowed = 0;
+        ContinueToNextHalf();
     }
 
     private void ChangePitcherPurchaseAndUseEnergyDrink()
     {
-        throw new NotImplementedException();
+        BuyConsumable("Energy Drink", ChangePitcherUseEnergyDrink, TransitionToShowPitcherStatus);
     }
 
     private void ChangePitcherSelectionChoice1()
     {
-        throw new NotImplementedException();
+        ChangePitcher(baseballSim.GetIDForChangePitcher(true));
     }
 
     private void ChangePitcherSelectionChoice2()
     {
-        throw new NotImplementedException();
+        ChangePitcher(baseballSim.GetIDForChangePitcher(false));
     }
 
     private void ChangePitcherSelectionKeepGoing()
     {
-        throw new NotImplementedException();
+        ContinueToNextHalf();
     }
 
     private void UseIceWrap()
     {
-        throw new NotImplementedException();
+        UseConsumable("Ice Wrap");
+        IceWrapTheStarter();
     }
 
     private void UseFreeIceWrap()
     {
-        throw new NotImplementedException();
+        IceWrapTheStarter();
     }
 
     private void PurchaseAndUseIceWrap()
     {
-        throw new NotImplementedException();
+        BuyConsumable("Ice Wrap", UseIceWrap, TransitionToShowStartOfGameIceWrapChoice);
     }
 
     private void ClubPurchaseAction()
     {
-        throw new NotImplementedException();
+        // The club's shared ice wraps pay for this one.
+        Dictionary<string, int> inventory = AppManager.Instance.UserData.userClubData.club.inventory;
+        inventory["Club Ice Wrap"] = inventory["Club Ice Wrap"] - 1;
+        IceWrapTheStarter();
     }
 
     private void EnableHandicap()
     {
-        throw new NotImplementedException();
+        // The weaker team bats with the strongest boost for this game.
+        BattingBoost[] boosts = AppManager.Instance.Configuration.BattingBoosts;
+        UserTeam().BattingBoostID = boosts[boosts.Length - 1].ID;
+        ContinueOpening(STATE_SHOW_HANDICAP_CHOICE);
     }
 
     private void OnAutoMatchupComplete()
@@ -963,37 +1190,45 @@ public partial class GameplayManager
 
     private void OnBattingBoost1Selected()
     {
-        throw new NotImplementedException();
+        BuyBattingBoost(0);
     }
 
     private void OnBattingBoost2Selected()
     {
-        throw new NotImplementedException();
+        BuyBattingBoost(1);
     }
 
     private void OnBattingBoost3Selected()
     {
-        throw new NotImplementedException();
+        BuyBattingBoost(2);
     }
 
     private void OnBattingBoost3ClubSelected()
     {
-        throw new NotImplementedException();
+        Dictionary<string, int> inventory = AppManager.Instance.UserData.userClubData.club.inventory;
+        int owned;
+        if (!AppManager.Instance.UserData.userClubData.UserHasValidClubData() || !inventory.TryGetValue("Club Batting Boost", out owned) || owned <= 0)
+        {
+            BuyBattingBoost(2);
+            return;
+        }
+        inventory["Club Batting Boost"] = owned - 1;
+        SetBattingBoost(AppManager.Instance.Configuration.BattingBoosts[2]);
     }
 
     private void OnPrimeBoost1SelectedCVA()
     {
-        throw new NotImplementedException();
+        WatchVideoForBattingBoost(0);
     }
 
     private void OnPrimeBoost2SelectedCVA()
     {
-        throw new NotImplementedException();
+        WatchVideoForBattingBoost(1);
     }
 
     private void OnPrimeBoost3SelectedCVA()
     {
-        throw new NotImplementedException();
+        WatchVideoForBattingBoost(2);
     }
 
     private void OnBattingBoostChoiceComplete()
@@ -1058,12 +1293,25 @@ public partial class GameplayManager
 
     private void DismissTutorialPopup()
     {
-        throw new NotImplementedException();
+        if (activeGame.TutorialStep > 2)
+        {
+            LeaveToMenus();
+            return;
+        }
+        // Each lesson starts from a fresh count with the bases empty.
+        ScoreboardData scoreboard = activeGame.Scoreboard;
+        scoreboard.Balls = 0;
+        scoreboard.Strikes = 0;
+        scoreboard.PlayerOnFirst = ScoreboardData.EMPTY_BASE;
+        scoreboard.PlayerOnSecond = ScoreboardData.EMPTY_BASE;
+        scoreboard.PlayerOnThird = ScoreboardData.EMPTY_BASE;
+        baseballSim.ResetHitResult();
+        SetState(STATE_PRE_AT_BAT);
     }
 
     private void DismissTutorialTryAgainPopup()
     {
-        throw new NotImplementedException();
+        SetState(SHOW_TUTORIAL_DIALOG_FOR_CURRENT_STEP);
     }
 
     private void DismissTakingOffBuntConfirmationPopup()
@@ -1074,12 +1322,12 @@ public partial class GameplayManager
 
     private void DismissPitchingChangeConfirmationPopup()
     {
-        throw new NotImplementedException();
+        ContinueToNextHalf();
     }
 
     private void DismissPinchRunnerChangeConfirmationPopup()
     {
-        throw new NotImplementedException();
+        NextPitch();
     }
 
     private void DismissUpdatedScorePopup()
@@ -1093,20 +1341,8 @@ public partial class GameplayManager
         NextHalfInning();
     }
 
-    private void DismissEndOfGamePopup()
-    {
-        throw new NotImplementedException();
-    }
 
-    private void DismissGamePrizeAndProgressionInfoPopup()
-    {
-        throw new NotImplementedException();
-    }
 
-    private void DismissPostLevelUpProgressionRewardsInfoPopup()
-    {
-        throw new NotImplementedException();
-    }
 
     private void DismissNotYourTurnPopup()
     {
@@ -1120,17 +1356,19 @@ public partial class GameplayManager
 
     private void TransitionToShowStartOfGameIceWrapChoice()
     {
-        throw new NotImplementedException();
+        SetState(STATE_SHOW_START_OF_GAME_ICE_WRAP_CHOICE);
     }
 
     private void TransitionToDoYouWantToBuyAnIceWrap()
     {
-        throw new NotImplementedException();
+        SetBuyPrice("Ice Wrap");
+        SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_AN_ICE_WRAP);
     }
 
     private void TransitionToDoYouWantToBuyAnEnergyDrink()
     {
-        throw new NotImplementedException();
+        SetBuyPrice("Energy Drink");
+        SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_AN_ENERGY_DRINK);
     }
 
     private void TransitionToShowPitcherStatus()
@@ -1143,43 +1381,232 @@ public partial class GameplayManager
         SetState(STATE_NOT_YOUR_TURN);
     }
 
-    private void CreateARematch()
+    /// <summary>
+    /// The device keeps the user's answer to the rating prompt, which is then not asked again.
+    /// </summary>
+    private const string RATE_GAME_ANSWER_KEY = "RateGameAnswer";
+
+    /// <summary>
+    /// A won prime event game that the event counted adds the points of the new winning streak to
+    /// the event's leaderboard (tagged with the event ID).
+    /// </summary>
+    private void UpdateUserPrimeEventLeaderboardData()
     {
-        throw new NotImplementedException();
+        UserPrimeEventData data = AppManager.Instance.UserData.PrimeEventData;
+        if (data.Rounds.Exists(round => round.GameID == activeGame.ID))
+        {
+            Persistence.Leaderboard.UpdateLeaderboardData(activeGame.CompetitionID,
+                AppManager.Instance.Configuration.PrimeEventConfig.GetScoreForPrimeEventWinningStreakLen(data.OverallWinStreakIndex), null);
+        }
+        UpdateUserLeaderboardRank();
     }
 
+    /// <summary>
+    /// The user's standing in the prime event is its record (score, streak and rounds), saved with
+    /// the progression; the server ranks the leaderboard's points itself.
+    /// </summary>
+    private void UpdateUserLeaderboardRank()
+    {
+        AppManager.Instance.UserData.SaveManagedUserData(new List<string>() { "PrimeEventData" }, UserProgressionSaveComplete);
+    }
+
+    private void SaveUserBracketPlayoffToServer()
+    {
+        AppManager.Instance.UserData.SaveManagedUserData(new List<string>() { "BracketTournamentData" }, UserProgressionSaveComplete);
+    }
+
+    /// <summary>
+    /// The user's record in the league is written when the user is in it, then the progression.
+    /// </summary>
+    private void SaveLeagueInfoForLeagueAndLocalUserToServer(string leagueID)
+    {
+        Action saveProgression = () => AppManager.Instance.UserData.SaveManagedUserData(null, UserProgressionSaveComplete);
+        LeagueData league = AppManager.Instance.UserData.LeagueList.Get(leagueID);
+        if (league != null && league.GetLeagueUserDataForID(null) != null)
+        {
+            GameActions.LeagueActions.UpdateLeagueUserData(league, saveProgression);
+        }
+        else
+        {
+            saveProgression();
+        }
+    }
+
+    private void UpdateAndSaveUserDataForRewardTypeToServer()
+    {
+        GameActions.AwardActions.AwardRewardWithSave(reward, () => SetState(STATE_SHOW_REWARDS_AND_PROGRESSION_STATUS));
+    }
+
+    private void UpdateAndSaveUserDataProgressionLevelUpRewardsToServer()
+    {
+        GameActions.AwardActions.AwardRewardsWithSave(progressionRewards, () => SetState(STATE_SHOW_PROGRESSION_CHAMPIONSHIP_AND_REWARDS));
+    }
+
+    private void DismissEndOfGamePopup()
+    {
+        SetState(STATE_UPDATE_STATS_FOR_USER_TEAM_AND_PLAYERS);
+    }
+
+    private void DismissGamePrizeAndProgressionInfoPopup()
+    {
+        UserProgressionData upd = AppManager.Instance.UserData.UserProgressionData;
+        if (upd.JustWonPlayoffsAndGotPromoted || upd.JustWonPlayoffsForHighestDivChampionship)
+        {
+            SetState(DETERMINE_AND_SAVE_PROGRESSION_CHAMPIONSHIP_REWARDS);
+        }
+        else
+        {
+            ShowEndOfGameOffer();
+        }
+    }
+
+    private void DismissPostLevelUpProgressionRewardsInfoPopup()
+    {
+        ShowEndOfGameOffer();
+    }
+
+    /// <summary>
+    /// After the prizes, the offer that fits the game: a tournament game just lost may be played
+    /// again, a game between people may be followed by a rematch, a win asks for a rating until the
+    /// device has an answer. Otherwise the final score stays up until the user leaves.
+    /// </summary>
+    private void ShowEndOfGameOffer()
+    {
+        BracketTournamentData btd = AppManager.Instance.UserData.BracketTournamentData;
+        BracketTournamentRoundData round = btd.GetRoundDataFromIndex(btd.RoundIndex);
+        if (btd.Complete && round != null && round.GameID == activeGame.ID)
+        {
+            SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_ANOTHER_CHANCE_IN_TOURNAMENT_GAME);
+        }
+        else if (activeGame.Matchup == MatchType.Friend || activeGame.Matchup == MatchType.RandomOpponent || activeGame.Matchup == MatchType.Rematch)
+        {
+            SetState(STATE_SHOW_DO_YOU_WANT_A_REMATCH);
+        }
+        else if (activeGame.DidCurrentUserWon() && !PlayerPrefs.HasKey(RATE_GAME_ANSWER_KEY))
+        {
+            SetState(STATE_SHOW_RATE_DIALOG);
+        }
+        else
+        {
+            SetState(STATE_NOT_YOUR_TURN);
+        }
+    }
+
+    /// <summary>
+    /// A new game against the same opponent, played at once; the rematch offer ends when the
+    /// opponent is not found.
+    /// </summary>
+    private void CreateARematch()
+    {
+        string opponentId = activeGame.IsCurrentUserVisitingTeam() ? activeGame.HomeTeam.UserID : activeGame.VisitingTeam.UserID;
+        GameActions.GameActions.CreateRematchGame(opponentId, (id, game) =>
+        {
+            if (game != null)
+            {
+                PlayNewGame(game);
+            }
+            else
+            {
+                SetState(STATE_NOT_YOUR_TURN);
+            }
+        });
+    }
+
+    /// <summary>
+    /// Buys the lost game back at the round's replay cost. With too little currency the action
+    /// shows the not-enough-currency dialog and leaves the tournament over: the offer is made again.
+    /// </summary>
     private void TryToRestartTournamentGame()
     {
-        throw new NotImplementedException();
+        BracketTournamentData btd = AppManager.Instance.UserData.BracketTournamentData;
+        GameActions.TournamentActions.RestartTournamentGameForCurrency(btd, RecreateTournamentGame);
+        if (btd.Complete)
+        {
+            SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_ANOTHER_CHANCE_IN_TOURNAMENT_GAME);
+        }
     }
 
     private void DontRestartTournamentGame()
     {
-        throw new NotImplementedException();
+        SetState(STATE_NOT_YOUR_TURN);
     }
 
+    /// <summary>
+    /// A tournament video watched to its end takes the loss back for free; when none is available
+    /// or it is not watched to its end, the offer is made again.
+    /// </summary>
     private void RestartTournamentGameForFree()
     {
-        throw new NotImplementedException();
+        if (!AppManager.Instance.IsVideoForItemAvailable(VideoRewardType.Tournament))
+        {
+            SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_ANOTHER_CHANCE_IN_TOURNAMENT_GAME);
+            return;
+        }
+        AppManager.Instance.PlayVideoForItem(VideoRewardType.Tournament, rewarded =>
+        {
+            if (!rewarded)
+            {
+                SetState(STATE_SHOW_DO_YOU_WANT_TO_BUY_ANOTHER_CHANCE_IN_TOURNAMENT_GAME);
+                return;
+            }
+            BracketTournamentData btd = AppManager.Instance.UserData.BracketTournamentData;
+            BracketTournamentRoundData round = btd.GetRoundDataFromIndex(btd.RoundIndex);
+            round.Losses--;
+            round.FinalScoreUserMostRecentGame = 0;
+            round.FinalScoreOpponentMostRecentGame = 0;
+            btd.Complete = false;
+            GameActions.StoreActions.SaveAttributes(new List<string>() { "BracketTournamentData", "MiscUserData" }, RecreateTournamentGame);
+        });
     }
 
+    /// <summary>
+    /// The round's opponent again, in a new game (the round's game from now on) played at once.
+    /// </summary>
+    private void RecreateTournamentGame()
+    {
+        BracketTournamentData btd = AppManager.Instance.UserData.BracketTournamentData;
+        BracketTournamentRoundData round = btd.GetRoundDataFromIndex(btd.RoundIndex);
+        UserData opponent = new UserData()
+        {
+            ID = round.OpponentId, Name = round.OpponentName, LastKnownClubName = round.OpponentClubName,
+            RosterData = round.RosterData, UpgradesOwned = round.OpponentUpgradesOwned, Gameplan = round.OpponentGameplan,
+            ActiveUniform = round.OpponentUniform, UserProgressionData = round.OpponentUserProgressionData
+        };
+        GameActions.GameActions.RecreateTournamentGameForRestart(AppManager.Instance.UserData, opponent, PlayNewGame);
+    }
+
+    private void PlayNewGame(GameData game)
+    {
+        Stop();
+        Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU);
+    }
+
+    /// <summary>
+    /// No store exists to rate the game in: the answer is kept and the game moves on.
+    /// </summary>
     private void ILikeItAction()
     {
-        throw new NotImplementedException();
+        PlayerPrefs.SetString(RATE_GAME_ANSWER_KEY, "LikeIt");
+        SetState(STATE_NOT_YOUR_TURN);
     }
 
     private void RateNotThisVersionAction()
     {
-        throw new NotImplementedException();
+        PlayerPrefs.SetString(RATE_GAME_ANSWER_KEY, "NotThisVersion");
+        SetState(STATE_NOT_YOUR_TURN);
     }
 
+    /// <summary>
+    /// With the user's record saved, the game is saved finished and counted for the user's team,
+    /// so that opening it again counts nothing twice; the competition and progression follow.
+    /// </summary>
     private void UserStatsSaveComplete()
     {
-        throw new NotImplementedException();
+        GameActions.GameActions.SaveGame(activeGame, () => SetState(STATE_UPDATE_PROGRESSION_DATA_FOR_USER));
     }
 
     private void UserProgressionSaveComplete()
     {
-        throw new NotImplementedException();
+        SetState(STATE_UPDATE_USER_REWARDS);
     }
 }

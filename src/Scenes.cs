@@ -34,7 +34,9 @@ public static class Scenes
         GameObject shellObject = new GameObject("Shell");
         ShellManager shell = shellObject.AddComponent<ShellManager>();
         shellObject.AddComponent<IAPPopupsManager>();
-        shellObject.AddComponent<NotificationsManager>();
+        NotificationsManager notifications = shellObject.AddComponent<NotificationsManager>();
+        notifications.TieredSpenderNotificationPrefab = NotificationPrefab("Prefabs/TieredSpenderNotification");
+        notifications.StadiumUpdatePrefab = NotificationPrefab("Prefabs/StadiumUpdate");
         shell.HelpItemPrefab = (GameObject)Resources.Load("Prefabs/HelpItem", typeof(GameObject));
 
         CommonHeader header = Child<CommonHeader>(shellObject, "CommonHeader");
@@ -142,6 +144,35 @@ public static class Scenes
     static T Child<T>(GameObject parent, string name) where T : Component
     {
         GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child.GetComponent<T>() ?? (T)child.AddComponent(typeof(T));
+    }
+
+    /// <summary>
+    /// A notification prefab, hidden until NotificationsManager brings it in: the title, the tier or
+    /// level (with its area) and the amounts before and after.
+    /// </summary>
+    static GameObject NotificationPrefab(string path)
+    {
+        GameObject prefab = (GameObject)Resources.Load(path, typeof(GameObject));
+        prefab.AddComponent<UINotification>();
+        TieredSpenderNotification notification = prefab.AddComponent<TieredSpenderNotification>();
+        notification.TitleLabelProxy = PrefabChild<LocalizedLabelProxy>(prefab, path + "/Title");
+        notification.LevelRoot = PrefabChild<Transform>(prefab, path + "/Level").gameObject;
+        notification.LevelLabelProxy = PrefabChild<LocalizedLabelProxy>(notification.LevelRoot, path + "/Level/Label");
+        notification.MoneyPrevLabelProxy = PrefabChild<LocalizedLabelProxy>(prefab, path + "/MoneyPrev");
+        notification.MoneyNewLabelProxy = PrefabChild<LocalizedLabelProxy>(prefab, path + "/MoneyNew");
+        prefab.SetActive(false);
+        return prefab;
+    }
+
+    /// <summary>
+    /// A part of a prefab holding a component of type T: like the prefab, an object loaded from
+    /// Resources (a blank placeholder, as art is missing), not in the scene.
+    /// </summary>
+    static T PrefabChild<T>(GameObject parent, string path) where T : Component
+    {
+        GameObject child = (GameObject)Resources.Load(path, typeof(GameObject));
         child.transform.parent = parent.transform;
         return child.GetComponent<T>() ?? (T)child.AddComponent(typeof(T));
     }

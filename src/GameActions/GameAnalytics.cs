@@ -65,8 +65,15 @@ public static class GameAnalytics
     /// <summary>
     /// source says where the reward came from (e.g. "POST-GAME").
     /// </summary>
+    /// <summary>
+    /// A draw that earned nothing is not reported.
+    /// </summary>
     public static void ReportRewardEarned(RewardData reward, string source)
     {
+        if (RewardData.IsNullOrEmpty(reward))
+        {
+            return;
+        }
         LogEvent("RewardEarned", source, RewardsManager.GetInternalNameForRewardType(reward),
             RewardsManager.GetInternalCategoryNameForRewardType(reward), 0, RewardsManager.GetQuantityForRewardType(reward));
     }

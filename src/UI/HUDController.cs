@@ -342,7 +342,7 @@ public class HUDController : MonoBehaviour
 
     public void ShowPostLevelUpPrizePopup(string prompt, string rankUpPromo, string toSpecificReward, List<RewardData> rewards, Action onDismiss)
     {
-        ShellDialog dialog = Open("PostLevelUpPrize", prompt, rankUpPromo, toSpecificReward, rewards == null ? null : ShellDialog.RewardsText(rewards));
+        ShellDialog dialog = Open("PostLevelUpPrize", prompt, rankUpPromo, toSpecificReward, rewards == null ? null : ShellDialog.RewardsText(rewards.FindAll(reward => !RewardData.IsNullOrEmpty(reward))));
         Offer(dialog, "OkButton", onDismiss);
     }
 

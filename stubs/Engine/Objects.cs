@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -45,10 +46,10 @@ namespace UnityEngine
         {
             if (original is GameObject go)
             {
-                return go.Clone(null) as T;
+                return go.Clone() as T;
             }
             Component component = original as Component;
-            GameObject copy = component.gameObject.Clone(null);
+            GameObject copy = component.gameObject.Clone();
             return copy.GetComponent(component.GetType()) as T;
         }
 
@@ -246,11 +247,26 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A copy of this object, its components (field by field) and its children.
+        /// A copy of this object, its components (field by field) and its children, put in the scene.
+        /// As in Unity, a field of a copied component that points into this object's hierarchy
+        /// points at the same place in the copy.
         /// </summary>
-        internal GameObject Clone(Transform parent)
+        internal GameObject Clone()
+        {
+            Dictionary<Object, Object> copies = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            GameObject copy = Clone(null, copies);
+            foreach (Object each in copies.Values)
+            {
+                (each as Component)?.PointInto(copies);
+            }
+            copy.MoveIntoScene();
+            return copy;
+        }
+
+        GameObject Clone(Transform parent, Dictionary<Object, Object> copies)
         {
             GameObject copy = new GameObject(name, false);
+            copies[this] = copy;
             copy.activeSelfFlag = activeSelfFlag;
             copy.components.Clear();
             foreach (Component component in components)
@@ -258,16 +274,13 @@ namespace UnityEngine
                 Component clone = component.Copy();
                 clone.owner = copy;
                 copy.components.Add(clone);
+                copies[component] = clone;
             }
             copy.transform.children.Clear();
             copy.transform.parentTransform = parent;
             foreach (Transform child in transform.children.ToArray())
             {
-                copy.transform.children.Add(child.gameObject.Clone(copy.transform).transform);
-            }
-            if (parent == null)
-            {
-                copy.MoveIntoScene();
+                copy.transform.children.Add(child.gameObject.Clone(copy.transform, copies).transform);
             }
             return copy;
         }
@@ -319,6 +332,40 @@ namespace UnityEngine
         internal virtual Component Copy()
         {
             return (Component)MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Points this copy's fields (and the items of its array fields) that hold an original of
+        /// copies at that original's copy.
+        /// </summary>
+        internal void PointInto(Dictionary<Object, Object> copies)
+        {
+            for (Type type = GetType(); type != typeof(Component); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object value = field.GetValue(this);
+                    if (value is Object[] array)
+                    {
+                        Object[] items = (Object[])array.Clone();
+                        for (int i = 0; i < items.Length; i++)
+                        {
+                            items[i] = CopyOf(items[i], copies);
+                        }
+                        field.SetValue(this, items);
+                    }
+                    else if (value is Object reference)
+                    {
+                        field.SetValue(this, CopyOf(reference, copies));
+                    }
+                }
+            }
+        }
+
+        static Object CopyOf(Object original, Dictionary<Object, Object> copies)
+        {
+            Object copy;
+            return !ReferenceEquals(original, null) && copies.TryGetValue(original, out copy) ? copy : original;
         }
     }
 

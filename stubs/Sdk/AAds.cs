@@ -1,4 +1,4 @@
-// Stand-in for the AAds Android ads plugin (AAds_Wrapper, Advertising) and the AdColony video SDK: ads show nothing and call back as finished views.
+// Stand-in for the AAds Android ads plugin (AAds_Wrapper, Advertising) and the AdColony video SDK: ads show nothing and call back as finished views; the offerwall's close reaches AppManager.OnOfferwallClosed.
 using System;
 using System.Collections.Generic;
 
@@ -80,9 +80,16 @@ namespace Zenmetor.Plugins.AAds
     /// </summary>
     public static class Advertising
     {
+        /// <summary>
+        /// AAds_Wrapper.OfferWall is set while the offerwall is open; the user closes it at once, and
+        /// the plugin sends its close to AppManager.OnOfferwallClosed as the Java side's messages go.
+        /// </summary>
         public static void LaunchOfferWall()
         {
+            AAds_Wrapper.Instance.OfferWall = true;
             global::Zenmetor.Fyber.ShowOfferwall();
+            AAds_Wrapper.Instance.OfferWall = false;
+            CustomAndroidUtils.Instance.SendMessageToAppManager("OnOfferwallClosed", string.Empty);
         }
     }
 }

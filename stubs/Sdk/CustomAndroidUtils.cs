@@ -52,7 +52,16 @@ public class CustomAndroidUtils
             md5 = Convert.ToHexString(hasher.ComputeHash(stream)).ToLowerInvariant();
         }
         string answer = "{\"md5\":{\"APK\":[" + JsonSerializer.Serialize(path) + "," + JsonSerializer.Serialize(md5) + "]}}";
-        messagesToAppManager.Add(new KeyValuePair<string, string>("OnPlayerTackle", answer));
+        SendMessageToAppManager("OnPlayerTackle", answer);
+    }
+
+    /// <summary>
+    /// A plugin's message to AppManager's method of that name, delivered on the next frame; a method
+    /// without a parameter is called without the value, as UnitySendMessage does.
+    /// </summary>
+    internal void SendMessageToAppManager(string methodName, string value)
+    {
+        messagesToAppManager.Add(new KeyValuePair<string, string>(methodName, value));
     }
 
     public void HandleUpdates()
@@ -72,7 +81,7 @@ public class CustomAndroidUtils
                 Debug.LogError("CustomAndroidUtils: AppManager has no method " + message.Key);
                 continue;
             }
-            method.Invoke(AppManager.Instance, new object[] { message.Value });
+            method.Invoke(AppManager.Instance, method.GetParameters().Length == 0 ? null : new object[] { message.Value });
         }
     }
 }

@@ -42,9 +42,7 @@ public class GameActionsTests : IDisposable
     void SetBalance(string currencyType, long amount)
     {
         gameServer.SetCurrency(AppManager.Instance.UserData.ID, currencyType, amount);
-        bool refreshed = false;
-        UserActions.RefreshCurrencies(() => refreshed = true);
-        GameSetup.Run(() => refreshed);
+        GameSetup.RefreshCurrencies();
     }
 
     [Fact]

@@ -72,6 +72,16 @@ static class GameSetup
     }
 
     /// <summary>
+    /// Reads the user's balances again from the server, as the game does after a purchase.
+    /// </summary>
+    public static void RefreshCurrencies()
+    {
+        bool refreshed = false;
+        GameActions.UserActions.RefreshCurrencies(() => refreshed = true);
+        Run(() => refreshed);
+    }
+
+    /// <summary>
     /// The booted user takes the computer team of that division rank as its own, saved on the server.
     /// </summary>
     public static void GiveTeam(int rank)

@@ -23,7 +23,7 @@ public class PlayTurnTests : IDisposable
         gameServer.Dispose();
     }
 
-    static UIButton FindButton(Component root, string name)
+    internal static UIButton FindButton(Component root, string name)
     {
         return root.gameObject.GetComponentsInChildren<UIButton>().FirstOrDefault(button => button.name == name && button.gameObject.activeInHierarchy);
     }
@@ -33,14 +33,17 @@ public class PlayTurnTests : IDisposable
     /// </summary>
     void OpenTournamentGame(bool join)
     {
+        OpenTournamentGame(gameServer, join);
+    }
+
+    internal static void OpenTournamentGame(GameServerStandIn gameServer, bool join)
+    {
         Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
         if (join)
         {
             GameSetup.GiveTeam(3);
             gameServer.SetCurrency(AppManager.Instance.UserData.ID, "SOFT", 1000);
-            bool refreshed = false;
-            GameActions.UserActions.RefreshCurrencies(() => refreshed = true);
-            GameSetup.Run(() => refreshed);
+            GameSetup.RefreshCurrencies();
         }
         FindButton(UnityEngine.Object.FindObjectOfType<CommonFooter>(), "CompetePressedButton").Click();
         FindButton(UnityEngine.Object.FindObjectOfType<CompeteHeader>(), "TournamentsPressedButton").Click();
@@ -57,10 +60,11 @@ public class PlayTurnTests : IDisposable
     }
 
     /// <summary>
-    /// Runs frames as a player: each popup is answered, and the pitches that swing picks (by their
-    /// number in the turn) are swung at when the ball reaches the plate. Returns the frames run.
+    /// Runs frames as a player: each popup is answered (with the first of the buttons preferred
+    /// that it has, else a plain answer), and the pitches that swing picks (by their number in the
+    /// turn) are swung at when the ball reaches the plate. Returns the frames run.
     /// </summary>
-    static int Play(Func<bool> done, Func<int, bool> swing, Action<int> onState = null)
+    internal static int Play(Func<bool> done, Func<int, bool> swing, Action<int> onState = null, params string[] preferred)
     {
         int state = -1;
         int pitches = 0;
@@ -83,7 +87,7 @@ public class PlayTurnTests : IDisposable
             ShellDialog dialog = UnityEngine.Object.FindObjectOfType<ShellDialog>();
             if (dialog != null)
             {
-                UIButton answer = Answers.Select(name => FindButton(dialog, name)).FirstOrDefault(button => button != null);
+                UIButton answer = preferred.Concat(Answers).Select(name => FindButton(dialog, name)).FirstOrDefault(button => button != null);
                 (answer ?? dialog.GetComponentInChildren<UIButton>()).Click();
             }
             else if (state == GameplayManager.STATE_PITCH_IN_THE_AIR && GameplayManager.Instance.fieldingManager.Ball.CurrentPosition().z <= 2f && !swung && swing(pitches))

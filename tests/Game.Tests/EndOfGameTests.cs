@@ -1,0 +1,183 @@
+extern alias server;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using server::ServerStandIn;
+using UnityEngine;
+using Xunit;
+
+using GameData = Model.GameData;
+
+/// <summary>
+/// Games played from Boot with taps to their last out, decided before the user's last half inning:
+/// what the end of the game leaves on the server and in the menus, the restart of a lost tournament
+/// game and a rematch.
+/// </summary>
+public class EndOfGameTests : IDisposable
+{
+    readonly GameServerStandIn gameServer = GameServerStandIn.Start(0);
+
+    public void Dispose()
+    {
+        gameServer.Dispose();
+    }
+
+    static void TapOpenDialog(string button)
+    {
+        PlayTurnTests.FindButton(UnityEngine.Object.FindObjectOfType<ShellDialog>(), button).Click();
+        PlayerLoop.Frame();
+    }
+
+    /// <summary>
+    /// The user's data as the server holds it.
+    /// </summary>
+    UserData OnServer(string userId)
+    {
+        UserData user = new UserData();
+        Assert.True(user.FromAttributes(gameServer.FindUserById(userId).Attributes));
+        return user;
+    }
+
+    static bool Playing(Func<GameData, bool> game)
+    {
+        return GameplayManager.Instance != null && !GameplayManager.Instance.IsLoading() && game(GameplayManager.Instance.activeGame);
+    }
+
+    /// <summary>
+    /// The opened game jumps to the top of the 9th with the score given.
+    /// </summary>
+    static GameData InTheNinth(int visitingScore, int homeScore)
+    {
+        GameData game = GameplayManager.Instance.activeGame;
+        game.Scoreboard.Inning = 9;
+        game.Scoreboard.VisitingTeamScore = visitingScore;
+        game.Scoreboard.HomeTeamScore = homeScore;
+        return game;
+    }
+
+    void SetBalance(string currencyType, long amount)
+    {
+        gameServer.SetCurrency(AppManager.Instance.UserData.ID, currencyType, amount);
+        GameSetup.RefreshCurrencies();
+    }
+
+    string NewUserWithTeam()
+    {
+        GameSetup.NewDevice();
+        Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
+        GameSetup.GiveTeam(3);
+        return AppManager.Instance.UserData.ID;
+    }
+
+    /// <summary>
+    /// A new user joins the rookie tournament (700 soft currency left) and opens its first game
+    /// from the Tournaments tab.
+    /// </summary>
+    string OpenTournamentGame()
+    {
+        GameSetup.NewDevice();
+        PlayTurnTests.OpenTournamentGame(gameServer, true);
+        return AppManager.Instance.UserData.ID;
+    }
+
+    /// <summary>
+    /// Plays with every pitch swung at, saying yes to a rematch.
+    /// </summary>
+    static void Play(Func<bool> done, Action<int> onState = null)
+    {
+        PlayTurnTests.Play(done, pitch => true, onState, "YesButton");
+    }
+
+    [Fact]
+    public void AWonTournamentGameLeavesTheRecordTheRoundAndThePrizeOnTheServerAndInTheMenus()
+    {
+        string userId = OpenTournamentGame();
+        GameData game = InTheNinth(30, 0);
+        FieldInfo rewardField = typeof(GameplayManager).GetField("reward", BindingFlags.NonPublic | BindingFlags.Instance);
+        RewardData reward = null;
+
+        Play(() => Application.loadedLevelName == "Shell", state =>
+        {
+            if (state == GameplayManager.STATE_SHOW_REWARDS_AND_PROGRESSION_STATUS)
+            {
+                reward = (RewardData)rewardField.GetValue(GameplayManager.Instance);
+            }
+        });
+        Assert.True(GameSetup.RunUntilMenuUp());
+        GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+
+        UserData saved = OnServer(userId);
+        Assert.Equal(1, saved.UserStatData.OverallWins);
+        Assert.Equal(0, saved.UserStatData.OverallLosses);
+        Assert.Equal(1, saved.ForTeamStats.Get(EStats.Wins));
+        Assert.Equal(1, saved.AgainstTeamStats.Get(EStats.Losses));
+        Assert.Equal(1, saved.UserProgressionData.DivisionWins);
+        Assert.Equal(1, saved.BracketTournamentData.RoundIndex);
+        Assert.Equal(1, saved.BracketTournamentData.Rounds[0].Wins);
+        Assert.False(saved.BracketTournamentData.Complete);
+        Assert.Equal(700 + (reward == null ? 0 : reward.SoftCurrency), gameServer.FindUserById(userId).Currencies["SOFT"]);
+        Assert.Equal(reward == null ? 0 : reward.HardCurrency, gameServer.FindUserById(userId).Currencies.GetValueOrDefault("HARD"));
+        Assert.Equal("True", gameServer.FindGame(game.ID).Attributes["Complete"]);
+        Assert.Equal("LikeIt", PlayerPrefs.GetString("RateGameAnswer"));
+        Assert.Equal("1", UnityEngine.Object.FindObjectOfType<CommonFooter>().WinsNumberLabelProxy.text);
+        Assert.Equal("0", UnityEngine.Object.FindObjectOfType<CommonFooter>().LossesNumberLabelProxy.text);
+    }
+
+    [Fact]
+    public void ALostTournamentGameIsRestartedForCurrencyOnlyWithEnough()
+    {
+        string userId = OpenTournamentGame();
+        GameData game = InTheNinth(0, 30);
+        Play(() => GameSetup.OpenDialog() == "DoYouWantToRestartATournamentGame");
+        GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+        Assert.Equal(1, OnServer(userId).UserStatData.OverallLosses);
+        Assert.Equal(1, OnServer(userId).BracketTournamentData.Rounds[0].Losses);
+
+        TapOpenDialog("RestartButton");
+        GameSetup.Tap("NotEnoughCurrency");
+        Assert.Equal("DoYouWantToRestartATournamentGame", GameSetup.OpenDialog());
+        Assert.True(OnServer(userId).BracketTournamentData.Complete);
+
+        SetBalance("HARD", 5);
+        TapOpenDialog("RestartButton");
+        GameSetup.Run(() => Playing(playing => playing.ID != game.ID));
+        GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+
+        GameData restarted = GameplayManager.Instance.activeGame;
+        BracketTournamentData saved = OnServer(userId).BracketTournamentData;
+        Assert.Equal(3, gameServer.FindUserById(userId).Currencies["HARD"]);
+        Assert.False(saved.Complete);
+        Assert.Equal(0, saved.Rounds[0].Losses);
+        Assert.Equal(restarted.ID, saved.Rounds[0].GameID);
+        Assert.Equal(game.HomeTeam.UserID, restarted.HomeTeam.UserID);
+        Assert.Equal(MatchType.TournamentSimulation, restarted.Matchup);
+        Assert.True(restarted.IsYourTurn());
+    }
+
+    [Fact]
+    public void AGameBetweenTwoUsersEndsInARematchAgainstTheSameOpponent()
+    {
+        string opponentId = NewUserWithTeam();
+        string opponentName = AppManager.Instance.UserData.Name;
+        string userId = NewUserWithTeam();
+        GameData created = null;
+        GameActions.GameActions.StartNicknameGame(opponentName, game => created = game);
+        GameSetup.Run(() => created != null);
+        Loading.LoadGameplay(created, Loading.LoadFrom.MAINMENU);
+        GameSetup.Run(() => Playing(game => true));
+        InTheNinth(0, 30);
+
+        Play(() => Playing(game => game.ID != created.ID));
+        GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+
+        GameData rematch = GameplayManager.Instance.activeGame;
+        Assert.Equal("True", gameServer.FindGame(created.ID).Attributes["Complete"]);
+        Assert.Equal(1, OnServer(userId).UserStatData.OverallLosses);
+        Assert.Equal(MatchType.Friend, rematch.Matchup);
+        Assert.Equal(opponentId, rematch.HomeTeam.UserID);
+        Assert.Equal(new[] { userId, opponentId }, gameServer.FindGame(rematch.ID).MemberUserIds);
+        Assert.True(rematch.IsYourTurn());
+    }
+}
