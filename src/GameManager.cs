@@ -80,7 +80,7 @@ public static class GameManager
     public static void UpdateAllUserTeamAndPlayerStatsForLocalUser(GameData game)
     {
         UserData user = AppManager.Instance.UserData;
-        TeamData team = UserTeam(game);
+        TeamData team = game.UserTeam;
         if (team.UserID != user.ID || team.PostGameUpdate)
         {
             return;
@@ -94,7 +94,7 @@ public static class GameManager
             user.UserStatData.OverallLosses++;
         }
         AddStats(user.ForTeamStats, team.TeamStats);
-        AddStats(user.AgainstTeamStats, OpponentTeam(game).TeamStats);
+        AddStats(user.AgainstTeamStats, game.OpponentTeam.TeamStats);
         foreach (Stats player in team.PlayerStats.Items)
         {
             foreach (EStats stat in Enum.GetValues(typeof(EStats)))
@@ -169,7 +169,7 @@ public static class GameManager
             upd.PlayoffLosses = 0;
             upd.DivisionWins = 0;
         }
-        else if (bWon && upd.DivisionRank <= OpponentTeam(game).DivisionRank)
+        else if (bWon && upd.DivisionRank <= game.OpponentTeam.DivisionRank)
         {
             upd.DivisionWins++;
             if (upd.DivisionWins >= division.WinsToReachPlayoffs)
@@ -273,15 +273,7 @@ public static class GameManager
         }
     }
 
-    private static TeamData UserTeam(GameData game)
-    {
-        return game.IsCurrentUserVisitingTeam() ? game.VisitingTeam : game.HomeTeam;
-    }
 
-    private static TeamData OpponentTeam(GameData game)
-    {
-        return game.IsCurrentUserVisitingTeam() ? game.HomeTeam : game.VisitingTeam;
-    }
 
     private static void AddStats(Stats total, Stats added)
     {

@@ -328,11 +328,6 @@ public partial class GameplayManager
         SetState(activeGame.Scoreboard.Balls == 0 && activeGame.Scoreboard.Strikes == 0 ? STATE_PRE_AT_BAT : STATE_PRE_PITCH);
     }
 
-    private TeamData UserTeam()
-    {
-        return activeGame.IsCurrentUserVisitingTeam() ? activeGame.VisitingTeam : activeGame.HomeTeam;
-    }
-
     /// <summary>
     /// The team that takes the field in the half about to be played: the home team in the top
     /// half, the visitors from the middle of the inning on.
@@ -418,7 +413,7 @@ public partial class GameplayManager
     /// </summary>
     private void IceWrapTheStarter()
     {
-        TeamData team = UserTeam();
+        TeamData team = activeGame.UserTeam;
         PlayerData first = AppManager.Instance.PlayerDataList.getByID(team.RosterData.ReliefPitcher1);
         PlayerData second = AppManager.Instance.PlayerDataList.getByID(team.RosterData.ReliefPitcher2);
         string starter = (second != null && (first == null || second.OverallRating > first.OverallRating)) ? second.ID : first.ID;
@@ -490,7 +485,7 @@ public partial class GameplayManager
 
     private void SetBattingBoost(BattingBoost boost)
     {
-        UserTeam().BattingBoostID = boost.ID;
+        activeGame.UserTeam.BattingBoostID = boost.ID;
         ContinueOpening(STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST);
     }
 
@@ -697,7 +692,7 @@ public partial class GameplayManager
                 return;
             }
         }
-        (activeGame.IsCurrentUserVisitingTeam() ? activeGame.VisitingTeam : activeGame.HomeTeam).FirstTurnUpdate = true;
+        activeGame.UserTeam.FirstTurnUpdate = true;
         if (activeGame.DataSavedWhenHitResultDetermined)
         {
             UpdateGameDataPerPreviouslySavedHitResult();
@@ -1009,7 +1004,7 @@ public partial class GameplayManager
     private void UpdateGameDataAsNeededIfUserDataHasChanged()
     {
         UserData user = AppManager.Instance.UserData;
-        TeamData team = activeGame.IsCurrentUserVisitingTeam() ? activeGame.VisitingTeam : activeGame.HomeTeam;
+        TeamData team = activeGame.UserTeam;
         if (activeGame.IsTutorial || team.UserID != user.ID)
         {
             return;
@@ -1179,7 +1174,7 @@ public partial class GameplayManager
     {
         // The weaker team bats with the strongest boost for this game.
         BattingBoost[] boosts = AppManager.Instance.Configuration.BattingBoosts;
-        UserTeam().BattingBoostID = boosts[boosts.Length - 1].ID;
+        activeGame.UserTeam.BattingBoostID = boosts[boosts.Length - 1].ID;
         ContinueOpening(STATE_SHOW_HANDICAP_CHOICE);
     }
 
@@ -1498,7 +1493,7 @@ public partial class GameplayManager
     /// </summary>
     private void CreateARematch()
     {
-        string opponentId = activeGame.IsCurrentUserVisitingTeam() ? activeGame.HomeTeam.UserID : activeGame.VisitingTeam.UserID;
+        string opponentId = activeGame.OpponentTeam.UserID;
         GameActions.GameActions.CreateRematchGame(opponentId, (id, game) =>
         {
             if (game != null)

@@ -105,12 +105,12 @@ namespace Model
         /// <summary>
         /// The signed-in user's team.
         /// </summary>
-        private TeamData UserTeam
+        public TeamData UserTeam
         {
             get { return IsCurrentUserVisitingTeam() ? VisitingTeam : HomeTeam; }
         }
 
-        private TeamData OpponentTeam
+        public TeamData OpponentTeam
         {
             get { return IsCurrentUserVisitingTeam() ? HomeTeam : VisitingTeam; }
         }
