@@ -371,14 +371,14 @@ public partial class BaseballSim
         bool bPulled = pullAngle > PULL_ANGLE;
         bool bPushed = pullAngle < -PULL_ANGLE;
 
-        UpgradesOwned fieldingUpgrades = GetUpgrades(FieldingTeam(game));
+        UpgradesOwned fieldingUpgrades = GetUpgrades(game.FieldingTeam);
         int iDefenseLevel = bInTheAir ? fieldingUpgrades.Outfield : fieldingUpgrades.Infield;
 
-        BattingBoost boost = Array.Find(AppManager.Instance.Configuration.BattingBoosts ?? new BattingBoost[0], item => item.ID == BattingTeam(game).BattingBoostID);
+        BattingBoost boost = Array.Find(AppManager.Instance.Configuration.BattingBoosts ?? new BattingBoost[0], item => item.ID == game.BattingTeam.BattingBoostID);
         float hitChance = HIT_CHANCE_BY_CONTACT[(int)contactType]
             + (batterData.HittingRating + (boost == null ? 0 : boost.HittingBonus) - 5) * HIT_CHANCE_OFFSET_PER_HITTING_POINT
             + (pitcherData.StuffRating - 5) * HIT_CHANCE_OFFSET_PER_STUFF_POINT
-            + (GetUpgrades(BattingTeam(game)).Offense - iDefenseLevel) * HIT_CHANCE_OFFSET_PER_UPGRADE_LEVEL;
+            + (GetUpgrades(game.BattingTeam).Offense - iDefenseLevel) * HIT_CHANCE_OFFSET_PER_UPGRADE_LEVEL;
         if (!bExperiencedPlayer)
         {
             hitChance += BEGINNER_HIT_CHANCE_BONUS;
@@ -442,12 +442,12 @@ public partial class BaseballSim
         GameData game = AppManager.Instance.ActiveGame;
         bool bStealingThird = game.ManOnBase(2);
         PlayerData runner = GetPlayer(bStealingThird ? game.Scoreboard.PlayerOnSecond : game.Scoreboard.PlayerOnFirst);
-        PlayerData catcher = GetPlayer(FieldingTeam(game).RosterData.Catcher);
+        PlayerData catcher = GetPlayer(game.FieldingTeam.RosterData.Catcher);
 
         float stealChance = STEAL_MEDIAN_CHANCE
             + (runner.SpeedRating - 5) * STEAL_OFFSET_PER_SPEED_POINT
             + (catcher.ArmRating - 5) * STEAL_OFFSET_PER_CATCHER_ARM_POINT
-            + GetUpgrades(BattingTeam(game)).Offense * STEAL_OFFSET_PER_OFFENSE_UPGRADE_LEVEL;
+            + GetUpgrades(game.BattingTeam).Offense * STEAL_OFFSET_PER_OFFENSE_UPGRADE_LEVEL;
         if (bStealingThird)
         {
             stealChance += STEAL_OF_THIRD_OFFSET;
@@ -462,12 +462,12 @@ public partial class BaseballSim
     public void ComputeAndSetAtBatExpectedStyle(PlayerData pitcherData, PlayerData batterData, int inningsPlayed)
     {
         GameData game = AppManager.Instance.ActiveGame;
-        TeamData battingTeam = BattingTeam(game);
+        TeamData battingTeam = game.BattingTeam;
 
         float strikeoutRate = STRIKEOUT_MEDIAN_RATE
             + (pitcherData.StuffRating - 5) * STRIKEOUT_RATE_OFFSET_PER_STUFF_POINT
             + (batterData.HittingRating - 5) * STRIKEOUT_RATE_OFFSET_PER_HITTING_POINT
-            + GetUpgrades(FieldingTeam(game)).Pitching * STRIKEOUT_RATE_OFFSET_PER_PITCHING_UPGRADE_LEVEL;
+            + GetUpgrades(game.FieldingTeam).Pitching * STRIKEOUT_RATE_OFFSET_PER_PITCHING_UPGRADE_LEVEL;
         if (inningsPlayed < GameplayManager.EXPERIENCED_PLAYER_INNINGS_PLAYED_THRESHOLD)
         {
             strikeoutRate += BEGINNER_STRIKEOUT_RATE_OFFSET;
@@ -504,7 +504,7 @@ public partial class BaseballSim
     /// </summary>
     public void ConsiderChangingAtBatTypeWalkToAlmostWalkToKeepUserHonest()
     {
-        PlayerData pitcher = GetPlayer(FieldingTeam(AppManager.Instance.ActiveGame).Pitcher);
+        PlayerData pitcher = GetPlayer(AppManager.Instance.ActiveGame.FieldingTeam.Pitcher);
         if (atBatExpectedStyle == ETypicalAtBatEnding.Walk && Chance(ALMOST_WALK_MEDIAN_CHANCE + (pitcher.ControlRating - 5) * ALMOST_WALK_OFFSET_PER_CONTROL_POINT))
         {
             atBatExpectedStyle = ETypicalAtBatEnding.AlmostWalk;
@@ -518,8 +518,8 @@ public partial class BaseballSim
     {
         GameData game = AppManager.Instance.ActiveGame;
         ScoreboardData scoreboard = game.Scoreboard;
-        TeamData battingTeam = BattingTeam(game);
-        TeamData fieldingTeam = FieldingTeam(game);
+        TeamData battingTeam = game.BattingTeam;
+        TeamData fieldingTeam = game.FieldingTeam;
         bool bVisitorsBatting = battingTeam == game.VisitingTeam;
 
         // A foul bunt with two strikes is strike three.
@@ -832,7 +832,7 @@ public partial class BaseballSim
         {
             return false;
         }
-        PlayerData catcher = GetPlayer(FieldingTeam(game).RosterData.Catcher);
+        PlayerData catcher = GetPlayer(game.FieldingTeam.RosterData.Catcher);
         return Chance(Mathf.Max(MIN_PITCH_MISHAP_CHANCE, PASSED_BALL_MEDIAN_CHANCE + (catcher.ArmRating - 5) * PASSED_BALL_OFFSET_PER_ARM_POINT));
     }
 
@@ -863,7 +863,7 @@ public partial class BaseballSim
     public bool IsThisAPossibleBalkSituation()
     {
         GameData game = AppManager.Instance.ActiveGame;
-        return IsAnyRunnerOn(game) && GetPlayer(FieldingTeam(game).Pitcher).ControlRating < BALK_MAX_CONTROL_RATING;
+        return IsAnyRunnerOn(game) && GetPlayer(game.FieldingTeam.Pitcher).ControlRating < BALK_MAX_CONTROL_RATING;
     }
 
     public bool ShouldUserGetChoiceForBunt()
@@ -888,7 +888,7 @@ public partial class BaseballSim
         {
             return false;
         }
-        TeamData battingTeam = BattingTeam(game);
+        TeamData battingTeam = game.BattingTeam;
         RosterData roster = battingTeam.RosterData;
         return IsSubPossiblyAPinchHitterForCurrentBatter(roster.Sub1, battingTeam) || IsSubPossiblyAPinchHitterForCurrentBatter(roster.Sub2, battingTeam) || IsSubPossiblyAPinchHitterForCurrentBatter(roster.Sub3, battingTeam);
     }
@@ -903,7 +903,7 @@ public partial class BaseballSim
         {
             return false;
         }
-        TeamData battingTeam = BattingTeam(game);
+        TeamData battingTeam = game.BattingTeam;
         RosterData roster = battingTeam.RosterData;
         int runnerSpeed = GetPlayer(game.ManOnBase(1) ? game.Scoreboard.PlayerOnFirst : game.Scoreboard.PlayerOnSecond).SpeedRating;
         return IsSubPossiblyAPinchRunnerForCurrentRunner(roster.Sub1, battingTeam, runnerSpeed) || IsSubPossiblyAPinchRunnerForCurrentRunner(roster.Sub2, battingTeam, runnerSpeed) || IsSubPossiblyAPinchRunnerForCurrentRunner(roster.Sub3, battingTeam, runnerSpeed);
@@ -964,7 +964,7 @@ public partial class BaseballSim
     /// </summary>
     public string GetIDForChangePitcher(bool bFirstChoice)
     {
-        TeamData team = FieldingTeam(AppManager.Instance.ActiveGame);
+        TeamData team = AppManager.Instance.ActiveGame.FieldingTeam;
         string[] candidates = { team.RosterData.ReliefPitcher1, team.RosterData.ReliefPitcher2, team.RosterData.StartingPitcher };
         int iToSkip = bFirstChoice ? 0 : 1;
         foreach (string id in candidates)
@@ -988,7 +988,7 @@ public partial class BaseballSim
     /// </summary>
     public int GetModifiedArmRatingDueToCurrentPitcherFatigue(int armRating)
     {
-        int iInningsPastStamina = GetPitcherInningsPastStamina(FieldingTeam(AppManager.Instance.ActiveGame));
+        int iInningsPastStamina = GetPitcherInningsPastStamina(AppManager.Instance.ActiveGame.FieldingTeam);
         return Mathf.Max(1, armRating - iInningsPastStamina);
     }
 
@@ -1015,7 +1015,7 @@ public partial class BaseballSim
 
     public void CreditTeamPitcherWithInningPitchedForFatigueComputation()
     {
-        FieldingTeam(AppManager.Instance.ActiveGame).CurrentPitcherInningsPitched++;
+        AppManager.Instance.ActiveGame.FieldingTeam.CurrentPitcherInningsPitched++;
     }
 
     public bool ShouldShowGoodOrBadBatterPitchupMatchupNoteForThisPlay(int inningsPlayed, PlayerData batterData, PlayerData pitcherData)
@@ -1030,7 +1030,7 @@ public partial class BaseballSim
     {
         PlayerData runner = lastPlayRunnerID != null ? GetPlayer(lastPlayRunnerID) : runnerForDecision;
         bool bReason = (hitResult == EHitResult.OutGoingForExtraBase || hitResult == EHitResult.OutOnSteal) && runner != null && runner.SpeedRating >= FAST_RUNNER_SPEED_RATING
-            && GetUpgrades(BattingTeam(AppManager.Instance.ActiveGame)).Offense < UpgradesOwned.MAX_LEVEL;
+            && GetUpgrades(AppManager.Instance.ActiveGame.BattingTeam).Offense < UpgradesOwned.MAX_LEVEL;
         return ShouldHintNow(inningsPlayed, bReason);
     }
 
@@ -1041,8 +1041,8 @@ public partial class BaseballSim
     public bool ShouldShowDefenseUpgradePromptForThisPlay(int inningsPlayed, bool bRunsScored, out int promptIndex)
     {
         GameData game = AppManager.Instance.ActiveGame;
-        UpgradesOwned batting = GetUpgrades(BattingTeam(game));
-        UpgradesOwned fielding = GetUpgrades(FieldingTeam(game));
+        UpgradesOwned batting = GetUpgrades(game.BattingTeam);
+        UpgradesOwned fielding = GetUpgrades(game.FieldingTeam);
         bool bCaughtInTheAir = hitResult == EHitResult.FlyOutRunnersHold || hitResult == EHitResult.FlyOutRunnersAdvance || hitResult == EHitResult.Lineout || hitResult == EHitResult.LineoutPossibleExtraOuts;
 
         promptIndex = UPGRADE_OFFENSE;
@@ -1095,7 +1095,7 @@ public partial class BaseballSim
     /// </summary>
     public bool ShouldShowOpposingPitcherPlayerRatingPromptForThisPlay(int inningsPlayed, TrajectoryManager.PitchStyle pitchStyle, out int promptValue, out PlayerData promptPlayer)
     {
-        promptPlayer = GetPlayer(FieldingTeam(AppManager.Instance.ActiveGame).Pitcher);
+        promptPlayer = GetPlayer(AppManager.Instance.ActiveGame.FieldingTeam.Pitcher);
         if (pitchStyle == TrajectoryManager.PitchStyle.Power)
         {
             promptValue = RATING_ARM;
@@ -1135,16 +1135,6 @@ public partial class BaseballSim
     /// <summary>
     /// The visitors bat in the top half; from the middle of the inning on, the home team does.
     /// </summary>
-    private static TeamData BattingTeam(GameData game)
-    {
-        return game.Scoreboard.InningHalf == EInningHalf.Top ? game.VisitingTeam : game.HomeTeam;
-    }
-
-    private static TeamData FieldingTeam(GameData game)
-    {
-        return game.Scoreboard.InningHalf == EInningHalf.Top ? game.HomeTeam : game.VisitingTeam;
-    }
-
     private static UpgradesOwned GetUpgrades(TeamData team)
     {
         return team.UpgradesOwned ?? new UpgradesOwned();
@@ -1168,7 +1158,7 @@ public partial class BaseballSim
     /// </summary>
     private static bool IsUserTeamBattingWithChoices(GameData game)
     {
-        return !game.IsTutorial && !game.Complete && game.Scoreboard.Outs < 3 && BattingTeam(game).UserID == AppManager.Instance.UserData.ID;
+        return !game.IsTutorial && !game.Complete && game.Scoreboard.Outs < 3 && game.BattingTeam.UserID == AppManager.Instance.UserData.ID;
     }
 
     /// <summary>

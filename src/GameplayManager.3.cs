@@ -329,21 +329,12 @@ public partial class GameplayManager
     }
 
     /// <summary>
-    /// The team that takes the field in the half about to be played: the home team in the top
-    /// half, the visitors from the middle of the inning on.
-    /// </summary>
-    private TeamData FieldingTeamNext()
-    {
-        return activeGame.Scoreboard.InningHalf == EInningHalf.Top ? activeGame.HomeTeam : activeGame.VisitingTeam;
-    }
-
-    /// <summary>
     /// The sub bats for the batter: he takes the batter's place in the order and his spot on the
     /// roster, and both are used up for the game.
     /// </summary>
     private void PinchHit(PlayerData sub)
     {
-        TeamData team = BattingTeam();
+        TeamData team = activeGame.BattingTeam;
         PutInSub(team, sub, team.BattingOrder[team.NextBatterSlot]);
         StoreGameSilent(true);
         SetState(STATE_SHOW_BATTER_INFO);
@@ -356,7 +347,7 @@ public partial class GameplayManager
     {
         ScoreboardData scoreboard = activeGame.Scoreboard;
         bool bOnFirst = activeGame.ManOnBase(1);
-        PutInSub(BattingTeam(), sub, bOnFirst ? scoreboard.PlayerOnFirst : scoreboard.PlayerOnSecond);
+        PutInSub(activeGame.BattingTeam, sub, bOnFirst ? scoreboard.PlayerOnFirst : scoreboard.PlayerOnSecond);
         if (bOnFirst)
         {
             scoreboard.PlayerOnFirst = sub.ID;
@@ -399,7 +390,7 @@ public partial class GameplayManager
 
     private void ChangePitcher(string pitcherID)
     {
-        TeamData team = FieldingTeamNext();
+        TeamData team = activeGame.FieldingTeam;
         team.Pitcher = pitcherID;
         team.UsedPitchers = Append(team.UsedPitchers, pitcherID);
         team.BoxScoreOrderPitchers = Append(team.BoxScoreOrderPitchers, pitcherID);
@@ -507,11 +498,6 @@ public partial class GameplayManager
         });
     }
 
-    private TeamData BattingTeam()
-    {
-        return activeGame.Scoreboard.InningHalf == EInningHalf.Top ? activeGame.VisitingTeam : activeGame.HomeTeam;
-    }
-
     /// <summary>
     /// After a play has been applied: a count that a steal or wild pitch finished becomes a
     /// strikeout or walk, then the end of the game, the runner's extra-base choice, the end of the
@@ -569,7 +555,7 @@ public partial class GameplayManager
         didRunsScore = false;
         isStealing = false;
         isPickoff = false;
-        TeamData batting = BattingTeam();
+        TeamData batting = activeGame.BattingTeam;
         if (fieldingManager.Batter.Data.ID != batting.BattingOrder[batting.NextBatterSlot])
         {
             bRestrictOrganCheerForNextBatter = false;
@@ -615,7 +601,7 @@ public partial class GameplayManager
         scoreboard.PlayerOnSecond = ScoreboardData.EMPTY_BASE;
         scoreboard.PlayerOnThird = ScoreboardData.EMPTY_BASE;
         activeGame.CurrentInningLog = new InningLogEntry();
-        TeamData fielding = FieldingTeamNext();
+        TeamData fielding = activeGame.FieldingTeam;
         if (fielding.UserID == AppManager.Instance.UserData.ID && (baseballSim.IsPitcherOnTeamFatiguing(fielding) || baseballSim.IsPitcherOnTeamStruggling(fielding)))
         {
             SetState(STATE_SHOW_PITCHER_STATUS);
@@ -630,7 +616,7 @@ public partial class GameplayManager
     private void ContinueToNextHalf()
     {
         ScoreboardData scoreboard = activeGame.Scoreboard;
-        if (BattingTeam().UserID != AppManager.Instance.UserData.ID && ShouldHalfInningBeSimulated(scoreboard.Inning, scoreboard.InningHalf))
+        if (activeGame.BattingTeam.UserID != AppManager.Instance.UserData.ID && ShouldHalfInningBeSimulated(scoreboard.Inning, scoreboard.InningHalf))
         {
             SetState(STATE_SHOW_START_OF_INNING);
         }
@@ -1022,7 +1008,7 @@ public partial class GameplayManager
     {
         // Called as the half inning ends: the team that batted is the user's when its half was
         // played rather than simulated.
-        TeamData batting = activeGame.Scoreboard.InningHalf == EInningHalf.Top ? activeGame.VisitingTeam : activeGame.HomeTeam;
+        TeamData batting = activeGame.BattingTeam;
         if (activeGame.IsTutorial || batting.UserID != AppManager.Instance.UserData.ID || ShouldHalfInningBeSimulated(activeGame.Scoreboard.Inning, activeGame.Scoreboard.InningHalf))
         {
             return;
@@ -1120,7 +1106,7 @@ public partial class GameplayManager
     {
         // A drink takes the pitcher's innings and runs off him: he is as fresh as when he came in.
         UseConsumable("Energy Drink");
-        TeamData team = FieldingTeamNext();
+        TeamData team = activeGame.FieldingTeam;
         team.CurrentPitcherInningsPitched = 0;
         team.CurrentPitcherRunsAllowed = 0;
         ContinueToNextHalf();

@@ -115,6 +115,19 @@ namespace Model
             get { return IsCurrentUserVisitingTeam() ? HomeTeam : VisitingTeam; }
         }
 
+        /// <summary>
+        /// The visitors bat in the top half, the home team from the middle of the inning on.
+        /// </summary>
+        public TeamData BattingTeam
+        {
+            get { return Scoreboard.InningHalf == EInningHalf.Top ? VisitingTeam : HomeTeam; }
+        }
+
+        public TeamData FieldingTeam
+        {
+            get { return Scoreboard.InningHalf == EInningHalf.Top ? HomeTeam : VisitingTeam; }
+        }
+
         public string NextTurnUserID()
         {
             return nextTurnUserID;

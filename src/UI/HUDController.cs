@@ -201,7 +201,7 @@ public class HUDController : MonoBehaviour
 
     public void ShowStartOfInningPopup(GameData game, Action onDismiss)
     {
-        TeamData batting = game.Scoreboard.InningHalf == EInningHalf.Top ? game.VisitingTeam : game.HomeTeam;
+        TeamData batting = game.BattingTeam;
         Offer(Open("StartOfInning", InningText(game), string.Format(Strings.GetString("{0} at bat"), batting.Name)), "OkButton", onDismiss);
     }
 
