@@ -471,18 +471,8 @@ public class FieldingManager : MonoBehaviour
     private void SetUpPitcherAndBatter()
     {
         GameData game = GameplayManager.Instance.activeGame;
-        TeamData batting;
-        TeamData fielding;
-        if (game.Scoreboard.InningHalf == EInningHalf.Top)
-        {
-            batting = game.VisitingTeam;
-            fielding = game.HomeTeam;
-        }
-        else
-        {
-            batting = game.HomeTeam;
-            fielding = game.VisitingTeam;
-        }
+        TeamData batting = game.BattingTeam;
+        TeamData fielding = game.FieldingTeam;
         pitcher.Data = AppManager.Instance.PlayerDataList.getByID(fielding.Pitcher);
         batter.Data = AppManager.Instance.PlayerDataList.getByID(batting.BattingOrder[batting.NextBatterSlot]);
     }
