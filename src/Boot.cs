@@ -70,19 +70,6 @@ public class Boot : MonoBehaviour
                 yield return null;
             }
         }
-        if (status == ResponseStatus.NO_ERROR)
-        {
-            answered = false;
-            Persistence.Game.GetUserGames(userData.GameList, gamesStatus =>
-            {
-                status = gamesStatus;
-                answered = true;
-            });
-            while (!answered)
-            {
-                yield return null;
-            }
-        }
         if (status != ResponseStatus.NO_ERROR)
         {
             Debug.LogError("Boot: login failed: " + status);
@@ -94,9 +81,16 @@ public class Boot : MonoBehaviour
         List<string> changed = new List<string> { "MiscUserData" };
         if (userData.MiscUserData.OverallLogins == 0)
         {
-            // A new user starts in the entry division, the greatest rank (rank 0 is the top).
-            userData.UserProgressionData.DivisionRank = app.Configuration.ProgressionDivisions.Items.Max(division => division.Rank);
-            changed.Add("UserProgressionData");
+            // A new user starts in the entry division, the greatest rank (rank 0 is the top), with
+            // a copy of that division's computer team.
+            int entryRank = app.Configuration.ProgressionDivisions.Items.Max(division => division.Rank);
+            UserData team = UserData.FromXML(app.Configuration.PlayoffRosters.Items[entryRank].ToXML());
+            userData.RosterData = team.RosterData;
+            userData.UpgradesOwned = team.UpgradesOwned;
+            userData.Gameplan = team.Gameplan;
+            userData.ActiveUniform = team.ActiveUniform;
+            userData.UserProgressionData.DivisionRank = entryRank;
+            changed.AddRange(new[] { "UserProgressionData", "RosterData", "UpgradesOwned", "Gameplan", "ActiveUniformID" });
         }
         userData.MiscUserData.OverallLogins++;
         Persistence.User.SetAttributes(userData, changed, null);

@@ -205,9 +205,9 @@ public static class GameManager
     }
 
     /// <summary>
-    /// Notes the game in the local user's record of the game's league. The record keeps no
-    /// results, only when it was last updated. Returns whether the league record needs a server
-    /// write: false when the user is not in the league.
+    /// Counts the game in the local user's record of the game's league, a win or a loss (a
+    /// resignation is the resigner's loss), and stamps the update. Returns whether the league
+    /// record needs a server write: false when the user is not in the league.
     /// </summary>
     public static bool UpdateLeagueInfoAfterHomeGameCompletedByLocalUser(GameData game, bool bResigned)
     {
@@ -216,6 +216,14 @@ public static class GameManager
         if (leagueUserData == null)
         {
             return false;
+        }
+        if (game.DidCurrentUserWon())
+        {
+            leagueUserData.Wins++;
+        }
+        else
+        {
+            leagueUserData.Losses++;
         }
         leagueUserData.LastUpdateTime = AppManager.Instance.CurrentDateTime();
         return true;

@@ -62,8 +62,8 @@ public class LeagueData : ILeagueData
 }
 
 /// <summary>
-/// One member of a league: who, with which team colours, when they joined and what they paid
-/// to join.
+/// One member of a league: who, with which team colours, when they joined, what they paid
+/// to join, and their league games won and lost.
 /// </summary>
 [Serializable]
 [XmlType("LeagueUserData")]
@@ -95,6 +95,12 @@ public class LeagueUserData : Serializable<LeagueUserData>
 
     [XmlAttribute("RewardCollected")]
     public bool RewardCollected { get; set; }
+
+    [XmlAttribute("Wins")]
+    public int Wins { get; set; }
+
+    [XmlAttribute("Losses")]
+    public int Losses { get; set; }
 }
 
 /// <summary>

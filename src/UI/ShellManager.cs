@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,8 +52,17 @@ public class ShellManager : MonoBehaviour
         }
     }
 
-    private void Start()
+    private IEnumerator Start()
     {
+        // The user's games (the list is refreshed incrementally) and leagues as the server has them
+        // now, so that a game made since the menus were last up is found.
+        int loads = 2;
+        Persistence.Game.GetUserGames(AppManager.Instance.UserData.GameList, status => loads--);
+        GameActions.LeagueActions.RefreshLeagues(ok => loads--);
+        while (loads > 0)
+        {
+            yield return null;
+        }
         foreach (ShellMenu menu in Menus)
         {
             if (menu != null)

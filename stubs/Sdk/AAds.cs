@@ -86,8 +86,12 @@ namespace Zenmetor.Plugins.AAds
         /// </summary>
         public static void LaunchOfferWall()
         {
+            if (!global::Zenmetor.Fyber.Started)
+            {
+                UnityEngine.Debug.LogError("AAds: the offerwall was asked for before Fyber's Init");
+                return;
+            }
             AAds_Wrapper.Instance.OfferWall = true;
-            global::Zenmetor.Fyber.ShowOfferwall();
             AAds_Wrapper.Instance.OfferWall = false;
             CustomAndroidUtils.Instance.SendMessageToAppManager("OnOfferwallClosed", string.Empty);
         }

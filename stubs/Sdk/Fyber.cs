@@ -1,6 +1,5 @@
-// Stand-in for the Fyber offerwall SDK: the offerwall shows nothing and closes as a finished view.
+// Stand-in for the Fyber SDK: it is started; its own offerwall, which nothing in the game opens, never shows.
 using System;
-using UnityEngine;
 
 namespace Zenmetor
 {
@@ -11,31 +10,17 @@ namespace Zenmetor
     {
         public static event Action onOfferwallClosed;
 
-        static bool started;
+        /// <summary>
+        /// Set by Init: the ads plugin's offerwall, which is Fyber's, opens only then.
+        /// </summary>
+        internal static bool Started { get; private set; }
 
         /// <summary>
-        /// The stand-in's offerwall shows nothing, so it needs neither the keys nor the user.
+        /// The stand-in shows nothing, so it needs neither the keys nor the user.
         /// </summary>
         public static void Init(string appId, string userId, string securityToken, bool enableLogging)
         {
-            started = true;
-        }
-
-        /// <summary>
-        /// Opens the offerwall; the user closes it at once.
-        /// </summary>
-        internal static void ShowOfferwall()
-        {
-            if (!started)
-            {
-                Debug.LogError("Fyber: the offerwall was asked for before Init");
-                return;
-            }
-            Action closed = onOfferwallClosed;
-            if (closed != null)
-            {
-                closed();
-            }
+            Started = true;
         }
     }
 }

@@ -34,23 +34,28 @@ public class AppServicesTests : IDisposable
         PlayerLoop.Frame();
     }
 
+    static void OpenOfferwall()
+    {
+        UnityEngine.Object.FindObjectOfType<CommonHeader>().videoButton.GetComponent<UIButton>().Click();
+        GameSetup.Run(() => GameSetup.OpenDialog() == "GetFreeStuff");
+        UnityEngine.Object.FindObjectOfType<ShellDialog>().GetComponentInChildren<UIButton>().Click();
+    }
+
     [Fact]
-    public void OfferwallFromTheFreeStuffDialogMutesUntilItsCloseThenALongPauseReboots()
+    public void OfferwallFromTheFreeStuffDialogMutesUntilItsCloseRewardsOnceThenALongPauseReboots()
     {
         GameSetup.NewDevice();
         PlayerPrefs.SetInt("sound", 1);
         Boot();
-        List<bool> flagWhileOpen = new List<bool>();
-        Action closed = () => flagWhileOpen.Add(AAds_Wrapper.Instance.OfferWall);
-        Zenmetor.Fyber.onOfferwallClosed += closed;
 
-        UnityEngine.Object.FindObjectOfType<CommonHeader>().videoButton.GetComponent<UIButton>().Click();
-        GameSetup.Run(() => GameSetup.OpenDialog() == "GetFreeStuff");
-        UnityEngine.Object.FindObjectOfType<ShellDialog>().GetComponentInChildren<UIButton>().Click();
-        Zenmetor.Fyber.onOfferwallClosed -= closed;
+        OpenOfferwall();
+        gameServer.SetCurrency(AppManager.Instance.UserData.ID, "HARD", 5);
+        GameSetup.Tap("GeneralRewardsAcquired");
+        PlayerLoop.RunUntil(() => false, 60 * 3);
+        Assert.Null(GameSetup.OpenDialog());
 
         // Until the plugin's close arrives on the next frame, the game is muted and a pause does not reboot.
-        Assert.Equal(new[] { true }, flagWhileOpen);
+        OpenOfferwall();
         Assert.Equal(0f, SoundManager.Instance.VolumeMusic);
         LongPause();
         Assert.Equal("Shell", Application.loadedLevelName);
@@ -94,16 +99,20 @@ public class AppServicesTests : IDisposable
     }
 
     [Fact]
-    public void ANewUserStartsInTheEntryDivisionAndKeepsItsOwnAfterwards()
+    public void ANewUserStartsInTheEntryDivisionWithItsTeamAndKeepsItsOwnAfterwards()
     {
         GameSetup.NewDevice();
         Boot();
         UserData user = AppManager.Instance.UserData;
+        UserData entryTeam = AppManager.Instance.Configuration.PlayoffRosters.Items[3];
 
         Assert.Equal(3, user.UserProgressionData.DivisionRank);
         Assert.Equal("rank_icon_3", UnityEngine.Object.FindObjectOfType<CommonFooter>().RankIconSprite.spriteName);
-        GameSetup.Run(() => gameServer.FindUserById(user.ID).Attributes.ContainsKey("UserProgressionData"));
+        GameSetup.Run(() => gameServer.FindUserById(user.ID).Attributes.ContainsKey("Gameplan"));
         Assert.Contains("DivisionRank=\"3\"", gameServer.FindUserById(user.ID).Attributes["UserProgressionData"]);
+        Assert.Equal(entryTeam.RosterData.ToXML(), gameServer.FindUserById(user.ID).Attributes["RosterData"]);
+        Assert.Equal(entryTeam.ActiveUniformID, gameServer.FindUserById(user.ID).Attributes["ActiveUniformID"]);
+        Assert.NotSame(entryTeam.RosterData, user.RosterData);
 
         user.UserProgressionData.DivisionRank = 2;
         bool saved = false;

@@ -63,11 +63,10 @@ public class EndOfGameTests : IDisposable
         GameSetup.RefreshCurrencies();
     }
 
-    string NewUserWithTeam()
+    string NewUser()
     {
         GameSetup.NewDevice();
         Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
-        GameSetup.GiveTeam(3);
         return AppManager.Instance.UserData.ID;
     }
 
@@ -157,11 +156,35 @@ public class EndOfGameTests : IDisposable
     }
 
     [Fact]
+    public void ALeagueGameEndedAfterARebootCountsInTheUsersLeagueRecord()
+    {
+        string opponentId = NewUser();
+        string userId = NewUser();
+        SetBalance("SOFT", 500);
+        bool joined = false;
+        GameActions.LeagueActions.JoinLeague("LEAGUE_8", Zenmetor.IAP.ECurrencyType.SOFT, "bucket", 500, ok => joined = ok);
+        GameSetup.Run(() => joined);
+        LeagueData league = AppManager.Instance.UserData.LeagueList[0];
+        GameData created = null;
+        GameActions.LeagueActions.CreateLeagueGameWithOpponentIDForGivenLeagueID(opponentId, league.LeagueId, "Rival", league.ExpirationDateTime, game => created = game);
+        GameSetup.Run(() => created != null);
+
+        Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
+        GameActions.GameActions.LoadGame(AppManager.Instance.UserData.GameList.Get(created.ID), game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
+        GameSetup.Run(() => Playing(game => true));
+        InTheNinth(30, 0);
+        Play(() => Application.loadedLevelName == "Shell");
+        GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+
+        Assert.Contains("Wins=\"1\"", gameServer.FindLeague(league.LeagueId).Attributes["LeagueUserData_" + userId]);
+    }
+
+    [Fact]
     public void AGameBetweenTwoUsersEndsInARematchAgainstTheSameOpponent()
     {
-        string opponentId = NewUserWithTeam();
+        string opponentId = NewUser();
         string opponentName = AppManager.Instance.UserData.Name;
-        string userId = NewUserWithTeam();
+        string userId = NewUser();
         GameData created = null;
         GameActions.GameActions.StartNicknameGame(opponentName, game => created = game);
         GameSetup.Run(() => created != null);

@@ -29,13 +29,12 @@ public class GameActionsTests : IDisposable
     }
 
     /// <summary>
-    /// A new device's user, booted, with the computer team of that rank; returns the device.
+    /// A new device's user, booted with the team of the entry division; returns the device.
     /// </summary>
-    string NewUserWithTeam(int rank)
+    string NewUser()
     {
         string device = GameSetup.NewDevice();
         Boot();
-        GameSetup.GiveTeam(rank);
         return device;
     }
 
@@ -48,12 +47,13 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void RandomGameIsCreatedForBothUsersAndLoadedByTheOpponent()
     {
-        string deviceA = NewUserWithTeam(2);
+        string deviceA = NewUser();
+        GameSetup.GiveTeam(2);
         string userA = AppManager.Instance.UserData.ID;
         GameActions.GameActions.StartRandomGame(null);
         GameSetup.Tap("RandomMatchSearchFailed");
 
-        NewUserWithTeam(3);
+        NewUser();
         string userB = AppManager.Instance.UserData.ID;
         GameData created = null;
         GameActions.GameActions.StartRandomGame(game => created = game);
@@ -75,7 +75,7 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void SavedGameAndHitResultAreReadBackAndAFailingServerEndsInTheRestartPopup()
     {
-        NewUserWithTeam(3);
+        NewUser();
         GameData game = null;
         GameActions.GameActions.StartPlayoffGame(created => game = created);
         GameSetup.Run(() => game != null);
@@ -128,9 +128,9 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void NicknameGameIsCreatedAndNudgedAndAnUnknownNicknameIsNotFound()
     {
-        NewUserWithTeam(3);
+        NewUser();
         string opponentName = AppManager.Instance.UserData.Name;
-        NewUserWithTeam(3);
+        NewUser();
         GameActions.GameActions.StartNicknameGame("NobodyHasThisName", null);
         GameSetup.Tap("NicknameNotFound");
 
@@ -150,7 +150,8 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void ShortSimGameFallsBackToThePlayoffRosterOfTheUsersDivision()
     {
-        NewUserWithTeam(2);
+        NewUser();
+        GameSetup.GiveTeam(2);
         GameData game = null;
 
         GameActions.GameActions.StartShortSimGame(created => game = created);
@@ -163,7 +164,7 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void LeagueIsJoinedRefreshedAwardedAndLeftWithTheFeeRefunded()
     {
-        NewUserWithTeam(3);
+        NewUser();
         string userId = AppManager.Instance.UserData.ID;
         SetBalance("SOFT", 600);
         bool joined = false;
@@ -195,7 +196,7 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void LeagueEntryFeeOverTheBalanceJoinsNothing()
     {
-        NewUserWithTeam(3);
+        NewUser();
         SetBalance("SOFT", 100);
         bool joined = false;
 
@@ -259,11 +260,12 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void PrimeEventOpponentsComeFromBonusPlayersThenThePlayoffRoster()
     {
-        NewUserWithTeam(1);
+        NewUser();
+        GameSetup.GiveTeam(1);
         GameActions.GameActions.StartShortSimGame(null);
         GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
         string bonusPlayer = AppManager.Instance.UserData.ID;
-        NewUserWithTeam(3);
+        NewUser();
         bool done = false;
 
         PrimeEventActions.GetOpponentsForPrimeEventForDivisionRank(1, ok => done = ok);
@@ -278,7 +280,7 @@ public class GameActionsTests : IDisposable
     [Fact]
     public void SinglePlayerTournamentIsPaidForAndItsFirstGameCreated()
     {
-        NewUserWithTeam(3);
+        NewUser();
         SetBalance("SOFT", 1000);
         BracketTournament tournament = AppManager.Instance.Configuration.BracketTournaments.GetByID("TOURNEY_ROOKIE");
         bool started = false;

@@ -144,7 +144,7 @@ public class GameManagerTests
     }
 
     [Fact]
-    public void AResignedLeagueGameTouchesTheUsersLeagueRecord()
+    public void AResignedLeagueGameIsALossInTheUsersLeagueRecordThoughTheUserLed()
     {
         LeagueData league = new LeagueData();
         league.LeagueId = "LEAGUE_A";
@@ -156,6 +156,8 @@ public class GameManagerTests
 
         Assert.True(GameManager.UpdateLeagueInfoAfterHomeGameCompletedByLocalUser(game, true));
         Assert.True(league.GetLeagueUserDataForID(null).LastUpdateTime >= before);
+        Assert.Equal(0, league.GetLeagueUserDataForID(null).Wins);
+        Assert.Equal(1, league.GetLeagueUserDataForID(null).Losses);
         Assert.False(GameManager.UpdateLeagueInfoAfterHomeGameCompletedByLocalUser(Finished(MatchType.LeagueSimulation, 3, 3, 1, "OTHER"), true));
     }
 

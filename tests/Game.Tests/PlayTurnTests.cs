@@ -41,10 +41,18 @@ public class PlayTurnTests : IDisposable
         Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
         if (join)
         {
-            GameSetup.GiveTeam(3);
             gameServer.SetCurrency(AppManager.Instance.UserData.ID, "SOFT", 1000);
             GameSetup.RefreshCurrencies();
         }
+        TapPlay(gameServer, join);
+    }
+
+    /// <summary>
+    /// From the main menu: Compete, Tournaments (joining the rookie tournament when join), then
+    /// Play on the tournament's standings.
+    /// </summary>
+    static void TapPlay(GameServerStandIn gameServer, bool join)
+    {
         FindButton(UnityEngine.Object.FindObjectOfType<CommonFooter>(), "CompetePressedButton").Click();
         FindButton(UnityEngine.Object.FindObjectOfType<CompeteHeader>(), "TournamentsPressedButton").Click();
         CompeteTournamentsMenu menu = UnityEngine.Object.FindObjectOfType<CompeteTournamentsMenu>();
@@ -117,9 +125,10 @@ public class PlayTurnTests : IDisposable
         Assert.Equal(2, game.Scoreboard.Inning);
         Assert.Equal(EInningHalf.Top, game.Scoreboard.InningHalf);
         Assert.Equal(0, game.Scoreboard.Outs);
-        GameData saved = null;
-        GameActions.GameActions.LoadGame(game.ToMetaData(), loaded => saved = loaded);
-        GameSetup.Run(() => saved != null);
+        Assert.True(GameSetup.RunUntilMenuUp());
+        TapPlay(gameServer, false);
+        GameData saved = GameplayManager.Instance.activeGame;
+        Assert.Equal(game.ID, saved.ID);
         Assert.Equal(2, saved.Scoreboard.Inning);
         Assert.Equal(game.Scoreboard.VisitingTeamScore, saved.Scoreboard.VisitingTeamScore);
         Assert.Equal(game.Scoreboard.HomeTeamScore, saved.Scoreboard.HomeTeamScore);
