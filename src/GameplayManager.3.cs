@@ -717,7 +717,7 @@ public partial class GameplayManager
             iTutorialAttemptsOnThisStep = 0;
             SetState(SHOW_TUTORIAL_DIALOG_FOR_CURRENT_STEP);
         }
-        else if (activeGame.Scoreboard.Strikes >= 3 || activeGame.Scoreboard.Balls >= 4 || (didHit && !baseballSim.IsHitResultAFoul()))
+        else if (IsPlateAppearanceEndingOnThisPitch() || (didHit && !baseballSim.IsHitResultAFoul()))
         {
             iTutorialAttemptsOnThisStep++;
             SetState(SHOW_TUTORIAL_TRY_AGAIN_DIALOG);
@@ -739,8 +739,8 @@ public partial class GameplayManager
         fCurrentPitchFeetPerSecondUsedInGameplay = mph * 5280f / 3600f * GAMEPLAY_PITCH_SPEED_MULTIPLIER;
 
         // The pitcher misses his target by up to a quarter foot with the best control, and by
-        // nearly a foot with the worst.
-        float spread = bInit ? 0f : 0.25f + (PlayerData.MAX_RATING - fieldingManager.Pitcher.Data.ControlRating) * 0.07f;
+        // nearly a foot with the worst; in the tutorial he hits it, as its lessons plan.
+        float spread = bInit || activeGame.IsTutorial ? 0f : 0.25f + (PlayerData.MAX_RATING - fieldingManager.Pitcher.Data.ControlRating) * 0.07f;
         float[] targetX = { -0.55f, 0f, 0.55f, -3f, 3f };
         float[] targetY = { 3.2f, 2.5f, 1.8f };
         targetWorldPoint = new Vector3(targetX[iHorizontalTarget] + UnityEngine.Random.Range(-spread, spread), targetY[iVerticalTarget] + UnityEngine.Random.Range(-spread, spread), 0f);

@@ -70,7 +70,7 @@ public class ShellManager : MonoBehaviour
                 menu.Init();
             }
         }
-        GamePressed(true);
+        Open("Games", "Games", true);
         loading = false;
     }
 
@@ -126,8 +126,16 @@ public class ShellManager : MonoBehaviour
         return item;
     }
 
+    /// <summary>
+    /// A user who has not tried the tutorial plays the tutorial game instead.
+    /// </summary>
     public void GamePressed(bool showSecondaryMenu)
     {
+        if (!AppManager.Instance.UserData.UserStatData.HasTriedTutorial)
+        {
+            GameActions.GameActions.CreateTutorialGame(AppManager.Instance.Configuration.TutorialUserData, game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
+            return;
+        }
         Open("Games", "Games", showSecondaryMenu);
     }
 

@@ -35,10 +35,21 @@ public class Pitcher
 
     /// <summary>
     /// Picks a pitch type and a target in the strike zone grid (left/center/right by
-    /// high/medium/low) at random.
+    /// high/medium/low) at random. In the tutorial the pitches are the ones its lessons' popups
+    /// speak of: fastballs down the middle to hit, balls wide of the plate to lay off, then curves
+    /// wide of the plate until two balls before a fastball down the middle.
     /// </summary>
     public void determinePitchTypeAndTarget(int inningsPlayed)
     {
+        Model.GameData game = GameplayManager.Instance.activeGame;
+        if (game.IsTutorial)
+        {
+            bool bLayOff = game.TutorialStep == 1 || (game.TutorialStep == 2 && game.Scoreboard.Balls < 2);
+            currentPitch = game.TutorialStep == 2 && bLayOff ? EPitchType.Curveball : EPitchType.Fastball;
+            currentHorizontalTarget = bLayOff ? EHorizontalTarget.PitchoutRight : EHorizontalTarget.Center;
+            currentVerticalTarget = EVerticalTarget.Medium;
+            return;
+        }
         currentPitch = (EPitchType)UnityEngine.Random.Range(0, Enum.GetValues(typeof(EPitchType)).Length);
         currentHorizontalTarget = (EHorizontalTarget)UnityEngine.Random.Range((int)EHorizontalTarget.Left, (int)EHorizontalTarget.Right + 1);
         currentVerticalTarget = (EVerticalTarget)UnityEngine.Random.Range((int)EVerticalTarget.High, (int)EVerticalTarget.Low + 1);

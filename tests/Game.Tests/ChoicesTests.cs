@@ -1,6 +1,7 @@
 extern alias server;
 
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using server::ServerStandIn;
 using UnityEngine;
@@ -123,19 +124,35 @@ public class ChoicesTests : IDisposable
     }
 
     [Fact]
-    public void ATutorialStepIsPassedByAHitAndTheNextFailedIntoTheTryAgainDialog()
+    public void ANewUsersPlayOpensTheTutorialWhoseLessonsArePassedByDoingWhatTheirPopupsSay()
     {
         GameSetup.NewDevice();
         Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
-        GameActions.GameActions.CreateTutorialGame(AppManager.Instance.Configuration.TutorialUserData, game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
+        string userId = AppManager.Instance.UserData.ID;
+        CommonFooter footer = UnityEngine.Object.FindObjectOfType<CommonFooter>();
+        PlayTurnTests.FindButton(footer, "PlayPressedButton").Click();
         GameSetup.Run(() => GameplayManager.Instance != null && !GameplayManager.Instance.IsLoading());
         GameData tutorial = GameplayManager.Instance.activeGame;
-        bool failed = false;
+        Assert.Equal(AppManager.Instance.Configuration.TutorialUserData.RosterData.Catcher, tutorial.VisitingTeam.BattingOrder[0]);
+        List<BaseballSim.EHitResult> triedAgainAfter = new List<BaseballSim.EHitResult>();
 
-        PlayTurnTests.Play(() => failed, pitch => true, state => failed = state == GameplayManager.SHOW_TUTORIAL_TRY_AGAIN_DIALOG);
+        // The first lesson is failed once by taking three strikes; then only fastballs are swung at.
+        PlayTurnTests.Play(() => Application.loadedLevelName == "Shell",
+            pitch => triedAgainAfter.Count > 0 && GameplayManager.Instance.fieldingManager.Pitcher.currentPitch == EPitchType.Fastball && tutorial.TutorialStep != 1,
+            state =>
+            {
+                if (state == GameplayManager.SHOW_TUTORIAL_TRY_AGAIN_DIALOG)
+                {
+                    triedAgainAfter.Add(GameplayManager.Instance.baseballSim.hitResult);
+                }
+            });
 
-        Assert.Equal(1, tutorial.TutorialStep);
-        Assert.Equal("Tutorial", GameSetup.OpenDialog());
-        Assert.Null(gameServer.FindGame(tutorial.ID ?? string.Empty));
+        Assert.Equal(new[] { BaseballSim.EHitResult.Strikeout }, triedAgainAfter);
+        Assert.Equal(3, tutorial.TutorialStep);
+        Assert.Contains("HasTriedTutorial=\"true\"", gameServer.FindUserById(userId).Attributes["UserStatData"]);
+        Assert.True(GameSetup.RunUntilMenuUp());
+        PlayTurnTests.FindButton(UnityEngine.Object.FindObjectOfType<CommonFooter>(), "PlayPressedButton").Click();
+        PlayerLoop.Frame();
+        Assert.Equal("Shell", Application.loadedLevelName);
     }
 }

@@ -111,21 +111,6 @@ public class GameActionsTests : IDisposable
     }
 
     [Fact]
-    public void TutorialGameIsBuiltLocallyWithTheTutorialRoster()
-    {
-        GameSetup.NewDevice();
-        Boot();
-        GameData game = null;
-
-        GameActions.GameActions.CreateTutorialGame(AppManager.Instance.Configuration.TutorialUserData, created => game = created);
-
-        Assert.True(game.IsTutorial);
-        Assert.Null(game.ID);
-        Assert.Equal(AppManager.Instance.Configuration.TutorialUserData.RosterData.Catcher, game.VisitingTeam.BattingOrder[0]);
-        Assert.True(game.IsYourTurn());
-    }
-
-    [Fact]
     public void NicknameGameIsCreatedAndNudgedAndAnUnknownNicknameIsNotFound()
     {
         NewUser();
