@@ -15,6 +15,11 @@ public partial class BaseballSim
     public const float SWING_TIMING_WINDOW = 0.1f;
 
     /// <summary>
+    /// A bunt met higher than this (feet) pops up.
+    /// </summary>
+    private const float BUNT_POP_UP_HEIGHT = 3f;
+
+    /// <summary>
     /// The swing meets the ball where it is now. A swing on time sends it up the middle; an early
     /// one pulls it (to left field for a right-handed batter), a late one pushes it the other way.
     /// </summary>
@@ -26,6 +31,11 @@ public partial class BaseballSim
         hitPosition = ball.CurrentPosition();
         hitAngle = pullSide * Mathf.Clamp(-bat.swingTiming / SWING_TIMING_WINDOW, -1f, 1f) * 50f + UnityEngine.Random.Range(-8f, 8f);
         hitDirection = new Vector3(Mathf.Sin(hitAngle * Mathf.Deg2Rad), 0f, Mathf.Cos(hitAngle * Mathf.Deg2Rad));
+        // A bunt is soft contact: met high it pops up, otherwise it rolls on the ground.
+        if (GameplayManager.Instance.IsBunting)
+        {
+            contactType = hitPosition.y > BUNT_POP_UP_HEIGHT ? EContactType.WeakPopFly : EContactType.WeakGrounder;
+        }
     }
 
     /// <summary>

@@ -47,6 +47,10 @@ public class Configuration : Serializable<Configuration>
     [XmlElement("MysteryBoxes")]
     public MysteryBoxes MysteryBoxes { get; set; }
 
+    [XmlArray("Achievements")]
+    [XmlArrayItem("Achievement")]
+    public AchievementConfig[] Achievements { get; set; }
+
     [XmlElement("MoneyTree")]
     public MoneyTree MoneyTree { get; set; }
 

@@ -59,14 +59,24 @@ public static class GameManager
     }
 
     /// <summary>
-    /// Ends the game as resigned by the local user, unless somebody resigned it already. Returns
-    /// whether the local user is the one who resigned.
+    /// Ends the game as resigned by the local user, unless somebody resigned it already; the other
+    /// side is left ahead by runs, as the end of a game finds its winner. Returns whether the local
+    /// user is the one who resigned.
     /// </summary>
     public static bool MarkGameAsResigned(GameData game)
     {
         if (string.IsNullOrEmpty(game.ResignedBy))
         {
             game.ResignedBy = AppManager.Instance.UserData.ID;
+            ScoreboardData board = game.Scoreboard;
+            if (game.IsCurrentUserVisitingTeam())
+            {
+                board.HomeTeamScore = Math.Max(board.HomeTeamScore, board.VisitingTeamScore + 1);
+            }
+            else
+            {
+                board.VisitingTeamScore = Math.Max(board.VisitingTeamScore, board.HomeTeamScore + 1);
+            }
         }
         game.Complete = true;
         return game.ResignedBy == AppManager.Instance.UserData.ID;

@@ -728,6 +728,9 @@ public partial class GameplayManager : MonoBehaviour
 				}
 
 				UpdateLeaderboardEntriesForUserRunsAndHits (activeGame.CurrentInningLog, activeGame.IsGameNowOver ());
+				if (activeGame.BattingTeam.UserID == AppManager.Instance.UserData.ID) {
+					UpdateCumulativeDailyChallenges ();
+				}
 
 				soundManager.SetBackgroundCrowdVolumeGradual (0.0f, false);
 
@@ -851,9 +854,9 @@ public partial class GameplayManager : MonoBehaviour
 
 				bool bSoftCurrency;
 				if (buySingleConsumableCurrency == ECurrencyType.SOFT) {
-					bSoftCurrency = false;
-				} else {
 					bSoftCurrency = true;
+				} else {
+					bSoftCurrency = false;
 				}
 
 				Consumable clubIceWrap = AppManager.Instance.Configuration.Consumables.FindByCategory ("Club Ice Wrap");
@@ -1037,9 +1040,9 @@ public partial class GameplayManager : MonoBehaviour
 
 				bool bSoftCurrency;
 				if (buySingleConsumableCurrency == ECurrencyType.SOFT) {
-					bSoftCurrency = false;
-				} else {
 					bSoftCurrency = true;
+				} else {
+					bSoftCurrency = false;
 				}
 
 				HUDController.Instance.ShowDoYouWantToBuyInGameFlowPopup(msgText, buySingleConsumableCost, bSoftCurrency, false, false, true, false, false,
@@ -1486,6 +1489,7 @@ public partial class GameplayManager : MonoBehaviour
 			case 12:
 			{
 				UpdateSingleGameDailyChallenges ();
+				UpdateCumulativeDailyChallenges (true);
 				// End-of-game player stats are only updated when neither team has already done its
 				// post-game update. This stops the stats from being counted twice when the game is
 				// loaded again.

@@ -216,7 +216,7 @@ public partial class GameplayManager
             case STATE_HIT_FIELDED_IN_INFIELD:
                 return baseballSim.IsPlayOverHitFieldedInInfield();
             case STATE_HIT_FIELDED_IN_OUTFIELD:
-                return true;
+                return baseballSim.IsPlayOverHitFieldedInOutfield();
             case STATE_FIELDED_BALL_AT_FIRST_BASE:
             case STATE_FIELDED_BALL_AT_SECOND_BASE:
             case STATE_FIELDED_BALL_AT_THIRD_BASE:
@@ -469,6 +469,11 @@ public partial class GameplayManager
             {
                 giveBack();
             }
+            if (status != GameServer.ResponseStatus.INSUFFICIENT_FUNDS)
+            {
+                NetworkPopupsManager.ShowNetworkRestart();
+                return;
+            }
             IAPPopupsManager.ShowNotEnoughCurrencyDialog(currency);
             onRefused();
         });
@@ -699,6 +704,25 @@ public partial class GameplayManager
     {
         Stop();
         Application.LoadLevel("Shell");
+    }
+
+    /// <summary>
+    /// The HUD's exit: resign, or back to the menus with the game as last saved.
+    /// </summary>
+    private void ExitPressed()
+    {
+        HUDController.Instance.Show2ChoicesPopup(Zenmetor.Localization.Strings.GetString("Leave this game?"), Zenmetor.Localization.Strings.GetString("Resign"),
+            Zenmetor.Localization.Strings.GetString("Main Menu"), ResignAndLeave, LeaveToMenus);
+    }
+
+    /// <summary>
+    /// The popups under the exit's are closed unanswered, so that the resigned game does not play
+    /// on to an end of its own.
+    /// </summary>
+    private void ResignAndLeave()
+    {
+        HUDController.Instance.CloseAllPopups();
+        GameActions.GameActions.ResignFromGame(activeGame, LeaveToMenus);
     }
 
     /// <summary>
@@ -945,7 +969,8 @@ public partial class GameplayManager
     }
 
     /// <summary>
-    /// Saves the game with the hit result just determined, so a reload replays it.
+    /// Saves the game as it is when the hit result is determined, with that result, so a reload
+    /// replays it for its at bat on the board of that moment.
     /// </summary>
     private void StoreGameHitResult()
     {
@@ -955,7 +980,7 @@ public partial class GameplayManager
         }
         activeGame.DataSavedWhenHitResultDetermined = true;
         activeGame.SavedHitResult = baseballSim.hitResult;
-        GameActions.GameActions.SaveHitResult(activeGame, null);
+        GameActions.GameActions.SaveGame(activeGame, null);
     }
 
     private void StoreGameSilent(bool bForce)
@@ -1030,13 +1055,22 @@ public partial class GameplayManager
 
 
     /// <summary>
-    /// Returns whether the user's achievement data changed and needs saving. An achievement is
-    /// only kept as complete and collected; the configuration defines no goals that a game could
-    /// meet, so a game completes none.
+    /// Marks complete the configured achievements that the user's record has reached; returns
+    /// whether the user's achievement data changed and needs saving.
     /// </summary>
     public bool UpdateUserAchievementsAsAppropriate(bool bGameOver)
     {
-        return false;
+        UserData user = AppManager.Instance.UserData;
+        bool bChanged = false;
+        foreach (AchievementConfig achievement in AppManager.Instance.Configuration.Achievements)
+        {
+            if (achievement.IsReachedBy(user.UserStatData) && !user.UserAchievementData.Items.Exists(item => item.ID == achievement.ID))
+            {
+                user.UserAchievementData.Items.Add(new UserAchievement { ID = achievement.ID, Complete = true });
+                bChanged = true;
+            }
+        }
+        return bChanged;
     }
 
     private void BuntAction()
@@ -1186,14 +1220,14 @@ public partial class GameplayManager
 
     private void OnBattingBoost3ClubSelected()
     {
-        Dictionary<string, int> inventory = AppManager.Instance.UserData.userClubData.club.inventory;
+        UserClubData clubData = AppManager.Instance.UserData.userClubData;
         int owned;
-        if (!AppManager.Instance.UserData.userClubData.UserHasValidClubData() || !inventory.TryGetValue("Club Batting Boost", out owned) || owned <= 0)
+        if (!clubData.UserHasValidClubData() || !clubData.club.inventory.TryGetValue("Club Batting Boost", out owned) || owned <= 0)
         {
             BuyBattingBoost(2);
             return;
         }
-        inventory["Club Batting Boost"] = owned - 1;
+        clubData.club.inventory["Club Batting Boost"] = owned - 1;
         SetBattingBoost(AppManager.Instance.Configuration.BattingBoosts[2]);
     }
 

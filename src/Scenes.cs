@@ -107,7 +107,6 @@ public static class Scenes
         hud.playerInfo.BatterNameLabelProxy = Child<LocalizedLabelProxy>(hud.playerInfo.BatterInfoRoot, "BatterName");
         hud.playerInfo.BatterPositionLabelProxy = Child<LocalizedLabelProxy>(hud.playerInfo.BatterInfoRoot, "BatterPosition");
         hud.playerInfo.SpeedLabelProxy = Child<LocalizedLabelProxy>(hud.playerInfo.gameObject, "Speed");
-        hud.ExitButton = Child<Transform>(hudObject, "ExitButton").gameObject;
         hud.ScoreboardDimmer = Child<Transform>(hudObject, "ScoreboardDimmer").gameObject;
         hud.PlayResultLabelProxy = Child<LocalizedLabelProxy>(hudObject, "PlayResult");
         hud.PlayResultRoot = hud.PlayResultLabelProxy.gameObject;
@@ -118,6 +117,7 @@ public static class Scenes
 
         GameObject gameplayObject = new GameObject("Gameplay");
         GameplayManager gameplay = gameplayObject.AddComponent<GameplayManager>();
+        hud.ExitButton = Button(hudObject, "ExitButton", gameplay, "ExitPressed").gameObject;
         gameplay.baseballSim = gameplayObject.AddComponent<BaseballSim>();
         gameplay.fieldingManager = Child<FieldingManager>(gameplayObject, "FieldingManager");
         gameplay.cameraManager = Child<CameraManager>(gameplayObject, "CameraManager");

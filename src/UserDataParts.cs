@@ -204,6 +204,12 @@ public class UserAchievementData
 [XmlType("Achievement")]
 public class UserAchievement
 {
+    /// <summary>
+    /// The ID of the configuration's achievement.
+    /// </summary>
+    [XmlAttribute("ID")]
+    public string ID { get; set; }
+
     [XmlAttribute("Complete")]
     public bool Complete { get; set; }
 

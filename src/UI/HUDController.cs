@@ -56,6 +56,14 @@ public class HUDController : MonoBehaviour
         ScreenUtil.SafeSetActive(ExitButton, enable);
     }
 
+    /// <summary>
+    /// Closes every popup open over the game, none of them answered.
+    /// </summary>
+    public void CloseAllPopups()
+    {
+        ShellDialog.Close(openPopups, true);
+    }
+
     public void DimScoreboard(bool dim)
     {
         ScreenUtil.SafeSetActive(ScoreboardDimmer, dim);
@@ -334,9 +342,8 @@ public class HUDController : MonoBehaviour
     public void ShowPostGamePrizePopup(GameData game, UserPrimeEventData primeEventData, string prompt, string toSpecificReward, string extraText,
         RewardData reward, string gameType, string tourneyStatus, string wins, Action onDismiss)
     {
-        string rewards = RewardData.IsNullOrEmpty(reward) ? null : toSpecificReward + "\n" + ShellDialog.RewardsText(new List<RewardData> { reward });
-        string points = primeEventData == null ? null : string.Format(Strings.GetString("You now have {0} points!"), primeEventData.Score);
-        ShellDialog dialog = Open("PostGamePrize", ScoreText(game), gameType, tourneyStatus, wins, points, prompt, rewards, extraText);
+        string rewards = RewardData.IsNullOrEmpty(reward) ? null : ShellDialog.RewardsText(new List<RewardData> { reward });
+        ShellDialog dialog = Open("PostGamePrize", ScoreText(game), gameType, tourneyStatus, wins, prompt, toSpecificReward, rewards, extraText);
         Offer(dialog, "OkButton", onDismiss);
     }
 

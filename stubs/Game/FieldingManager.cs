@@ -438,6 +438,11 @@ public class FieldingManager : MonoBehaviour
         iFielderWithBall = NearestFielder(ball.CurrentPosition());
         GameplayManager.Instance.iFieldingPlayerWithBall = iFielderWithBall;
         GameplayManager.Instance.bBallFieldedOrCaught = true;
+        // On a single that takes the runner from first to third, the outfielder throws to third.
+        if (iFielderWithBall > (int)DefensePosition.Shortstop && sim.hitResult == BaseballSim.EHitResult.SingleRunnersTwoBases && GameplayManager.Instance.activeGame.ManOnBase(1))
+        {
+            Throw(iFielderWithBall, 3);
+        }
     }
 
     /// <summary>

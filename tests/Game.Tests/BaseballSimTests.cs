@@ -284,9 +284,9 @@ public class BaseballSimTests
 
         Assert.Equal(0, CountRatingHints(BaseballSim.MIN_INNINGS_PLAYED_BEFORE_RATING_HINTS - 1));
         Assert.InRange(CountRatingHints(BaseballSim.MIN_INNINGS_PLAYED_BEFORE_RATING_HINTS), 1, 99);
-        int value;
-        PlayerData player;
-        while (!sim.ShouldShowOffensivePlayerRatingPromptForThisPlay(30, false, out value, out player))
+        int value = 0;
+        PlayerData player = null;
+        for (int i = 0; i < 1000 && !sim.ShouldShowOffensivePlayerRatingPromptForThisPlay(30, false, out value, out player); i++)
         {
         }
         Assert.Equal("Walker has a HIT rating of 3", sim.GetPlayerRatingPromptStringForThisPlay(value, player));

@@ -112,7 +112,11 @@ public class ChoicesTests : IDisposable
         Consumable drink = AppManager.Instance.Configuration.Consumables.FindByCategory("Energy Drink");
         SetBalance(userId, drink.CurrencyType.ToString(), drink.Cost - 1);
 
-        PlayTurnTests.Play(() => GameSetup.OpenDialog() == "NotEnoughCurrency", pitch => true, null, "EnergyDrinkButton", "BuyButton");
+        string buyPopup = null;
+        PlayTurnTests.Play(() => GameSetup.OpenDialog() == "NotEnoughCurrency", pitch => true,
+            state => buyPopup = buyPopup ?? (GameSetup.OpenDialog() == "DoYouWantToBuyInGameFlow" ? UnityEngine.Object.FindObjectOfType<ShellDialog>().GetComponent<UILabel>().text : null),
+            "EnergyDrinkButton", "BuyButton");
+        Assert.Contains(drink.Cost + " " + drink.CurrencyType, buyPopup);
         Assert.Equal("NotEnoughCurrency", GameSetup.OpenDialog());
         Assert.Equal(20, game.VisitingTeam.CurrentPitcherInningsPitched);
 

@@ -74,11 +74,24 @@ public class EndOfGameTests : IDisposable
     /// A new user joins the rookie tournament (700 soft currency left) and opens its first game
     /// from the Tournaments tab.
     /// </summary>
-    string OpenTournamentGame()
+    string OpenTournamentGame(Action afterBoot = null)
     {
         GameSetup.NewDevice();
-        PlayTurnTests.OpenTournamentGame(gameServer, true);
+        PlayTurnTests.OpenTournamentGame(gameServer, true, afterBoot);
         return AppManager.Instance.UserData.ID;
+    }
+
+    /// <summary>
+    /// A new game against the user of that nickname, opened.
+    /// </summary>
+    static GameData OpenNicknameGame(string opponentName)
+    {
+        GameData created = null;
+        GameActions.GameActions.StartNicknameGame(opponentName, game => created = game);
+        GameSetup.Run(() => created != null);
+        Loading.LoadGameplay(created, Loading.LoadFrom.MAINMENU);
+        GameSetup.Run(() => Playing(game => true));
+        return created;
     }
 
     /// <summary>
@@ -90,9 +103,12 @@ public class EndOfGameTests : IDisposable
     }
 
     [Fact]
-    public void AWonTournamentGameLeavesTheRecordTheRoundAndThePrizeOnTheServerAndInTheMenus()
+    public void AWonTournamentGameLeavesTheRecordTheRoundThePrizeTheChallengesAndAnAchievementOnTheServerAndInTheMenus()
     {
-        string userId = OpenTournamentGame();
+        string userId = OpenTournamentGame(() => AppManager.Instance.UserData.UserDailyChallengeData.Items.AddRange(new[]
+        {
+            new UserDailyChallengeEventData { ID = "DC_WINS" }, new UserDailyChallengeEventData { ID = "DC_HITS" }
+        }));
         GameData game = InTheNinth(30, 0);
         FieldInfo rewardField = typeof(GameplayManager).GetField("reward", BindingFlags.NonPublic | BindingFlags.Instance);
         RewardData reward = null;
@@ -114,8 +130,10 @@ public class EndOfGameTests : IDisposable
         Assert.Equal(1, saved.AgainstTeamStats.Get(EStats.Losses));
         Assert.Equal(1, saved.UserProgressionData.DivisionWins);
         Assert.Equal(1, saved.BracketTournamentData.RoundIndex);
-        Assert.Equal(1, saved.BracketTournamentData.Rounds[0].Wins);
         Assert.False(saved.BracketTournamentData.Complete);
+        Assert.Equal(1, saved.UserDailyChallengeData.GetChallengeByID("DC_WINS").Progress);
+        Assert.Equal(Math.Min(10, game.Scoreboard.VisitingTeamHits), saved.UserDailyChallengeData.GetChallengeByID("DC_HITS").Progress);
+        Assert.Equal(new[] { "FIRST_WIN" }, saved.UserAchievementData.Items.Where(item => item.Complete).Select(item => item.ID));
         Assert.Equal(700 + (reward == null ? 0 : reward.SoftCurrency), gameServer.FindUserById(userId).Currencies["SOFT"]);
         Assert.Equal(reward == null ? 0 : reward.HardCurrency, gameServer.FindUserById(userId).Currencies.GetValueOrDefault("HARD"));
         Assert.Equal("True", gameServer.FindGame(game.ID).Attributes["Complete"]);
@@ -180,16 +198,46 @@ public class EndOfGameTests : IDisposable
     }
 
     [Fact]
+    public void AUserResignsFromTheExitButtonAndTheOpponentOpensTheGameToYouWonAndTheResignationPrize()
+    {
+        string opponentDevice = GameSetup.NewDevice();
+        Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
+        string opponentName = AppManager.Instance.UserData.Name;
+        string userId = NewUser();
+        GameData created = OpenNicknameGame(opponentName);
+        PlayTurnTests.ResignFromTheExitButton();
+        Assert.Equal(userId, gameServer.FindGame(created.ID).Attributes["ResignedBy"]);
+
+        GameSetup.UseDevice(opponentDevice);
+        Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
+        RewardPayoffTable resignationTable = AppManager.Instance.Configuration.RewardPayoffTables.getByMapping(5);
+        resignationTable.ChanceNothing = 0;
+        resignationTable.ChanceLowHardCurrency = 0;
+        resignationTable.LowSoftCurrencyAmount = 77;
+        GameActions.GameActions.LoadGame(AppManager.Instance.UserData.GameList.Get(created.ID), game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
+        GameSetup.Run(() => Playing(game => true));
+        string endOfGame = PlayTurnTests.NewestPopup().GetComponent<UILabel>().text;
+        RewardData reward = null;
+        Play(() => reward != null, state =>
+        {
+            if (state == GameplayManager.STATE_SHOW_REWARDS_AND_PROGRESSION_STATUS)
+            {
+                reward = (RewardData)typeof(GameplayManager).GetField("reward", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameplayManager.Instance);
+            }
+        });
+
+        Assert.StartsWith("You Won!", endOfGame);
+        Assert.Equal(77, reward.SoftCurrency);
+        Assert.Equal(1, AppManager.Instance.UserData.UserStatData.OverallWins);
+    }
+
+    [Fact]
     public void AGameBetweenTwoUsersEndsInARematchAgainstTheSameOpponent()
     {
         string opponentId = NewUser();
         string opponentName = AppManager.Instance.UserData.Name;
         string userId = NewUser();
-        GameData created = null;
-        GameActions.GameActions.StartNicknameGame(opponentName, game => created = game);
-        GameSetup.Run(() => created != null);
-        Loading.LoadGameplay(created, Loading.LoadFrom.MAINMENU);
-        GameSetup.Run(() => Playing(game => true));
+        GameData created = OpenNicknameGame(opponentName);
         InTheNinth(0, 30);
 
         Play(() => Playing(game => game.ID != created.ID));

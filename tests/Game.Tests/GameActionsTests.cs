@@ -147,12 +147,19 @@ public class GameActionsTests : IDisposable
     }
 
     [Fact]
-    public void LeagueIsJoinedRefreshedAwardedAndLeftWithTheFeeRefunded()
+    public void LeagueIsJoinedOnlyWithTheFeeRefreshedAwardedAndLeftWithTheFeeRefunded()
     {
         NewUser();
         string userId = AppManager.Instance.UserData.ID;
-        SetBalance("SOFT", 600);
+        SetBalance("SOFT", 499);
         bool joined = false;
+        LeagueActions.JoinLeague("LEAGUE_8", ECurrencyType.SOFT, "bucket", 500, ok => joined = ok);
+        GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+        Assert.False(joined);
+        Assert.Empty(AppManager.Instance.UserData.LeagueList);
+        Assert.Equal(499, gameServer.FindUserById(userId).Currencies["SOFT"]);
+
+        SetBalance("SOFT", 600);
         LeagueActions.JoinLeague("LEAGUE_8", ECurrencyType.SOFT, "bucket", 500, ok => joined = ok);
         GameSetup.Run(() => joined);
         Assert.Equal(100, gameServer.FindUserById(userId).Currencies["SOFT"]);
@@ -179,21 +186,6 @@ public class GameActionsTests : IDisposable
     }
 
     [Fact]
-    public void LeagueEntryFeeOverTheBalanceJoinsNothing()
-    {
-        NewUser();
-        SetBalance("SOFT", 100);
-        bool joined = false;
-
-        LeagueActions.JoinLeague("LEAGUE_8", ECurrencyType.SOFT, "bucket", 500, ok => joined = ok);
-        PlayerLoop.RunUntil(() => AppManager.Instance.UserData.SoftCurrency != 100, 60);
-
-        Assert.False(joined);
-        Assert.Empty(AppManager.Instance.UserData.LeagueList);
-        Assert.Equal(100, gameServer.FindUserById(AppManager.Instance.UserData.ID).Currencies["SOFT"]);
-    }
-
-    [Fact]
     public void LeaderboardListsBothUsersEntriesInOrder()
     {
         GameSetup.NewDevice();
@@ -202,8 +194,7 @@ public class GameActionsTests : IDisposable
         AddLeaderboardPoints(12);
         GameSetup.NewDevice();
         Boot();
-        AddLeaderboardPoints(5);
-        AddLeaderboardPoints(4);
+        AddLeaderboardPoints(9);
         GetLeaderboardDataResponse board = null;
 
         LeaderboardActions.GetLeaderboardData("Runs", ELeaderboardScope.Global, ELeaderboardRecency.Weekly, false, data => board = data);

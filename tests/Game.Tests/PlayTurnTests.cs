@@ -3,6 +3,7 @@ extern alias server;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using server::ServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -36,7 +37,7 @@ public class PlayTurnTests : IDisposable
         OpenTournamentGame(gameServer, join);
     }
 
-    internal static void OpenTournamentGame(GameServerStandIn gameServer, bool join)
+    internal static void OpenTournamentGame(GameServerStandIn gameServer, bool join, Action afterBoot = null)
     {
         Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
         if (join)
@@ -44,7 +45,32 @@ public class PlayTurnTests : IDisposable
             gameServer.SetCurrency(AppManager.Instance.UserData.ID, "SOFT", 1000);
             GameSetup.RefreshCurrencies();
         }
+        if (afterBoot != null)
+        {
+            afterBoot();
+        }
         TapPlay(gameServer, join);
+    }
+
+    /// <summary>
+    /// The popup opened last over the game.
+    /// </summary>
+    internal static ShellDialog NewestPopup()
+    {
+        FieldInfo popups = typeof(HUDController).GetField("openPopups", BindingFlags.NonPublic | BindingFlags.Instance);
+        return ((List<ShellDialog>)popups.GetValue(HUDController.Instance)).Last();
+    }
+
+    /// <summary>
+    /// Answers the opening popups until the exit is offered, taps it and resigns; back in the menus.
+    /// </summary>
+    internal static void ResignFromTheExitButton()
+    {
+        Play(() => HUDController.Instance.ExitButton.activeSelf, pitch => false);
+        HUDController.Instance.ExitButton.GetComponent<UIButton>().Click();
+        FindButton(NewestPopup(), "YesButton").Click();
+        GameSetup.Run(() => Application.loadedLevelName == "Shell");
+        Assert.True(GameSetup.RunUntilMenuUp());
     }
 
     /// <summary>
@@ -172,36 +198,45 @@ public class PlayTurnTests : IDisposable
     }
 
     [Fact]
-    public void ATurnReopenedAfterASavedHitResultGoesOnFromIt()
+    public void ATurnReopenedAfterASavedHitResultReplaysItForItsBatterOnTheBoardOfThen()
     {
         string device = GameSetup.NewDevice();
         OpenTournamentGame(true);
-        string gameId = GameplayManager.Instance.activeGame.ID;
-        Play(() => gameServer.FindGame(gameId).Attributes.GetValueOrDefault("DataSavedWhenHitResultDetermined") == "True" && GameServer.GameServerManager.Instance.ActiveRequests == 0, pitch => true);
-        BaseballSim.EHitResult result = (BaseballSim.EHitResult)Enum.Parse(typeof(BaseballSim.EHitResult), gameServer.FindGame(gameId).Attributes["SavedHitResult"]);
+        GameData game = GameplayManager.Instance.activeGame;
+        PlayerData batter = null;
+        int plays = -1;
+        BaseballSim.EHitResult result = BaseballSim.EHitResult.None;
+        // The app stops once the ball is hit in a later at bat of the half, its result saved.
+        Play(() => plays > 0 && GameServer.GameServerManager.Instance.ActiveRequests == 0, pitch => true, state =>
+        {
+            if (state == GameplayManager.STATE_HIT_IN_THE_AIR && plays <= 0 && !GameplayManager.Instance.baseballSim.IsHitResultAFoul())
+            {
+                batter = GameplayManager.Instance.fieldingManager.Batter.Data;
+                plays = game.CurrentInningLog.Plays.Count;
+                result = game.SavedHitResult;
+            }
+        });
 
         GameSetup.UseDevice(device);
         OpenTournamentGame(false);
-        GameData game = GameplayManager.Instance.activeGame;
-        bool applied = false;
-        Play(() => applied, pitch => false, state => applied = state == GameplayManager.STATE_END_OF_PLAY);
+        GameData reopened = GameplayManager.Instance.activeGame;
 
         Assert.Equal(result, GameplayManager.Instance.baseballSim.hitResult);
-        Assert.Single(game.CurrentInningLog.Plays);
-        Assert.False(game.DataSavedWhenHitResultDetermined);
+        Assert.Equal(batter.ID, GameplayManager.Instance.fieldingManager.Batter.Data.ID);
+        Assert.Equal(plays + 1, reopened.CurrentInningLog.Plays.Count);
+        Assert.Contains(batter.Lastname, reopened.CurrentInningLog.Plays[plays]);
+        Assert.False(reopened.DataSavedWhenHitResultDetermined);
     }
 
     [Fact]
-    public void ResigningATournamentGameRecordsTheLossThenSavesTheGame()
+    public void ResigningATournamentGameFromTheExitButtonRecordsTheLossThenSavesTheGame()
     {
         GameSetup.NewDevice();
         OpenTournamentGame(true);
         GameData game = GameplayManager.Instance.activeGame;
         string userId = AppManager.Instance.UserData.ID;
-        bool resigned = false;
 
-        GameActions.GameActions.ResignFromGame(game, () => resigned = true);
-        GameSetup.Run(() => resigned);
+        ResignFromTheExitButton();
 
         Assert.Equal("True", gameServer.FindGame(game.ID).Attributes["Complete"]);
         Assert.Equal(userId, gameServer.FindGame(game.ID).Attributes["ResignedBy"]);
