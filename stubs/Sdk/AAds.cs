@@ -10,7 +10,7 @@ public class AAds_Wrapper
     public static AAds_Wrapper Instance { get; internal set; }
 
     /// <summary>
-    /// Set while an offerwall opened from the plugin has the screen.
+    /// Set while an offerwall opened from the plugin has the screen; the stand-in's closes at once.
     /// </summary>
     public bool OfferWall { get; set; }
 
@@ -81,8 +81,8 @@ namespace Zenmetor.Plugins.AAds
     public static class Advertising
     {
         /// <summary>
-        /// AAds_Wrapper.OfferWall is set while the offerwall is open; the user closes it at once, and
-        /// the plugin sends its close to AppManager.OnOfferwallClosed as the Java side's messages go.
+        /// The user closes the offerwall at once, and the plugin sends its close to
+        /// AppManager.OnOfferwallClosed as the Java side's messages go.
         /// </summary>
         public static void LaunchOfferWall()
         {
@@ -91,8 +91,6 @@ namespace Zenmetor.Plugins.AAds
                 UnityEngine.Debug.LogError("AAds: the offerwall was asked for before Fyber's Init");
                 return;
             }
-            AAds_Wrapper.Instance.OfferWall = true;
-            AAds_Wrapper.Instance.OfferWall = false;
             CustomAndroidUtils.Instance.SendMessageToAppManager("OnOfferwallClosed", string.Empty);
         }
     }
