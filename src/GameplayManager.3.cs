@@ -505,8 +505,9 @@ public partial class GameplayManager
 
     /// <summary>
     /// After a play has been applied: a count that a steal or wild pitch finished becomes a
-    /// strikeout or walk, then the end of the game, the runner's extra-base choice, the end of the
-    /// half, the new score, and the next batter or the next pitch, in that order.
+    /// strikeout or walk, then the runner's extra-base choice, the end of the half (or of the game,
+    /// whose last half ends like any other), the new score, and the next batter or the next pitch,
+    /// in that order.
     /// </summary>
     private void AfterPlay()
     {
@@ -530,17 +531,12 @@ public partial class GameplayManager
             SetState(STATE_END_OF_PLAY);
             return;
         }
-        if (activeGame.IsGameNowOver())
-        {
-            EndGame();
-            return;
-        }
         if (!bExtraBaseChoiceMade && activeGame.Scoreboard.Outs < 3 && baseballSim.ShouldUserGetChoiceForExtraBase(didRunsScore))
         {
             SetState(STATE_DECIDE_RUNNER_EXTRA_BASE);
             return;
         }
-        if (activeGame.Scoreboard.Outs >= 3)
+        if (activeGame.Scoreboard.Outs >= 3 || activeGame.IsGameNowOver())
         {
             bExtraBaseChoiceMade = false;
             bScoreShownForPlay = false;
@@ -800,8 +796,9 @@ public partial class GameplayManager
         bSwungTooLate = swingTiming > BaseballSim.SWING_TIMING_WINDOW;
         bSwungAtBadPitch = !IsPitchInStrikeZone();
         bool bOutOfReach = isPitchout || isIntentionalWalk || isHitByPitch || baseballSim.hitResult == BaseballSim.EHitResult.WildPitch;
-        bContactPending = !bSwungTooEarly && !bSwungTooLate && !bOutOfReach;
-        bFoulTip = !bContactPending && !bOutOfReach && Mathf.Abs(swingTiming) < 1.5f * BaseballSim.SWING_TIMING_WINDOW;
+        // An on-time swing at a pitch out of the zone misses.
+        bContactPending = !bSwungTooEarly && !bSwungTooLate && !bOutOfReach && !bSwungAtBadPitch;
+        bFoulTip = (bSwungTooEarly || bSwungTooLate) && !bOutOfReach && Mathf.Abs(swingTiming) < 1.5f * BaseballSim.SWING_TIMING_WINDOW;
     }
 
     private bool WasPitchAStrike()

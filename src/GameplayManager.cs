@@ -692,9 +692,9 @@ public partial class GameplayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds counts from the current inning log to cumulative challenges. A win adds 1 when the
-    /// game is over and the current user won. bUpdateOnlyWins skips every non-win target, and a
-    /// zero count makes no update.
+    /// Adds counts from the current inning log to cumulative challenges. A win adds 1 only on the
+    /// end-of-game call (bUpdateOnlyWins), when the current user won; that call skips every non-win
+    /// target, and a zero count makes no update.
     /// </summary>
     private void UpdateCumulativeDailyChallenges(bool bUpdateOnlyWins = false)
     {
@@ -712,7 +712,7 @@ public partial class GameplayManager : MonoBehaviour
                 {
                     if (currentDailyChallenges[i].GetTargetType() == Requirement.TargetType.Wins)
                     {
-                        if(activeGame.IsGameNowOver() && activeGame.DidCurrentUserWon())
+                        if(bUpdateOnlyWins && activeGame.DidCurrentUserWon())
                         {
                             data.UpdateChallenge(1, currentDailyChallenges[i].GetMaxAmount(currentDailyChallenges[i].GetTargetType()));
                             bNeedToSave = true;

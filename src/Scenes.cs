@@ -74,6 +74,10 @@ public static class Scenes
         {
             Button(footer.gameObject, handler + "Button", footer, handler);
         }
+        footer.helpItemGames = shell.SetupHelpItem(footer.transform.Find("PlayPressedButton"));
+        footer.helpItemStore = shell.SetupHelpItem(footer.transform.Find("StorePressedButton"));
+        footer.helpItemChangeName = shell.SetupHelpItem(footer.transform.Find("OnNameTappedButton"));
+        footer.helpItemStats = shell.SetupHelpItem(footer.transform.Find("StatsPressedButton"));
 
         CompeteHeader compete = Child<CompeteHeader>(shellObject, "CompeteHeader");
         compete.MenuName = "Compete";

@@ -160,8 +160,8 @@ namespace GameActions
 		}
 
 		/// <summary>
-		/// Withdraws on the server, then removes the league locally. It then credits the absolute
-		/// entry fee to the user, whether or not a refund was requested.
+		/// Withdraws on the server, then removes the league locally. It then credits the user the
+		/// refund it asked the server for: the entry fee when one was requested, else nothing.
 		/// </summary>
 		static public void WithdrawFromLeague(LeagueData leagueData, UserData userData, bool bRefundEntryFee, System.Action<GameServer.ResponseStatus, LeagueData> callback)
 		{
@@ -181,7 +181,7 @@ namespace GameActions
 				{
 					userData.LeagueList.Delete(leagueData.LeagueId);
 
-					userData.AddCurrency(lud.CurrencyTypeEntry.ToString(), Math.Abs(lud.EntryFeeAmount));
+					userData.AddCurrency(lud.CurrencyTypeEntry.ToString(), Math.Abs(nAmountToRefund));
 
 					RefreshLeaguesUI();
 				}

@@ -29,11 +29,16 @@ public class ShellDialog : MonoBehaviour
     }
 
     /// <summary>
-    /// The text of a rewards dialog: the rewards' names, one a line.
+    /// The text of a rewards dialog: the rewards' quantities (where they have one) and names, one a
+    /// line.
     /// </summary>
     public static string RewardsText(List<RewardData> rewards)
     {
-        return string.Join("\n", rewards.ConvertAll(reward => Strings.GetString(RewardsManager.GetInternalNameForRewardType(reward))));
+        return string.Join("\n", rewards.ConvertAll(reward =>
+        {
+            int quantity = RewardsManager.GetQuantityForRewardType(reward);
+            return (quantity > 0 ? quantity + " " : string.Empty) + Strings.GetString(RewardsManager.GetInternalNameForRewardType(reward));
+        }));
     }
 
     /// <summary>

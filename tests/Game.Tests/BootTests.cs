@@ -38,6 +38,9 @@ public class BootTests : IDisposable
         Assert.Equal("1250", header.SoftCurrencyProxy.text);
         Assert.Equal("40", header.HardCurrencyProxy.text);
         Assert.Equal(gameServer.FindUserById(userId).Nickname.ToUpper(), footer.UserNameLabelProxy.text);
+        // A user who has not changed the given name is pointed at it, and only at it.
+        Assert.Equal("OnNameTappedButton", footer.helpItemChangeName.transform.parent.name);
+        Assert.Equal(new[] { footer.helpItemChangeName }, ShellManager.Instance.helpItemVisibilityList.FindAll(item => item.transform.parent.parent == footer.transform));
         Assert.Equal("Shell", Application.loadedLevelName);
         Assert.Equal(gameServer.Url, AppManager.Instance.GameStatus.EndpointUrl);
     }

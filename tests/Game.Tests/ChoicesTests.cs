@@ -140,18 +140,28 @@ public class ChoicesTests : IDisposable
         Assert.Equal(AppManager.Instance.Configuration.TutorialUserData.RosterData.Catcher, tutorial.VisitingTeam.BattingOrder[0]);
         List<BaseballSim.EHitResult> triedAgainAfter = new List<BaseballSim.EHitResult>();
 
-        // The first lesson is failed once by taking three strikes; then only fastballs are swung at.
+        // The first lesson is failed once by taking three strikes; then only fastballs are swung at,
+        // and the last lesson's first wide curve, which misses.
+        int curveSwings = 0;
+        EPitchType lastLessonPassedOn = EPitchType.Changeup;
         PlayTurnTests.Play(() => Application.loadedLevelName == "Shell",
-            pitch => triedAgainAfter.Count > 0 && GameplayManager.Instance.fieldingManager.Pitcher.currentPitch == EPitchType.Fastball && tutorial.TutorialStep != 1,
+            pitch => (triedAgainAfter.Count > 0 && GameplayManager.Instance.fieldingManager.Pitcher.currentPitch == EPitchType.Fastball && tutorial.TutorialStep != 1)
+                || (tutorial.TutorialStep == 2 && GameplayManager.Instance.fieldingManager.Pitcher.currentPitch == EPitchType.Curveball && curveSwings++ == 0),
             state =>
             {
                 if (state == GameplayManager.SHOW_TUTORIAL_TRY_AGAIN_DIALOG)
                 {
                     triedAgainAfter.Add(GameplayManager.Instance.baseballSim.hitResult);
                 }
+                if (state == GameplayManager.SHOW_TUTORIAL_DIALOG_FOR_CURRENT_STEP && tutorial.TutorialStep == 3)
+                {
+                    lastLessonPassedOn = GameplayManager.Instance.fieldingManager.Pitcher.currentPitch;
+                }
             });
 
         Assert.Equal(new[] { BaseballSim.EHitResult.Strikeout }, triedAgainAfter);
+        Assert.True(curveSwings > 0);
+        Assert.Equal(EPitchType.Fastball, lastLessonPassedOn);
         Assert.Equal(3, tutorial.TutorialStep);
         Assert.Contains("HasTriedTutorial=\"true\"", gameServer.FindUserById(userId).Attributes["UserStatData"]);
         Assert.True(GameSetup.RunUntilMenuUp());

@@ -11,9 +11,9 @@ using Xunit;
 using GameData = Model.GameData;
 
 /// <summary>
-/// Games played from Boot with taps to their last out, decided before the user's last half inning:
-/// what the end of the game leaves on the server and in the menus, the restart of a lost tournament
-/// game and a rematch.
+/// Games played from Boot with taps to their last out, decided before the user's last half inning
+/// or in it: what the end of the game leaves on the server and in the menus, the restart of a lost
+/// tournament game and a rematch.
 /// </summary>
 public class EndOfGameTests : IDisposable
 {
@@ -228,27 +228,54 @@ public class EndOfGameTests : IDisposable
 
         Assert.StartsWith("You Won!", endOfGame);
         Assert.Equal(77, reward.SoftCurrency);
+        Assert.Contains("77 Soft Currency", PlayTurnTests.NewestPopup().GetComponent<UILabel>().text);
         Assert.Equal(1, AppManager.Instance.UserData.UserStatData.OverallWins);
     }
 
     [Fact]
-    public void AGameBetweenTwoUsersEndsInARematchAgainstTheSameOpponent()
+    public void AGameWonInTheHomeUsersLastHalfCountsItsHitsAndTheWinOnceAndEndsInARematch()
     {
-        string opponentId = NewUser();
+        string opponentDevice = GameSetup.NewDevice();
+        Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
+        GameSetup.GiveTeam(0);
+        string opponentId = AppManager.Instance.UserData.ID;
         string opponentName = AppManager.Instance.UserData.Name;
         string userId = NewUser();
         GameData created = OpenNicknameGame(opponentName);
-        InTheNinth(0, 30);
+        InTheNinth(0, 0);
+        Play(() => Application.loadedLevelName == "Shell");
 
-        Play(() => Playing(game => game.ID != created.ID));
+        // The home user goes ahead with two out: that half, and the game, end on the play.
+        GameSetup.UseDevice(opponentDevice);
+        Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
+        AppManager.Instance.UserData.UserDailyChallengeData.Items.AddRange(new[]
+        {
+            new UserDailyChallengeEventData { ID = "DC_WINS" }, new UserDailyChallengeEventData { ID = "DC_HITS" }
+        });
+        GameActions.GameActions.LoadGame(AppManager.Instance.UserData.GameList.Get(created.ID), game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
+        GameSetup.Run(() => Playing(game => true));
+        ScoreboardData board = GameplayManager.Instance.activeGame.Scoreboard;
+        bool halfEnded = false;
+        Play(() => Playing(game => game.ID != created.ID), state =>
+        {
+            if (state == GameplayManager.STATE_END_OF_PLAY && board.Outs >= 2)
+            {
+                board.HomeTeamScore = board.VisitingTeamScore + 1;
+            }
+            halfEnded |= state == GameplayManager.STATE_SHOW_END_OF_INNING;
+        });
         GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
 
         GameData rematch = GameplayManager.Instance.activeGame;
         Assert.Equal("True", gameServer.FindGame(created.ID).Attributes["Complete"]);
-        Assert.Equal(1, OnServer(userId).UserStatData.OverallLosses);
+        Assert.True(halfEnded);
+        UserData saved = OnServer(opponentId);
+        Assert.Equal(1, saved.UserStatData.OverallWins);
+        Assert.Equal(1, saved.UserDailyChallengeData.GetChallengeByID("DC_WINS").Progress);
+        Assert.Equal(Math.Min(10, board.HomeTeamHits), saved.UserDailyChallengeData.GetChallengeByID("DC_HITS").Progress);
         Assert.Equal(MatchType.Friend, rematch.Matchup);
-        Assert.Equal(opponentId, rematch.HomeTeam.UserID);
-        Assert.Equal(new[] { userId, opponentId }, gameServer.FindGame(rematch.ID).MemberUserIds);
+        Assert.Equal(userId, rematch.HomeTeam.UserID);
+        Assert.Equal(new[] { opponentId, userId }, gameServer.FindGame(rematch.ID).MemberUserIds);
         Assert.True(rematch.IsYourTurn());
     }
 }

@@ -147,7 +147,7 @@ public class GameActionsTests : IDisposable
     }
 
     [Fact]
-    public void LeagueIsJoinedOnlyWithTheFeeRefreshedAwardedAndLeftWithTheFeeRefunded()
+    public void LeagueIsJoinedOnlyWithTheFeeRefreshedAwardedLeftWithTheFeeRefundedAndLeftWithoutOnceOld()
     {
         NewUser();
         string userId = AppManager.Instance.UserData.ID;
@@ -183,6 +183,21 @@ public class GameActionsTests : IDisposable
         Assert.Equal(600, gameServer.FindUserById(userId).Currencies["SOFT"]);
         Assert.Empty(AppManager.Instance.UserData.LeagueList);
         Assert.DoesNotContain(userId, gameServer.FindLeague(league.LeagueId).MemberUserIds);
+
+        // A league that ended over three days ago is left on the next refresh, with no refund.
+        joined = false;
+        LeagueActions.JoinLeague("LEAGUE_8", ECurrencyType.SOFT, "bucket", 500, ok => joined = ok);
+        GameSetup.Run(() => joined);
+        ServerLeague old = gameServer.FindLeague(AppManager.Instance.UserData.LeagueList[0].LeagueId);
+        old.Started = true;
+        old.ExpirationDateTime = DateTime.UtcNow.AddDays(-4).ToString("o");
+        old.UpdatedAt++;
+        refreshed = false;
+        LeagueActions.RefreshLeagues(ok => refreshed = ok);
+        GameSetup.Run(() => refreshed && GameServer.GameServerManager.Instance.ActiveRequests == 0);
+        Assert.Empty(AppManager.Instance.UserData.LeagueList);
+        Assert.Equal(100, gameServer.FindUserById(userId).Currencies["SOFT"]);
+        Assert.Equal(100, AppManager.Instance.UserData.SoftCurrency);
     }
 
     [Fact]
