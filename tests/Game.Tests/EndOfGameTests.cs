@@ -95,6 +95,23 @@ public class EndOfGameTests : IDisposable
     }
 
     /// <summary>
+    /// The booted user's game of that ID, opened from the user's game list.
+    /// </summary>
+    static void OpenFromTheGameList(string gameId)
+    {
+        GameActions.GameActions.LoadGame(AppManager.Instance.UserData.GameList.Get(gameId), game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
+        GameSetup.Run(() => Playing(game => true));
+    }
+
+    static void TakeTheWinsAndHitsChallenges()
+    {
+        AppManager.Instance.UserData.UserDailyChallengeData.Items.AddRange(new[]
+        {
+            new UserDailyChallengeEventData { ID = "DC_WINS" }, new UserDailyChallengeEventData { ID = "DC_HITS" }
+        });
+    }
+
+    /// <summary>
     /// Plays with every pitch swung at, saying yes to a rematch.
     /// </summary>
     static void Play(Func<bool> done, Action<int> onState = null)
@@ -105,10 +122,7 @@ public class EndOfGameTests : IDisposable
     [Fact]
     public void AWonTournamentGameLeavesTheRecordTheRoundThePrizeTheChallengesAndAnAchievementOnTheServerAndInTheMenus()
     {
-        string userId = OpenTournamentGame(() => AppManager.Instance.UserData.UserDailyChallengeData.Items.AddRange(new[]
-        {
-            new UserDailyChallengeEventData { ID = "DC_WINS" }, new UserDailyChallengeEventData { ID = "DC_HITS" }
-        }));
+        string userId = OpenTournamentGame(TakeTheWinsAndHitsChallenges);
         GameData game = InTheNinth(30, 0);
         FieldInfo rewardField = typeof(GameplayManager).GetField("reward", BindingFlags.NonPublic | BindingFlags.Instance);
         RewardData reward = null;
@@ -188,8 +202,7 @@ public class EndOfGameTests : IDisposable
         GameSetup.Run(() => created != null);
 
         Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
-        GameActions.GameActions.LoadGame(AppManager.Instance.UserData.GameList.Get(created.ID), game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
-        GameSetup.Run(() => Playing(game => true));
+        OpenFromTheGameList(created.ID);
         InTheNinth(30, 0);
         Play(() => Application.loadedLevelName == "Shell");
         GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
@@ -214,8 +227,7 @@ public class EndOfGameTests : IDisposable
         resignationTable.ChanceNothing = 0;
         resignationTable.ChanceLowHardCurrency = 0;
         resignationTable.LowSoftCurrencyAmount = 77;
-        GameActions.GameActions.LoadGame(AppManager.Instance.UserData.GameList.Get(created.ID), game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
-        GameSetup.Run(() => Playing(game => true));
+        OpenFromTheGameList(created.ID);
         string endOfGame = PlayTurnTests.NewestPopup().GetComponent<UILabel>().text;
         RewardData reward = null;
         Play(() => reward != null, state =>
@@ -248,12 +260,8 @@ public class EndOfGameTests : IDisposable
         // The home user goes ahead with two out: that half, and the game, end on the play.
         GameSetup.UseDevice(opponentDevice);
         Assert.True(GameSetup.Boot(gameServer.Url + "/gamestatus.xml"));
-        AppManager.Instance.UserData.UserDailyChallengeData.Items.AddRange(new[]
-        {
-            new UserDailyChallengeEventData { ID = "DC_WINS" }, new UserDailyChallengeEventData { ID = "DC_HITS" }
-        });
-        GameActions.GameActions.LoadGame(AppManager.Instance.UserData.GameList.Get(created.ID), game => Loading.LoadGameplay(game, Loading.LoadFrom.MAINMENU));
-        GameSetup.Run(() => Playing(game => true));
+        TakeTheWinsAndHitsChallenges();
+        OpenFromTheGameList(created.ID);
         ScoreboardData board = GameplayManager.Instance.activeGame.Scoreboard;
         bool halfEnded = false;
         Play(() => Playing(game => game.ID != created.ID), state =>
