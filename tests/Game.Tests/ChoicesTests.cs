@@ -83,8 +83,11 @@ public class ChoicesTests : IDisposable
         GameData game = GameplayManager.Instance.activeGame;
         bool pinched = false;
 
-        PlayTurnTests.Play(() => pinched && GameServer.GameServerManager.Instance.ActiveRequests == 0, pitch => true,
+        // Once he is in, the popups are left unanswered while the save goes out, so that nobody
+        // pinch-hits for him in turn.
+        PlayTurnTests.Play(() => pinched, pitch => true,
             state => pinched |= state == GameplayManager.STATE_SHOW_BATTER_INFO && game.VisitingTeam.UsedSubs != null, "PinchHitButton", "Choice1Button");
+        GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
         string sub = game.VisitingTeam.UsedSubs[0];
         GameData saved = null;
         GameActions.GameActions.LoadGame(game.ToMetaData(), loaded => saved = loaded);
