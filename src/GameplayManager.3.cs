@@ -1350,7 +1350,8 @@ public partial class GameplayManager
 
     private void DismissEndOfInningPopup()
     {
-        NextHalfInning();
+        // The half's saves land before the next half's or the end of the game's saves are sent.
+        StartCoroutine(WaitForActiveRequests(NextHalfInning));
     }
 
 

@@ -264,6 +264,7 @@ public class EndOfGameTests : IDisposable
         OpenFromTheGameList(created.ID);
         ScoreboardData board = GameplayManager.Instance.activeGame.Scoreboard;
         bool halfEnded = false;
+        int hitsSavedWhenTheGameEnds = -1;
         Play(() => Playing(game => game.ID != created.ID), state =>
         {
             if (state == GameplayManager.STATE_END_OF_PLAY && board.Outs >= 2)
@@ -271,6 +272,10 @@ public class EndOfGameTests : IDisposable
                 board.HomeTeamScore = board.VisitingTeamScore + 1;
             }
             halfEnded |= state == GameplayManager.STATE_SHOW_END_OF_INNING;
+            if (state == GameplayManager.STATE_SHOW_END_OF_GAME)
+            {
+                hitsSavedWhenTheGameEnds = OnServer(opponentId).UserDailyChallengeData.GetChallengeByID("DC_HITS")?.Progress ?? 0;
+            }
         });
         GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
 
@@ -280,7 +285,7 @@ public class EndOfGameTests : IDisposable
         UserData saved = OnServer(opponentId);
         Assert.Equal(1, saved.UserStatData.OverallWins);
         Assert.Equal(1, saved.UserDailyChallengeData.GetChallengeByID("DC_WINS").Progress);
-        Assert.Equal(Math.Min(10, board.HomeTeamHits), saved.UserDailyChallengeData.GetChallengeByID("DC_HITS").Progress);
+        Assert.Equal(Math.Min(10, board.HomeTeamHits), hitsSavedWhenTheGameEnds);
         Assert.Equal(MatchType.Friend, rematch.Matchup);
         Assert.Equal(userId, rematch.HomeTeam.UserID);
         Assert.Equal(new[] { opponentId, userId }, gameServer.FindGame(rematch.ID).MemberUserIds);
