@@ -30,6 +30,7 @@ public partial class GameplayManager
     private const float STRIKE_ZONE_TOP = 3.5f;
 
     private float swingTiming;
+    private float timeInTheMitt;
     private bool bContactPending;
     private bool bFoulTip;
     private bool bExtraBaseChoiceMade;
@@ -53,6 +54,7 @@ public partial class GameplayManager
                 {
                     bContactPending = false;
                     bFoulTip = false;
+                    timeInTheMitt = 0f;
                     StartThrowPitch();
                 }
                 break;
@@ -71,6 +73,12 @@ public partial class GameplayManager
                 }
                 else if (fieldingManager.Ball.IsFlightOver())
                 {
+                    // A tap still swings, late, until two timing windows past the plate.
+                    timeInTheMitt += Time.deltaTime;
+                    if (!didSwing && fieldingManager.Ball.CurrentTime() + timeInTheMitt < PitchTimeAtPlate() + 2f * BaseballSim.SWING_TIMING_WINDOW)
+                    {
+                        break;
+                    }
                     if (isHitByPitch)
                     {
                         didHitByPitch = true;
@@ -791,7 +799,7 @@ public partial class GameplayManager
             OnSwing();
         }
         // A bunter holds the bat out, so he is always on time.
-        swingTiming = isBunting ? 0f : fieldingManager.Ball.CurrentTime() - PitchTimeAtPlate();
+        swingTiming = isBunting ? 0f : fieldingManager.Ball.CurrentTime() + timeInTheMitt - PitchTimeAtPlate();
         bSwungTooEarly = swingTiming < -BaseballSim.SWING_TIMING_WINDOW;
         bSwungTooLate = swingTiming > BaseballSim.SWING_TIMING_WINDOW;
         bSwungAtBadPitch = !IsPitchInStrikeZone();

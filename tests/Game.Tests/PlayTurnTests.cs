@@ -164,7 +164,7 @@ public class PlayTurnTests : IDisposable
     }
 
     [Fact]
-    public void APitchTakenIsABallOrAStrikeByWhereItCrossedThePlate()
+    public void APitchTakenIsABallOrAStrikeByWhereItCrossedThePlateAndATapAfterItIsLate()
     {
         GameSetup.NewDevice();
         OpenTournamentGame(true);
@@ -195,6 +195,27 @@ public class PlayTurnTests : IDisposable
         Assert.True(crossed);
         Assert.Equal(inZone ? 1 : 0, game.Scoreboard.Strikes);
         Assert.Equal(inZone ? 0 : 1, game.Scoreboard.Balls);
+
+        // Taps frames after the plate (a frame is a sixtieth): a foul tip within one and a half
+        // timing windows, a miss that says it was late beyond them.
+        foreach (int frames in new[] { 8, 11 })
+        {
+            int past = 0;
+            string text = null;
+            Play(() => text != null, pitch => !GameplayManager.Instance.isHitByPitch && ball.CurrentPosition().z < 0f && ++past >= frames, state =>
+            {
+                if (state == GameplayManager.STATE_PITCH_IN_THE_AIR)
+                {
+                    game.Scoreboard.Strikes = 0;
+                    past = 0;
+                }
+                if (state == GameplayManager.STATE_POST_PITCH && past >= frames)
+                {
+                    text = HUDController.Instance.TextLabelProxy.text;
+                }
+            });
+            Assert.Equal(frames == 8 ? "Foul Tip!\nStrike 1!" : "Strike!\nSwung Too Late", text);
+        }
     }
 
     [Fact]
