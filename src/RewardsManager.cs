@@ -606,6 +606,10 @@ public class RewardsManager
         {
             result = "Bonus Game";
         }
+        if ( type.ConsumableID == "Ice Wrap" )
+        {
+            result = "Ice Wrap";
+        }
         if ( type.IsFranchisePlayerCoin() )
         {
             result = "Franchise Player Coin";

@@ -29,13 +29,19 @@ public class ShellDialog : MonoBehaviour
     }
 
     /// <summary>
-    /// The text of a rewards dialog: the rewards' quantities (where they have one) and names, one a
-    /// line.
+    /// The text of a rewards dialog: the rewards' quantities (where they have one) and names, or a
+    /// player's first and last name, one a line.
     /// </summary>
     public static string RewardsText(List<RewardData> rewards)
     {
         return string.Join("\n", rewards.ConvertAll(reward =>
         {
+            if (reward.IsPlayer())
+            {
+                // The player actually awarded, once there is one; before that the first on offer.
+                PlayerData player = AppManager.Instance.PlayerDataList.getByID(reward.FreeAgentIDAwardedToLocalUser ?? reward.FreeAgentIDs[0]);
+                return string.Format(Strings.GetString("{0} {1}"), player.Firstname, player.Lastname);
+            }
             int quantity = RewardsManager.GetQuantityForRewardType(reward);
             return (quantity > 0 ? quantity + " " : string.Empty) + Strings.GetString(RewardsManager.GetInternalNameForRewardType(reward));
         }));

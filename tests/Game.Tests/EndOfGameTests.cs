@@ -126,12 +126,16 @@ public class EndOfGameTests : IDisposable
         GameData game = InTheNinth(30, 0);
         FieldInfo rewardField = typeof(GameplayManager).GetField("reward", BindingFlags.NonPublic | BindingFlags.Instance);
         RewardData reward = null;
+        string prize = null;
+        RewardPayoffTable[] tables = AppManager.Instance.Configuration.RewardPayoffTables.Items;
+        tables[Array.FindIndex(tables, table => table.Mapping == 7)] = new RewardPayoffTable { Mapping = 7, ChanceIceWrap = 1 };
 
         Play(() => Application.loadedLevelName == "Shell", state =>
         {
             if (state == GameplayManager.STATE_SHOW_REWARDS_AND_PROGRESSION_STATUS)
             {
                 reward = (RewardData)rewardField.GetValue(GameplayManager.Instance);
+                prize = PlayTurnTests.NewestPopup().GetComponent<UILabel>().text;
             }
         });
         Assert.True(GameSetup.RunUntilMenuUp());
@@ -154,6 +158,17 @@ public class EndOfGameTests : IDisposable
         Assert.Equal("LikeIt", PlayerPrefs.GetString("RateGameAnswer"));
         Assert.Equal("1", UnityEngine.Object.FindObjectOfType<CommonFooter>().WinsNumberLabelProxy.text);
         Assert.Equal("0", UnityEngine.Object.FindObjectOfType<CommonFooter>().LossesNumberLabelProxy.text);
+        Assert.Contains("1 Ice Wrap", prize);
+
+        // Won to the end, the tournament's prizes are collected from its standings; the free agent
+        // is named.
+        AppManager.Instance.UserData.BracketTournamentData.RoundIndex = BracketTournamentData.NumberOfRounds;
+        PlayTurnTests.FindButton(UnityEngine.Object.FindObjectOfType<CommonFooter>(), "CompetePressedButton").Click();
+        PlayTurnTests.FindButton(UnityEngine.Object.FindObjectOfType<CompeteHeader>(), "TournamentsPressedButton").Click();
+        PlayTurnTests.FindButton(UnityEngine.Object.FindObjectOfType<CompeteTournamentsMenu>().StandingsItem, "CollectButton").Click();
+        GameSetup.Run(() => GameSetup.OpenDialog() == "GeneralRewardsAcquired");
+        PlayerData agent = AppManager.Instance.PlayerDataList.getByID("31");
+        Assert.Equal(agent.Firstname + " " + agent.Lastname + "\n20 Hard Currency\n1 Mystery Box", UnityEngine.Object.FindObjectOfType<ShellDialog>().GetComponent<UILabel>().text);
     }
 
     [Fact]
