@@ -30,6 +30,25 @@ namespace Persistence
         }
 
         /// <summary>
+        /// Gives the session's user the nickname, which user then takes; DUPLICATE_NICKNAME when
+        /// another user holds it.
+        /// </summary>
+        public static void SetNickname(IUserData user, string nickname, Action<ResponseStatus> callback)
+        {
+            SetNicknameRequest request = new SetNicknameRequest();
+            request.SessionId = Session.GetSessionId();
+            request.Nickname = nickname;
+            GameServerManager.Instance.SendRequest("SetNickname", request, delegate(UserAndAttributesResponse response)
+            {
+                ResponseStatus status = FillUser(user, response);
+                if (callback != null)
+                {
+                    callback(status);
+                }
+            });
+        }
+
+        /// <summary>
         /// Fills user with the named attributes of the user with that email; true when found.
         /// </summary>
         public static void FindByEmail(IUserData user, string email, List<string> attributeNames, Action<bool> callback)

@@ -296,11 +296,25 @@ public class ShellManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the user's nickname; mandatory leaves out the button that closes it.
+    /// Shows the user's nickname in a field; Save gives the server the one typed, and once the
+    /// server's user takes it the name is marked changed. mandatory leaves out the button that
+    /// closes it.
     /// </summary>
     public void ShowChangeNicknameDialog(bool mandatory)
     {
-        ShellDialog dialog = ShellDialog.Open(openedDialogs, "ChangeNickname", AppManager.Instance.UserData.Name, null);
+        UserData userData = AppManager.Instance.UserData;
+        ShellDialog dialog = ShellDialog.Open(openedDialogs, "ChangeNickname", userData.Name, null);
+        UIInput field = new GameObject("NicknameInput").AddComponent<UIInput>();
+        field.transform.parent = dialog.transform;
+        field.value = userData.Name;
+        dialog.AddButton("SaveButton", () => Persistence.User.SetNickname(userData, field.value, status =>
+        {
+            if (status == GameServer.ResponseStatus.NO_ERROR)
+            {
+                userData.MiscUserData.HasChangedName = true;
+                Persistence.User.SetAttributes(userData, new List<string> { "MiscUserData" }, null);
+            }
+        }));
         if (!mandatory)
         {
             dialog.AddButton("CloseButton", null);

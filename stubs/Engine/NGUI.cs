@@ -1,4 +1,4 @@
-// Stand-in for the NGUI widget kit: labels, sprites, textures, fonts and buttons, keeping what they show.
+// Stand-in for the NGUI widget kit: labels, sprites, textures, fonts, text fields and buttons, keeping what they show.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -24,6 +24,14 @@ public class UISprite : UIWidget
 public class UITexture : UIWidget
 {
     public Texture mainTexture;
+}
+
+/// <summary>
+/// A text field: value is what the user has typed.
+/// </summary>
+public class UIInput : MonoBehaviour
+{
+    public string value;
 }
 
 public class UIFont : MonoBehaviour

@@ -26,6 +26,7 @@ namespace ServerStandIn
             AddForUser<FindUserByEmailRequest, UserAndAttributesResponse>("FindUserByEmail", r => r.SessionId,
                 (user, r) => UserAndAttributes(state.FindByEmail(r.Email), r.AttributeNames));
             AddForUser<SetUserAttributesRequest, SetUserAttributesResponse>("SetUserAttributes", r => r.SessionId, SetUserAttributes);
+            AddForUser<SetNicknameRequest, UserAndAttributesResponse>("SetNickname", r => r.SessionId, SetNickname);
             AddForUser<MarkAsCheaterRequest, MarkAsCheaterResponse>("MarkAsCheater", r => r.SessionId, MarkAsCheater);
             AddForUser<CurrencyGetRequest, CurrencyResponse>("CurrencyGet", r => r.SessionId,
                 (user, r) => new CurrencyResponse { ResponseStatus = ResponseStatus.NO_ERROR, Currencies = Currencies(user) });
@@ -122,6 +123,20 @@ namespace ServerStandIn
         {
             Store(user, request.UserAttributes);
             return new SetUserAttributesResponse { ResponseStatus = ResponseStatus.NO_ERROR };
+        }
+
+        /// <summary>
+        /// The user takes the nickname unless another user holds it.
+        /// </summary>
+        UserAndAttributesResponse SetNickname(ServerUser user, SetNicknameRequest request)
+        {
+            ServerUser holder = state.FindByNickname(request.Nickname);
+            if (holder != null && holder != user)
+            {
+                return new UserAndAttributesResponse { ResponseStatus = ResponseStatus.DUPLICATE_NICKNAME };
+            }
+            user.Nickname = request.Nickname;
+            return new UserAndAttributesResponse { ResponseStatus = ResponseStatus.NO_ERROR, User = ToUser(user) };
         }
 
         MarkAsCheaterResponse MarkAsCheater(ServerUser user, MarkAsCheaterRequest request)

@@ -21,8 +21,11 @@ public class BootTests : IDisposable
     }
 
     [Fact]
-    public void BootReachesTheMainMenuWithTheServersCurrencies()
+    public void BootReachesTheMainMenuWithTheServersCurrenciesAndTheFootersNameTapChangesTheNickname()
     {
+        GameSetup.NewDevice();
+        Assert.True(GameSetup.Boot(StatusUrl));
+        string otherUsersName = AppManager.Instance.UserData.Name;
         GameSetup.NewDevice();
         Assert.True(GameSetup.Boot(StatusUrl));
         string userId = AppManager.Instance.UserData.ID;
@@ -43,6 +46,26 @@ public class BootTests : IDisposable
         Assert.Equal(new[] { footer.helpItemChangeName }, ShellManager.Instance.helpItemVisibilityList.FindAll(item => item.transform.parent.parent == footer.transform));
         Assert.Equal("Shell", Application.loadedLevelName);
         Assert.Equal(gameServer.Url, AppManager.Instance.GameStatus.EndpointUrl);
+
+        // A nickname that another user holds is refused; a free one is the server's, saved as
+        // changed, and the footer shows it with no marker.
+        string given = AppManager.Instance.UserData.Name;
+        void ChangeNickname(string nickname)
+        {
+            PlayTurnTests.FindButton(footer, "OnNameTappedButton").Click();
+            ShellDialog dialog = UnityEngine.Object.FindObjectOfType<ShellDialog>();
+            dialog.GetComponentInChildren<UIInput>().value = nickname;
+            PlayTurnTests.FindButton(dialog, "SaveButton").Click();
+            GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+        }
+        ChangeNickname(otherUsersName);
+        Assert.Equal(given, gameServer.FindUserById(userId).Nickname);
+        Assert.Equal(given, AppManager.Instance.UserData.Name);
+        ChangeNickname("Slugger Supreme");
+        Assert.Equal("Slugger Supreme", gameServer.FindUserById(userId).Nickname);
+        Assert.Contains("HasChangedName=\"true\"", gameServer.FindUserById(userId).Attributes["MiscUserData"]);
+        Assert.Equal("SLUGGER SUPREME", footer.UserNameLabelProxy.text);
+        Assert.False(footer.helpItemChangeName.activeSelf);
     }
 
     [Fact]
