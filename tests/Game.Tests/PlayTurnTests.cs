@@ -198,7 +198,7 @@ public class PlayTurnTests : IDisposable
 
         // Taps frames after the plate (a frame is a sixtieth): a foul tip within one and a half
         // timing windows, a miss that says it was late beyond them.
-        foreach (int frames in new[] { 8, 11 })
+        foreach (int frames in new[] { 9, 12 })
         {
             int past = 0;
             string text = null;
@@ -214,7 +214,7 @@ public class PlayTurnTests : IDisposable
                     text = HUDController.Instance.TextLabelProxy.text;
                 }
             });
-            Assert.Equal(frames == 8 ? "Foul Tip!\nStrike 1!" : "Strike!\nSwung Too Late", text);
+            Assert.Equal(frames == 9 ? "Foul Tip!\nStrike 1!" : "Strike!\nSwung Too Late", text);
         }
     }
 
