@@ -289,7 +289,12 @@ public class EndOfGameTests : IDisposable
             halfEnded |= state == GameplayManager.STATE_SHOW_END_OF_INNING;
             if (state == GameplayManager.STATE_SHOW_END_OF_GAME)
             {
-                hitsSavedWhenTheGameEnds = OnServer(opponentId).UserDailyChallengeData.GetChallengeByID("DC_HITS")?.Progress ?? 0;
+                // The end of the game's saves are out: read under the lock the server holds while it
+                // answers.
+                lock (typeof(GameServerStandIn).GetField("state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameServer))
+                {
+                    hitsSavedWhenTheGameEnds = OnServer(opponentId).UserDailyChallengeData.GetChallengeByID("DC_HITS")?.Progress ?? 0;
+                }
             }
         });
         GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
