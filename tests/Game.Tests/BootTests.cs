@@ -57,6 +57,8 @@ public class BootTests : IDisposable
             dialog.GetComponentInChildren<UIInput>().value = nickname;
             PlayTurnTests.FindButton(dialog, "SaveButton").Click();
             GameSetup.Run(() => GameServer.GameServerManager.Instance.ActiveRequests == 0);
+            // The footer shows the name on its next frame.
+            PlayerLoop.Frame();
         }
         ChangeNickname(otherUsersName);
         Assert.Equal(given, gameServer.FindUserById(userId).Nickname);
