@@ -173,6 +173,9 @@ public class FieldingManager : MonoBehaviour
 
     public void LaunchBall(List<Vector3> trajectory, float time)
     {
+        // A ball launched while it is loose is hit off the pitch, and comes down where its flight
+        // ends whether or not the fielders were started.
+        bBallInPlay = iFielderWithBall < 0;
         ball.Launch(trajectory, time, 0f);
         iFielderWithBall = -1;
     }
@@ -227,7 +230,6 @@ public class FieldingManager : MonoBehaviour
     public void StartFieldersAfterBallHit()
     {
         bFieldersMoving = true;
-        bBallInPlay = true;
     }
 
     /// <summary>

@@ -146,6 +146,23 @@ public class PlayTurnTests : IDisposable
         GameData game = GameplayManager.Instance.activeGame;
         string userId = AppManager.Instance.UserData.ID;
 
+        // The first pitch, swung at six frames after the plate, goes foul: a strike, and the next
+        // pitch comes.
+        UnityEngine.Random.InitState(7);
+        Ball ball = GameplayManager.Instance.fieldingManager.Ball;
+        int past = 0;
+        string foul = null;
+        bool nextPitch = false;
+        Play(() => nextPitch, pitch => ball.CurrentPosition().z < 0f && ++past >= 6, state =>
+        {
+            if (state == GameplayManager.STATE_END_OF_PLAY)
+            {
+                foul = HUDController.Instance.PlayResultLabelProxy.text + " " + game.Scoreboard.Strikes;
+            }
+            nextPitch = foul != null && state == GameplayManager.STATE_PITCH_IN_THE_AIR;
+        });
+        Assert.Equal("Foul Ball 1", foul);
+
         Play(() => Application.loadedLevelName == "Shell", pitch => pitch % 2 == 0);
 
         Assert.Equal(2, game.Scoreboard.Inning);
