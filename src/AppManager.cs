@@ -339,7 +339,7 @@ public class AppManager : MonoBehaviour, ICoroutineStarter
 				KontagentProperties props = new KontagentProperties ();
 				props.DeviceTier = AndroidQualitySettings.Quality.Tier;
 				props.DeviceTierFallback = AndroidQualitySettings.Quality.Fallback;
-				props.UserId = Instance.UserData.ID;
+				props.UserId = Instance.UserData == null ? null : Instance.UserData.ID;
 				Kontagent.Init (props);
 
 				_analytics = new ZenmetorAnalyticAndroid();

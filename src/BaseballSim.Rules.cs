@@ -82,8 +82,7 @@ public partial class BaseballSim
     }
 
     /// <summary>
-    /// One more than the top rating, so that subtracting a rating from it inverts the 1-10 scale;
-    /// it is also the innings a user plays before rating hints are shown.
+    /// The innings a user plays before rating hints are shown.
     /// </summary>
     public const int MIN_INNINGS_PLAYED_BEFORE_RATING_HINTS = 11;
 

@@ -125,7 +125,7 @@ public partial class BaseballSim : MonoBehaviour
 		int iBuntSkill;
 
 		// Bunt skill is determined by two factors - power and speed, to get a weighted skill value
-		int inversePower = MIN_INNINGS_PLAYED_BEFORE_RATING_HINTS - iPowerRating;
+		int inversePower = PlayerData.MAX_RATING + 1 - iPowerRating;
 
 		// Avg the bad power and speed. Drag up the new bunting skill if the speed rating is higher.
 		// Be generous overall with bunt skill.

@@ -91,7 +91,7 @@ public class CommonHeader : ShellMenu
 					helpItem.SetActive(true);
 				}
 			}
-			else if ((needsHelpDraftPick || needsHelpFranchisePlayer || needsHelpUpgrades) && ShellManager.Instance.SectionName != "Store" && ShellManager.Instance.SecondaryMenuOn)
+			else if ((needsHelpDraftPick || needsHelpFranchisePlayer || needsHelpUpgrades) && ShellManager.Instance.SectionName != Strings.GetString("Store") && ShellManager.Instance.SecondaryMenuOn)
 			{
 				if (helpItem != null)
 				{

@@ -356,7 +356,7 @@ public partial class GameplayManager : MonoBehaviour
         ball.Launch(points, 2.0f, 0.0f);
 
         baseballSim.CalculateBatBallCollision(fieldingManager.Ball, fieldingManager.Batter.Bat, ref hitBallTime, ref hitAngle, ref hitPosition, ref hitDirection);
-        baseballSim.DetermineHitResult(fieldingManager.Pitcher.Data, fieldingManager.Batter.Data, hitAngle, AppManager.Instance.UserData.UserStatData.InningsPlayed, AppManager.Instance.UserData.UserStatData.InningsPlayed > STATE_SHOW_END_OF_GAME);
+        baseballSim.DetermineHitResult(fieldingManager.Pitcher.Data, fieldingManager.Batter.Data, hitAngle, AppManager.Instance.UserData.UserStatData.InningsPlayed, AppManager.Instance.UserData.UserStatData.InningsPlayed > EXPERIENCED_PLAYER_INNINGS_PLAYED_THRESHOLD);
 
         // Parks the ball at (-100, 0, -100), away from the field, after the throw, launch and hit
         // calls above.
@@ -565,7 +565,10 @@ public partial class GameplayManager : MonoBehaviour
 
     public void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 
     public void Stop()

@@ -671,6 +671,7 @@ public class RewardsManager
             }
             case RewardType.IceWrap:
             {
+                result = "Consumable";
                 break;
             }
             case RewardType.EnergyDrink:

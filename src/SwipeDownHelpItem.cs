@@ -50,7 +50,6 @@ public class SwipeDownHelpItem : MonoBehaviour
 
         if (ShellManager.Instance.helpItemInstanceList.Count <= 0)
         {
-            SwipeDownRoot.SetActive(false);
             return;
         }
 

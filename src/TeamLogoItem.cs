@@ -54,8 +54,8 @@ public class TeamLogoItem : MonoBehaviour
             }
             else
             {
-                // cachedTeamName is not cleared here, so setting the same name again later will
-                // not restore its initial.
+                // The cached name is cleared, so setting the same name again restores its initial.
+                cachedTeamName = null;
                 InitialLabelProxy.text = string.Empty;
             }
         }

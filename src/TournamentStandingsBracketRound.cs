@@ -90,8 +90,8 @@ public class TournamentStandingsBracketRound : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts the opponent from an earlier round into the user's slot; neither opponent name has a
-    /// null check here, unlike Set.
+    /// Puts the opponent from an earlier round into the user's slot; an undecided opponent shows
+    /// "?", as in Set.
     /// </summary>
     public void SetOpponentHatInUserHatSlot(BracketTournamentRoundData btrdOpponentEarlierRound, BracketTournamentRoundData btrd)
     {
@@ -112,7 +112,7 @@ public class TournamentStandingsBracketRound : MonoBehaviour
 
         if (OpponentInitialLabelProxy != null)
         {
-            OpponentInitialLabelProxy.text = btrd.OpponentName.Substring(0, 1).ToUpper();
+            OpponentInitialLabelProxy.text = btrd.OpponentName == null ? "?" : btrd.OpponentName.Substring(0, 1).ToUpper();
             Color32 color = UniformData.StringToColor(btrd.OpponentUniform.HomeUniform.PrimaryLightColor ?? "0xffffff");
             OpponentInitialLabelProxy.color = color;
         }

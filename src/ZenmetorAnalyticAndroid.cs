@@ -26,7 +26,7 @@ public class ZenmetorAnalyticAndroid : IZenmetorAnalytic
     public string serviceProvidedUserID
     {
         get {
-            return serviceProvidedUserID; 
+            return Kontagent.GetUserId();
         }
     }
 

@@ -221,10 +221,8 @@ namespace GameActions {
                         {
                             UnityEngine.Debug.LogError("[ProvisionRewards] Unable to acquire MoneyTreeStadium");
                         }
-                        // Returning here skips every reward after this one in the list. Rewards
-                        // before it are already applied, and the collected attributes and
-                        // currencies still reach the caller.
-                        return;
+                        // Only this reward is skipped; the rest of the list is still applied.
+                        continue;
                     }
 
                     userMoneyTreeStadiumData.OnUpgrade(reward.MoneyTreeStadiumID, 1, 0);
@@ -272,9 +270,8 @@ namespace GameActions {
                         {
                             UnityEngine.Debug.LogError("[ProvisionRewards] Unable to acquire MoneyTreeEndorsementLevel");
                         }
-                        // Returning here skips every reward after this one in the list. Rewards
-                        // before it are already applied.
-                        return;
+                        // Only this reward is skipped; the rest of the list is still applied.
+                        continue;
                     }
 
                     userMoneyTreeEndorsementData.OnUpgrade(endorsementLevel.Level, AppManager.Instance.CurrentDateTime().Date.AddDays(moneyTreeEndorsementDef.DaysBeforeExpire));

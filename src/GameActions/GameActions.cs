@@ -221,7 +221,7 @@ namespace GameActions
                 // the user data save.
                 bNeedLeagueSave = GameManager.UpdateLeagueInfoAfterHomeGameCompletedByLocalUser(activeGame, true);
             }
-            else if (AppManager.Instance.ActiveGame.Matchup == MatchType.PrimeEventSimulation)
+            else if (activeGame.Matchup == MatchType.PrimeEventSimulation)
             {
                 if (GameManager.UpdatePrimeEventInfoAfterGameCompleted(activeGame, true))
                 {
@@ -260,8 +260,7 @@ namespace GameActions
              userFieldsToSave,
              () =>
              {
-                 // When the league is not found in the local list, neither the game save nor the
-                 // callback happens.
+                 // When the league is no longer in the local list, the game is saved without it.
                  if (bNeedLeagueSave)
                  {
                      LeagueData league = AppManager.Instance.UserData.LeagueList.Get(activeGame.CompetitionID);
@@ -275,6 +274,12 @@ namespace GameActions
                                   callback);
                              }
                          );
+                     }
+                     else
+                     {
+                         GameActions.SaveGame(
+                          activeGame,
+                          callback);
                      }
                  }
                  else

@@ -106,6 +106,14 @@ namespace Zenmetor.Plugins.AStats
             return id;
         }
 
+        /// <summary>
+        /// The user the events are sent for: the one Kontagent was started with.
+        /// </summary>
+        public static string GetUserId()
+        {
+            return properties == null ? null : properties.UserId;
+        }
+
         public static string GetEnvironment()
         {
             return Debug.isDebugBuild ? "test" : "production";

@@ -37,6 +37,8 @@ public class ChoicesTests : IDisposable
         PlayTurnTests.OpenTournamentGame(gameServer, true);
         GameData game = GameplayManager.Instance.activeGame;
         game.Scoreboard.PlayerOnFirst = game.VisitingTeam.BattingOrder[8];
+        // Seeded, so that the at bats repeat on every run.
+        UnityEngine.Random.InitState(1);
         return game;
     }
 

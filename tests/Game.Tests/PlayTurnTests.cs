@@ -146,6 +146,10 @@ public class PlayTurnTests : IDisposable
         GameData game = GameplayManager.Instance.activeGame;
         string userId = AppManager.Instance.UserData.ID;
 
+        // A second manager is destroyed as it wakes, and the game's stays registered.
+        new GameObject().AddComponent<GameplayManager>();
+        Assert.Same(game, GameplayManager.Instance.activeGame);
+
         // The first pitch, swung at six frames after the plate, goes foul: a strike, and the next
         // pitch comes.
         UnityEngine.Random.InitState(7);
@@ -240,6 +244,8 @@ public class PlayTurnTests : IDisposable
     {
         string device = GameSetup.NewDevice();
         OpenTournamentGame(true);
+        // Seeded, so that the at bats repeat on every run.
+        UnityEngine.Random.InitState(1);
         GameData game = GameplayManager.Instance.activeGame;
         PlayerData batter = null;
         int plays = -1;
