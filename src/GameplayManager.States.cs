@@ -19,8 +19,8 @@ public partial class GameplayManager : MonoBehaviour
 
 		// The exit button is enabled only while one of these pre-pitch or choice dialogs is open.
 		// Every other state disables it, including the live-play states.
-		if (state == 6 ||
-		    state == 7 ||
+		if (state == STATE_SHOW_PITCHER_INFO ||
+		    state == STATE_SHOW_BATTER_INFO ||
 			state == STATE_SHOW_CHOOSE_STRATEGY_DIALOG ||
 			state == STATE_SHOW_PINCH_HITTER_SELECTION ||
 		    state == STATE_SHOW_PINCH_RUNNER_SELECTION) 
@@ -36,7 +36,7 @@ public partial class GameplayManager : MonoBehaviour
 		{
 			// Pre-pitch setup for the batter at the plate. This case runs before every pitch, so
 			// all per-pitch flags are cleared here.
-			case 0:
+			case STATE_PRE_PITCH:
 			{
 				Reset ();
 					
@@ -228,7 +228,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			// Practice swings are turned off once the windup starts, so a late tap cannot count as
 			// a practice swing.
-			case 46:
+			case STATE_PITCHER_WINDING_UP:
 			{	
 				timeRemainingTilPitcherReleasesPitch = PITCHER_WINDUP_TIL_RELEASE_TIME;
 								
@@ -239,7 +239,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 36:
+			case STATE_PICKOFF_ATTEMPT:
 			{
 				// Pickoff and balk outcomes were decided in the pre-pitch setup. Here the runner
 				// is only sent back, plus the 2nd baseman moves 3.5 seconds after a balk.
@@ -261,7 +261,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Launch the ball!
-			case 2:
+			case STATE_PITCH_IN_THE_AIR:
 			{
 				fieldingManager.Ball.EnableTrail(true);
 
@@ -284,7 +284,7 @@ public partial class GameplayManager : MonoBehaviour
 			
 			//////////////////////////////////////////////////////////////////
 
-			case 6:
+			case STATE_SHOW_PITCHER_INFO:
 			{
 				// The team that is fielding shows its new pitcher. In the top half of an inning
 				// that is the home team.
@@ -311,7 +311,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 13:
+			case STATE_DECIDE_RUNNER_EXTRA_BASE:
 			{
 				string strPrompt = string.Empty;
 				string strRunnerChoiceGo = string.Empty;
@@ -399,7 +399,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Show the batter's info before the at bat.
-			case 7:
+			case STATE_SHOW_BATTER_INFO:
 			{
 				// Batter intro before the at bat: the bunt flag is cleared and practice swings are
 				// turned back on.
@@ -478,7 +478,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Used in tutorials only.
-			case 39:
+			case SHOW_TUTORIAL_DIALOG_FOR_CURRENT_STEP:
 			{
 				Reset();
 
@@ -547,7 +547,7 @@ public partial class GameplayManager : MonoBehaviour
 				break;
 			} // end STATE_SHOW_TUTORIAL_POPUP_CENTER
 
-			case 40:
+			case SHOW_TUTORIAL_TRY_AGAIN_DIALOG:
 			{
 				// The try-again message matches the current lesson. Any step above 1 uses the last
 				// lesson's hint.
@@ -572,7 +572,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Show the strategy choices for this at bat.
-			case 18:
+			case STATE_SHOW_CHOOSE_STRATEGY_DIALOG:
 			{
 				Reset();
 
@@ -680,7 +680,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 10:
+			case STATE_SHOW_END_OF_INNING:
 			{			
 				// The game is saved before any end-of-inning credits or announcer calls are made.
 				StoreGameSilent (false); 
@@ -760,7 +760,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Start of a half inning.
-			case 23:
+			case STATE_SHOW_START_OF_INNING:
 			{
 				UpdateGameDataAsNeededIfUserDataHasChanged ();
 
@@ -799,7 +799,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 41:
+			case STATE_SHOW_START_OF_GAME_ICE_WRAP_CHOICE:
 			{
 				// A flash event that grants an ice wrap takes priority over an owned one. With
 				// neither, the popup links to the purchase flow.
@@ -816,7 +816,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 56:
+			case STATE_SHOW_HANDICAP_CHOICE:
 			{
 				HUDController.Instance.ShowHandicapChoicePopup (activeGame, EnableHandicap, DismissHandicapPopup);
 				break;
@@ -824,7 +824,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 58:
+			case STATE_SHOW_MATCHUP_SCREEN:
 			{
 				HUDController.Instance.ShowMatchupPopup (activeGame, OnAutoMatchupComplete, true);
 				break;
@@ -833,7 +833,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Offer the user a chance to buy a batting boost before the game.
-			case 63:
+			case STATE_SHOW_DO_YOU_WANT_TO_BUY_PRIME_EVENT_BATTING_BOOST:
 			{
 				bool bHasFlashEventBattingBoost = activeFlashEvent != null && activeFlashEvent.GetBenefitOfType(FlashType.BATTINGBOOST) != null;
 
@@ -848,7 +848,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 51:
+			case STATE_SHOW_DO_YOU_WANT_TO_BUY_AN_ICE_WRAP:
 			{
 				string msgText = Zenmetor.Localization.Strings.GetString ("You currently don't have any Ice Wraps!");
 
@@ -882,7 +882,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Tournament allows users to try again.
-			case 61:
+			case STATE_SHOW_DO_YOU_WANT_TO_BUY_ANOTHER_CHANCE_IN_TOURNAMENT_GAME:
 			{
 				// The replay cost depends on the tournament round, and the currency type comes
 				// back from the same call.
@@ -903,7 +903,7 @@ public partial class GameplayManager : MonoBehaviour
 			//////////////////////////////////////////////////////////////////
 
 			// Offer a rematch.
-			case 53:
+			case STATE_SHOW_DO_YOU_WANT_A_REMATCH:
 			{
 				string msg = Zenmetor.Localization.Strings.GetString ("Start a Rematch ?");
 				string yesOption = Zenmetor.Localization.Strings.GetString ("Yes!");
@@ -915,7 +915,7 @@ public partial class GameplayManager : MonoBehaviour
 			
 			//////////////////////////////////////////////////////////////////
 
-			case 38:
+			case STATE_NOT_YOUR_TURN:
 			{
 				HUDController.Instance.ShowNotYourTurnPopup (activeGame, DismissNotYourTurnPopup, bOverrideInningLogText);
 				break;
@@ -923,7 +923,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 17:
+			case STATE_SHOW_PITCHING_CHANGE_CONFIRMATION:
 			{
                 PlayerData pd;
                 // After the top of the inning (the Middle half), the visiting team takes the
@@ -942,7 +942,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 60:
+			case STATE_SHOW_RUNNER_CHANGE_CONFIRMATION:
 			{
 				PlayerData pd;
 
@@ -967,7 +967,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 22:
+			case STATE_END_OF_CURRENT_SESSION:
 			{				
 				StoreGameToServer ();
 				break;
@@ -975,7 +975,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 19:
+			case STATE_SHOW_TAKING_OFF_BUNT_CONFIRMATION:
 			{
 				HUDController.Instance.ShowNoLongerBuntingTextPopup (Zenmetor.Localization.Strings.GetString ("2 Strikes"), DismissTakingOffBuntConfirmationPopup);
 				break;
@@ -983,7 +983,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 15:
+			case STATE_SHOW_PITCHER_STATUS:
 			{
 				PlayerData pdata;
 				TeamData teamData;
@@ -1034,7 +1034,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 52:
+			case STATE_SHOW_DO_YOU_WANT_TO_BUY_AN_ENERGY_DRINK:
 			{
 				string msgText = Zenmetor.Localization.Strings.GetString ("You currently don't have any Energy Drinks!");
 
@@ -1053,7 +1053,7 @@ public partial class GameplayManager : MonoBehaviour
 			
 			//////////////////////////////////////////////////////////////////
 
-			case 16:
+			case STATE_SHOW_PITCHER_SELECTION:
 			{
 				PlayerData playerData;
 				TeamData teamData;
@@ -1096,7 +1096,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 21:
+			case STATE_SHOW_PINCH_HITTER_SELECTION:
 			{
 				PlayerData playerData;
 				TeamData battingTeam;
@@ -1159,7 +1159,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 59:
+			case STATE_SHOW_PINCH_RUNNER_SELECTION:
 			{
 				PlayerData someData;
                 TeamData battingTeam;
@@ -1222,7 +1222,7 @@ public partial class GameplayManager : MonoBehaviour
 				break;
 			} // end STATE_CHANGE_PINCH_RUNNER_SELECTION_POPUP_CENTER
 
-			case 14:
+			case STATE_SHOW_DEBUG_INFO:
 			{
 				string debugDetails = "Debug: K/BB Cred V: {0}/{1} H: {2}/{3}\nPulls: {4}/{5}  Push: {6}/{7}  Weak {8}/{9}\nHits Expected: {10}  Actual {11}\nBB Exp {12} Actl {13} / H {14}  2B {15}  HR {16}";
 				string debugText = string.Format(debugDetails,
@@ -1237,7 +1237,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 44:
+			case STATE_SHOW_REWARDS_AND_PROGRESSION_STATUS:
 			{
 				// Clear this flag as the popup opens so that the same reward is not shown again.
 				bRewardJustDetermined = false;
@@ -1462,7 +1462,7 @@ public partial class GameplayManager : MonoBehaviour
 			
 			//////////////////////////////////////////////////////////////////
 
-			case 50:
+			case STATE_SHOW_PROGRESSION_CHAMPIONSHIP_AND_REWARDS:
 			{
 				string prompt;
 				string rankUpPromo;
@@ -1486,7 +1486,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 12:
+			case STATE_SHOW_END_OF_GAME:
 			{
 				UpdateSingleGameDailyChallenges ();
 				UpdateCumulativeDailyChallenges (true);
@@ -1528,7 +1528,7 @@ public partial class GameplayManager : MonoBehaviour
 				break;
 			} // end STATE_SHOW_POSTGAME_INTERSTITIAL_POPUP_CENTER
 
-			case 47:
+			case STATE_UPDATE_PROGRESSION_DATA_FOR_USER:
 			{
                 UserClubEventData cedNew = AppManager.Instance.UserData.ActiveClubEventData;
                 EventDefinition ec = AppManager.Instance.Configuration.EventsList.GetActiveEvent();
@@ -1600,7 +1600,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 49: 
+			case DETERMINE_AND_SAVE_PROGRESSION_CHAMPIONSHIP_REWARDS: 
 			{
 				progressionRewards = AppManager.Instance.RewardsManager.GetRewardsForProgressionChampionshipWin();
 
@@ -1614,7 +1614,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 37:
+			case STATE_UPDATE_STATS_FOR_USER_TEAM_AND_PLAYERS:
 			{
 				GameManager.UpdateAllUserTeamAndPlayerStatsForLocalUser (activeGame);
 
@@ -1633,7 +1633,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 43:
+			case STATE_UPDATE_USER_REWARDS:
 			{
 				bool bUserWonTheGame;
 				if (AppManager.Instance.UserData.ID == activeGame.VisitingTeam.UserID) {
@@ -1711,7 +1711,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 11:
+			case STATE_SHOW_UPDATED_SCORE:
 			{
 				string inningOrdinal = StringUtils.Ordinalize(activeGame.Scoreboard.Inning);
 
@@ -1749,7 +1749,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 8:
+			case STATE_PRE_AT_BAT:
 			{
 				baseballSim.ComputeAndSetAtBatExpectedStyle (fieldingManager.Pitcher.Data, fieldingManager.Batter.Data, AppManager.Instance.UserData.UserStatData.InningsPlayed);
 				HUDController.Instance.ShowBatterInfoLowerLeft (fieldingManager.Batter.Data);
@@ -1758,7 +1758,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 9:
+			case STATE_POST_PITCH:
 			{
 				// Show the speed of the pitch.
 				HUDController.Instance.playerInfo.ShowSpeedInfo ( fSpeedCurrentPitch );
@@ -2030,7 +2030,7 @@ public partial class GameplayManager : MonoBehaviour
 				
 			//////////////////////////////////////////////////////////////////
 
-			case 3:
+			case STATE_HIT_IN_THE_AIR:
 			{
 				// Keep how far the ball has already travelled in time. The ball is relaunched
 				// along the hit path and set back to that point, so the hit carries on with no
@@ -2086,7 +2086,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 				
-			case 26:
+			case STATE_HIT_FIELDED_IN_OUTFIELD:
 			{
 				// The ball is tossed in straight away when the play is not over on an outfield
 				// fielding, or on a single where runners advance one base, or on a plain single
@@ -2103,7 +2103,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 4:
+			case STATE_HIT_LANDS:
 			{								
 				fieldingManager.LetRunnersKnowThatHitBallLanded();	
 				
@@ -2127,7 +2127,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 				
-			case 24:
+			case STATE_HIT_CAUGHT_ON_FLY:
 			{
 				soundManager.PlayUmpOutAfterBriefDelay (Vector3.zero);
 				if ((soundManager.CrowdCurrentVolume() > 0.45f || activeGame.Scoreboard.Outs == 2 || baseballSim.hitResult == BaseballSim.EHitResult.Lineout || baseballSim.hitResult == BaseballSim.EHitResult.LineoutPossibleExtraOuts || UnityEngine.Random.Range(0.0f, 1.0f) < 0.2f)) { 
@@ -2176,7 +2176,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 27:
+			case STATE_FIELDED_BALL_AT_FIRST_BASE:
 			{
 				PlayUmpSafeOrOutCallAsNeededWhenBallAtBase(1);
 				PlayCrowdReactionToSafeOrOutCallAsNeededWhenBallAtBase(1);
@@ -2190,7 +2190,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 28:
+			case STATE_FIELDED_BALL_AT_SECOND_BASE:
 			{
 				PlayUmpSafeOrOutCallAsNeededWhenBallAtBase(2);
 				PlayCrowdReactionToSafeOrOutCallAsNeededWhenBallAtBase(2);
@@ -2204,7 +2204,7 @@ public partial class GameplayManager : MonoBehaviour
 			
 			//////////////////////////////////////////////////////////////////
 				
-			case 29:
+			case STATE_FIELDED_BALL_AT_THIRD_BASE:
 			{
 				PlayUmpSafeOrOutCallAsNeededWhenBallAtBase(3);
 				PlayCrowdReactionToSafeOrOutCallAsNeededWhenBallAtBase(3);
@@ -2218,7 +2218,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 				
-			case 30:
+			case STATE_FIELDED_BALL_AT_HOME:
 			{
 				PlayUmpSafeOrOutCallAsNeededWhenBallAtBase(4);
 				PlayCrowdReactionToSafeOrOutCallAsNeededWhenBallAtBase(4);
@@ -2232,7 +2232,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 25:
+			case STATE_HIT_FIELDED_IN_INFIELD:
 			{
 				if (!baseballSim.IsPlayOverHitFieldedInInfield()) {
 					fieldingManager.StartFieldersAfterGrounderFielded (iFieldingPlayerWithBall);
@@ -2247,7 +2247,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 33:
+			case STATE_REACT_TO_FLY_BALL_ERROR:
 			{
 				fieldingManager.LetRunnersKnowThatHitBallLanded();	
 				fieldingManager.RestartFieldersAfterFlyBallError (iFieldingPlayerWithBall);
@@ -2259,7 +2259,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 35:
+			case STATE_REACT_TO_GROUNDER_OR_THROWING_ERROR:
 			{
 				fieldingManager.RestartFieldersAfterGrounderOrThrowingError (iFieldingPlayerWithBall);
 				soundManager.PlayAnnouncerOhMy (Vector3.zero, true);
@@ -2270,14 +2270,14 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 31:
+			case STATE_WAITING_FOR_NEXT_FIELDING_PLAY_TO_COMPLETE:
 			{
 				break;
 			} // end STATE_SHOW_SKIPPED_INFIELD
 
 			//////////////////////////////////////////////////////////////////
 
-			case 32:
+			case STATE_WAITING_FOR_KEY_RUNNER_TO_COMPLETE:
 			{
 				// During a steal, the camera cuts to the key runner and the end of play waits for
 				// the close play.
@@ -2311,7 +2311,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 54:
+			case STATE_SHOW_RATE_DIALOG:
 			{
 				HUDController.Instance.ShowPreScreenRateGameDialog (ILikeItAction, RateNotThisVersionAction);
 				break;
@@ -2319,7 +2319,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			//////////////////////////////////////////////////////////////////
 
-			case 20:
+			case STATE_END_OF_PLAY:
 			{
 				fieldingManager.Ball.EnableTrail (false);
 
