@@ -169,13 +169,13 @@ public partial class GameplayManager : MonoBehaviour
 					float fPickoffChance = 0.2f;
 
 					PlayerData runner = AppManager.Instance.PlayerDataList.getByID(activeGame.Scoreboard.PlayerOnFirst);
-					int fSpeed = runner.SpeedRating;
+					int iSpeed = runner.SpeedRating;
 					// Faster runners draw more pickoff throws. Speed 0-3 gives 5%, speed 4-6 gives
 					// 12.5%, and speed 7 or more gives 22.5%. The 0.2 initial value is always
 					// replaced.
-					if (fSpeed < 4) {
+					if (iSpeed < 4) {
 						fPickoffChance = 0.05f;
-					} else if (fSpeed < 7) {
+					} else if (iSpeed < 7) {
 						fPickoffChance = 0.125f;
 					} else {
 						fPickoffChance = 0.225f;
@@ -186,7 +186,7 @@ public partial class GameplayManager : MonoBehaviour
 					if (UnityEngine.Random.Range (0.0f, 1.0f) < fPickoffChance) {
 						isPickoff = true;
 						baseballSim.hitResult = BaseballSim.EHitResult.SafeOnPickoff;
-					} else if (baseballSim.IsThisAPossibleBalkSituation() && UnityEngine.Random.Range(0.0f, 1.0f) < GAMEPLAY_PITCH_SPEED_OFFSET_FOR_ARM_RATING) {
+					} else if (baseballSim.IsThisAPossibleBalkSituation() && UnityEngine.Random.Range(0.0f, 1.0f) < 0.035f) {
 						isPickoff = true;
 						baseballSim.hitResult = BaseballSim.EHitResult.BalkOnPickoff;
 					}
@@ -272,11 +272,9 @@ public partial class GameplayManager : MonoBehaviour
 				fieldingManager.Ball.SetRotation(targetRotationAxis, targetRotationSpeed);
 				
 				if (isPitchout) {
-					string str = Zenmetor.Localization.Strings.GetString("Pitchout!");
-					HUDController.Instance.ShowSmallText(str, false);
+					HUDController.Instance.ShowSmallText(Zenmetor.Localization.Strings.GetString("Pitchout!"), false);
 				} else if (isIntentionalWalk) {
-					string str = Zenmetor.Localization.Strings.GetString("Intentional Walk");
-					HUDController.Instance.ShowSmallText(str, false);
+					HUDController.Instance.ShowSmallText(Zenmetor.Localization.Strings.GetString("Intentional Walk"), false);
 				}
 
 				break;
@@ -331,7 +329,7 @@ public partial class GameplayManager : MonoBehaviour
 					// to find the runner to track.
 					iBasesGainedByRunnersBeforeExtraBaseChoice = 1;
 					// An ID of "-1" marks an empty base.
-					if (activeGame.Scoreboard.PlayerOnThird != "-1") {
+					if (activeGame.Scoreboard.PlayerOnThird != ScoreboardData.EMPTY_BASE) {
 						strPrompt = Zenmetor.Localization.Strings.GetString ("{0} is rounding 3rd...");
 						strRunnerDecisionSpeed = Zenmetor.Localization.Strings.GetString ("{0} Speed: {1}");
 
@@ -365,7 +363,7 @@ public partial class GameplayManager : MonoBehaviour
 					strRunnerDecisionChoiceTitle = Zenmetor.Localization.Strings.GetString ("Fly Out");
 
 					iBasesGainedByRunnersBeforeExtraBaseChoice = 0;
-					if (activeGame.Scoreboard.PlayerOnThird != "-1") {
+					if (activeGame.Scoreboard.PlayerOnThird != ScoreboardData.EMPTY_BASE) {
 						playerRunnerForDecision = AppManager.Instance.PlayerDataList.getByID (activeGame.Scoreboard.PlayerOnThird);
 						strRunnerChoiceGo = Zenmetor.Localization.Strings.GetString ("Go Home!");
 						strRunnerChoiceStay = Zenmetor.Localization.Strings.GetString ("Stay at 3rd!");
@@ -421,21 +419,21 @@ public partial class GameplayManager : MonoBehaviour
 				string batterBoostBonusID = null;
 
 				int battingSlot = -1;
-				RosterData dugoutState = null;
+				RosterData rosterData = null;
                 DictionaryOfStats hittingStats = null;
 				List<string> playerIDs = null;
 
 				if (activeGame.Scoreboard.InningHalf == EInningHalf.Top) {
 					battingSlot = activeGame.VisitingTeam.NextBatterSlot;
 
-                    dugoutState = activeGame.VisitingTeam.RosterData;
+                    rosterData = activeGame.VisitingTeam.RosterData;
                     hittingStats = activeGame.VisitingTeam.PlayerStats;
                     if (activeGame.VisitingTeam.FranchisePlayersInGame != null) playerIDs = activeGame.VisitingTeam.FranchisePlayersInGame;
 					if (!string.IsNullOrEmpty (activeGame.VisitingTeam.BattingBoostID)) batterBoostBonusID = activeGame.VisitingTeam.BattingBoostID;
 				} else {
 					battingSlot = activeGame.HomeTeam.NextBatterSlot;
 
-                    dugoutState = activeGame.HomeTeam.RosterData;
+                    rosterData = activeGame.HomeTeam.RosterData;
                     hittingStats = activeGame.HomeTeam.PlayerStats;
                     if (activeGame.HomeTeam.FranchisePlayersInGame != null) playerIDs = activeGame.HomeTeam.FranchisePlayersInGame;
 					if (!string.IsNullOrEmpty (activeGame.HomeTeam.BattingBoostID)) batterBoostBonusID = activeGame.HomeTeam.BattingBoostID;
@@ -448,7 +446,7 @@ public partial class GameplayManager : MonoBehaviour
                 // passed to the dialog.
                 int batterPosition = (int) ERosterPositionType.Catcher;
 				while (batterPosition <= (int) ERosterPositionType.SSBenchSlot3) {
-					if (dugoutState.GetID ((ERosterPositionType) batterPosition) == playerData.ID) {
+					if (rosterData.GetID ((ERosterPositionType) batterPosition) == playerData.ID) {
 						break;
 					}
 					batterPosition++;
@@ -693,19 +691,19 @@ public partial class GameplayManager : MonoBehaviour
 
 				// Playing at home and the score is now tied or we took the lead???  Big cheer?
 				int runsInInning = activeGame.CurrentInningLog.RunsCount;
-				// runsInGame is the batting team's lead after the inning. If the lead is at least
+				// battingTeamLead is the batting team's lead after the inning. If the lead is at least
 				// 0 and this inning's runs are at least that lead, the inning tied the game or
 				// took the lead. Example: down 2-3 before the inning, scoring 2 to lead 4-3 gives
 				// lead 1, which is at most 2 runs, so it counts.
 				if( runsInInning > 0) {
-					int runsInGame;
+					int battingTeamLead;
 					if (activeGame.Scoreboard.InningHalf == EInningHalf.Top) {
-						runsInGame = activeGame.Scoreboard.VisitingTeamScore - activeGame.Scoreboard.HomeTeamScore;
+						battingTeamLead = activeGame.Scoreboard.VisitingTeamScore - activeGame.Scoreboard.HomeTeamScore;
 					} else {
-						runsInGame = activeGame.Scoreboard.HomeTeamScore - activeGame.Scoreboard.VisitingTeamScore;
+						battingTeamLead = activeGame.Scoreboard.HomeTeamScore - activeGame.Scoreboard.VisitingTeamScore;
 					}
 
-					if (runsInGame >= 0 && runsInInning >= runsInGame) {
+					if (battingTeamLead >= 0 && runsInInning >= battingTeamLead) {
 						// A tying or go-ahead inning gets the loudest cheer when more than 2 runs
 						// scored or it is after the 6th inning. It gets a medium cheer after the
 						// 3rd, and a soft one otherwise.
@@ -772,16 +770,16 @@ public partial class GameplayManager : MonoBehaviour
 					bool bStoreUserStatDataNeeded = true;
 					// After 50 innings, simulated match types skip the save before the 9th inning,
 					// to cut down on server writes.
-					if (AppManager.Instance.UserData.UserStatData.InningsPlayed > 50) {
-						if ((activeGame.Matchup == MatchType.PrimeEventSimulation || activeGame.Matchup == MatchType.TournamentSimulation || activeGame.Matchup == MatchType.LeagueSimulation || activeGame.Matchup == MatchType.Simulation || activeGame.Matchup == MatchType.ShortSimulation) && activeGame.Scoreboard.Inning < 9) {
+					if (AppManager.Instance.UserData.UserStatData.InningsPlayed > ENOUGH_INNINGS_PLAYED_TO_NOT_TRACK_FURTHER) {
+						if ((activeGame.Matchup == MatchType.PrimeEventSimulation || activeGame.Matchup == MatchType.TournamentSimulation || activeGame.Matchup == MatchType.LeagueSimulation || activeGame.Matchup == MatchType.Simulation || activeGame.Matchup == MatchType.ShortSimulation) && activeGame.Scoreboard.Inning < GameData.REGULATION_INNINGS) {
 							bStoreUserStatDataNeeded = false;
 						}
 					}
 
 					if (bStoreUserStatDataNeeded) {
-						List<string> _attributeNames = new List<string> ();
-						_attributeNames.Add ("UserStatData");
-						GameActions.StoreActions.SaveAttributes (_attributeNames, null);
+						List<string> attributeNames = new List<string> ();
+						attributeNames.Add ("UserStatData");
+						GameActions.StoreActions.SaveAttributes (attributeNames, null);
 					}
 				}
 				
@@ -934,8 +932,8 @@ public partial class GameplayManager : MonoBehaviour
                     pd = AppManager.Instance.PlayerDataList.getByID (activeGame.HomeTeam.Pitcher);
 				}
 
-				string pitcherName = Zenmetor.Localization.Strings.GetString("{0} is now pitching");
-				HUDController.Instance.ShowNewPitcherPopup( string.Format(pitcherName, pd.Lastname), pd.ID, DismissPitchingChangeConfirmationPopup );
+				string nowPitchingFormat = Zenmetor.Localization.Strings.GetString("{0} is now pitching");
+				HUDController.Instance.ShowNewPitcherPopup( string.Format(nowPitchingFormat, pd.Lastname), pd.ID, DismissPitchingChangeConfirmationPopup );
 
 				break;
 			} // end STATE_SHOW_PITCHING_CHANGE_CONFIRMATION_POPUP_CENTER
@@ -953,14 +951,14 @@ public partial class GameplayManager : MonoBehaviour
                 else
                     pd = activeGame.PlayerOnSecondData;
 
-				string pinchRunnerName;
+				string nowOnBaseFormat;
 
 				if (activeGame.ManOnBase(1))
-					pinchRunnerName = Zenmetor.Localization.Strings.GetString("{0} is now on First Base");
+					nowOnBaseFormat = Zenmetor.Localization.Strings.GetString("{0} is now on First Base");
 				else
-					pinchRunnerName = Zenmetor.Localization.Strings.GetString("{0} is now on Second Base");
+					nowOnBaseFormat = Zenmetor.Localization.Strings.GetString("{0} is now on Second Base");
 
-				HUDController.Instance.ShowNewPitcherPopup( string.Format(pinchRunnerName, pd.Lastname), pd.ID, DismissPinchRunnerChangeConfirmationPopup );
+				HUDController.Instance.ShowNewPitcherPopup( string.Format(nowOnBaseFormat, pd.Lastname), pd.ID, DismissPinchRunnerChangeConfirmationPopup );
 
 				break;
 			} // end STATE_SHOW_PINCH_RUNNER_CHANGE_CONFIRMATION_POPUP_CENTER
@@ -1118,36 +1116,36 @@ public partial class GameplayManager : MonoBehaviour
 				// one that qualifies becomes pinchHitter1 and is then cleared so it is not listed
 				// twice. The next remaining sub becomes pinchHitter2. No second choice is offered
 				// unless a first one exists.
-				string pitchingSub1 = battingTeam.RosterData.Sub1;
-				if (!baseballSim.IsSubPossiblyAPinchHitterForCurrentBatter (pitchingSub1, battingTeam)) {
-					pitchingSub1 = null;
+				string subID1 = battingTeam.RosterData.Sub1;
+				if (!baseballSim.IsSubPossiblyAPinchHitterForCurrentBatter (subID1, battingTeam)) {
+					subID1 = null;
 				}
-				string pitchingSub2 = battingTeam.RosterData.Sub2;
-				if (!baseballSim.IsSubPossiblyAPinchHitterForCurrentBatter (pitchingSub2, battingTeam)) {
-					pitchingSub2 = null;
+				string subID2 = battingTeam.RosterData.Sub2;
+				if (!baseballSim.IsSubPossiblyAPinchHitterForCurrentBatter (subID2, battingTeam)) {
+					subID2 = null;
 				}
-				string pitchingSub3 = battingTeam.RosterData.Sub3;
-				if (!baseballSim.IsSubPossiblyAPinchHitterForCurrentBatter (pitchingSub3, battingTeam)) {
-					pitchingSub3 = null;
+				string subID3 = battingTeam.RosterData.Sub3;
+				if (!baseballSim.IsSubPossiblyAPinchHitterForCurrentBatter (subID3, battingTeam)) {
+					subID3 = null;
 				}
 				pinchHitter1 = null;
-				if (pitchingSub1 != null) {
-					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (pitchingSub1);
-					pitchingSub1 = null;
-				} else if (pitchingSub2 != null) {
-					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (pitchingSub2);
-					pitchingSub2 = null;
-				} else if (pitchingSub3 != null) {
-					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (pitchingSub3);
-					pitchingSub3 = null;
+				if (subID1 != null) {
+					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (subID1);
+					subID1 = null;
+				} else if (subID2 != null) {
+					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (subID2);
+					subID2 = null;
+				} else if (subID3 != null) {
+					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (subID3);
+					subID3 = null;
 				}
 				
 				pinchHitter2 = null;
 				if (pinchHitter1 != null) {
-					if (pitchingSub2 != null) {
-						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (pitchingSub2);
-					} else if (pitchingSub3 != null) {
-						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (pitchingSub3);
+					if (subID2 != null) {
+						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (subID2);
+					} else if (subID3 != null) {
+						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (subID3);
 					}
 				}
 				
@@ -1161,7 +1159,7 @@ public partial class GameplayManager : MonoBehaviour
 
 			case STATE_SHOW_PINCH_RUNNER_SELECTION:
 			{
-				PlayerData someData;
+				PlayerData runnerData;
                 TeamData battingTeam;
                 string batterBoostBonusID = null;
 
@@ -1174,49 +1172,49 @@ public partial class GameplayManager : MonoBehaviour
 				if (!string.IsNullOrEmpty(battingTeam.BattingBoostID)) batterBoostBonusID = battingTeam.BattingBoostID;
 
 				if (activeGame.ManOnBase(1)) {
-					someData = activeGame.PlayerOnFirstData;
+					runnerData = activeGame.PlayerOnFirstData;
 				} else {
-					someData = activeGame.PlayerOnSecondData;
+					runnerData = activeGame.PlayerOnSecondData;
 				} 
 
 				// Pinch runners are filtered against the current runner's speed, then picked in
 				// the same order as pinch hitters. The results are stored in the same pinchHitter
 				// fields.
-				int playersSpeed = someData.SpeedRating;
+				int playersSpeed = runnerData.SpeedRating;
 
-				string pitchingSub1 = battingTeam.RosterData.Sub1;
-				if (!baseballSim.IsSubPossiblyAPinchRunnerForCurrentRunner (pitchingSub1, battingTeam, playersSpeed)) {
-					pitchingSub1 = null;
+				string subID1 = battingTeam.RosterData.Sub1;
+				if (!baseballSim.IsSubPossiblyAPinchRunnerForCurrentRunner (subID1, battingTeam, playersSpeed)) {
+					subID1 = null;
 				}
-				string pitchingSub2 = battingTeam.RosterData.Sub2;
-				if (!baseballSim.IsSubPossiblyAPinchRunnerForCurrentRunner (pitchingSub2, battingTeam, playersSpeed)) {
-					pitchingSub2 = null;
+				string subID2 = battingTeam.RosterData.Sub2;
+				if (!baseballSim.IsSubPossiblyAPinchRunnerForCurrentRunner (subID2, battingTeam, playersSpeed)) {
+					subID2 = null;
 				}
-				string pitchingSub3 = battingTeam.RosterData.Sub3;
-				if (!baseballSim.IsSubPossiblyAPinchRunnerForCurrentRunner (pitchingSub3, battingTeam, playersSpeed)) {
-					pitchingSub3 = null;
+				string subID3 = battingTeam.RosterData.Sub3;
+				if (!baseballSim.IsSubPossiblyAPinchRunnerForCurrentRunner (subID3, battingTeam, playersSpeed)) {
+					subID3 = null;
 				}
 				pinchHitter1 = null;
-				if (pitchingSub1 != null) {
-					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (pitchingSub1);
-					pitchingSub1 = null;
-				} else if (pitchingSub2 != null) {
-					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (pitchingSub2);
-					pitchingSub2 = null;
-				} else if (pitchingSub3 != null) {
-					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (pitchingSub3);
-					pitchingSub3 = null;
+				if (subID1 != null) {
+					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (subID1);
+					subID1 = null;
+				} else if (subID2 != null) {
+					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (subID2);
+					subID2 = null;
+				} else if (subID3 != null) {
+					pinchHitter1 = AppManager.Instance.PlayerDataList.getByID (subID3);
+					subID3 = null;
 				}
 				pinchHitter2 = null;
 				if (pinchHitter1 != null) {
-					if (pitchingSub2 != null) {
-						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (pitchingSub2);
-					} else if (pitchingSub3 != null) {
-						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (pitchingSub3);
+					if (subID2 != null) {
+						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (subID2);
+					} else if (subID3 != null) {
+						pinchHitter2 = AppManager.Instance.PlayerDataList.getByID (subID3);
 					}
 				}
 
-				HUDController.Instance.ShowChangePinchHitterSelectionPopup(someData, pinchHitter1, pinchHitter2, batterBoostBonusID,
+				HUDController.Instance.ShowChangePinchHitterSelectionPopup(runnerData, pinchHitter1, pinchHitter2, batterBoostBonusID,
 					ChangePinchRunnerSelectionChoice1, ChangePinchRunnerSelectionChoice2, ChangePinchHitterSelectionKeepGoing, false);
 
 				break;
@@ -1501,17 +1499,17 @@ public partial class GameplayManager : MonoBehaviour
 					soundManager.PlayAnnouncerThatsTheGame (Vector3.zero);
 				}
 
-				bool bHomeTeamWon = false;
+				bool bUserTeamWon = false;
 				if (activeGame.VisitingTeam.UserID == AppManager.Instance.UserData.ID) {
 					if (activeGame.Scoreboard.VisitingTeamScore > activeGame.Scoreboard.HomeTeamScore) {
-						bHomeTeamWon = true;
+						bUserTeamWon = true;
 					}
 				} else if (activeGame.Scoreboard.HomeTeamScore > activeGame.Scoreboard.VisitingTeamScore) {
-					bHomeTeamWon = true;
+					bUserTeamWon = true;
 				}
 
 				if (soundManager != null) {
-					if (bHomeTeamWon) {
+					if (bUserTeamWon) {
 						soundManager.PlayLongPostPlayStinger (Vector3.zero);
 						soundManager.PlayAudioSource (AudioCrowdSmallCheer, 1.0f, 1.0f);
 					} else {
@@ -1520,7 +1518,7 @@ public partial class GameplayManager : MonoBehaviour
 					soundManager.SetBackgroundCrowdVolumeGradual (0.0f, false);			
 				}
 
-				HUDController.Instance.ShowEndOfGamePopup(bHomeTeamWon, activeGame.VisitingTeam.Name, activeGame.Scoreboard.VisitingTeamScore,
+				HUDController.Instance.ShowEndOfGamePopup(bUserTeamWon, activeGame.VisitingTeam.Name, activeGame.Scoreboard.VisitingTeamScore,
 					activeGame.Scoreboard.VisitingTeamHits, activeGame.Scoreboard.VisitingTeamErrors,
 					activeGame.HomeTeam.Name, activeGame.Scoreboard.HomeTeamScore, 
 					activeGame.Scoreboard.HomeTeamHits, activeGame.Scoreboard.HomeTeamErrors, DismissEndOfGamePopup);
@@ -1716,9 +1714,9 @@ public partial class GameplayManager : MonoBehaviour
 				string inningOrdinal = StringUtils.Ordinalize(activeGame.Scoreboard.Inning);
 
 				string outcome;
-				string upcomingCLConfStr;
+				string scoreText;
 				if (activeGame.Scoreboard.VisitingTeamScore != activeGame.Scoreboard.HomeTeamScore) {
-					upcomingCLConfStr = Zenmetor.Localization.Strings.GetString("{0} now leads:");
+					scoreText = Zenmetor.Localization.Strings.GetString("{0} now leads:");
 					string teamName;
 					int highScore, lowScore;
 					if (activeGame.Scoreboard.VisitingTeamScore > activeGame.Scoreboard.HomeTeamScore) {
@@ -1730,20 +1728,20 @@ public partial class GameplayManager : MonoBehaviour
 						highScore = activeGame.Scoreboard.HomeTeamScore;
 						lowScore = activeGame.Scoreboard.VisitingTeamScore;
 					}
-					outcome = string.Format(upcomingCLConfStr, teamName);
-					upcomingCLConfStr = Zenmetor.Localization.Strings.GetString("{0} - {1}");
-					upcomingCLConfStr = string.Format(upcomingCLConfStr, highScore, lowScore);
+					outcome = string.Format(scoreText, teamName);
+					scoreText = Zenmetor.Localization.Strings.GetString("{0} - {1}");
+					scoreText = string.Format(scoreText, highScore, lowScore);
 				} else {
 					outcome = Zenmetor.Localization.Strings.GetString("It's all tied up!");
-					upcomingCLConfStr = Zenmetor.Localization.Strings.GetString("{0} - {1}");
+					scoreText = Zenmetor.Localization.Strings.GetString("{0} - {1}");
 					// The scores are tied here, so the visiting score is shown on both sides.
-					upcomingCLConfStr = string.Format(upcomingCLConfStr, activeGame.Scoreboard.VisitingTeamScore, activeGame.Scoreboard.VisitingTeamScore);
+					scoreText = string.Format(scoreText, activeGame.Scoreboard.VisitingTeamScore, activeGame.Scoreboard.VisitingTeamScore);
 				}
 				
 				string halfName = Zenmetor.Localization.Strings.GetString("{0} of {1}");
 				string inningString = string.Format(halfName, activeGame.Scoreboard.InningHalf, inningOrdinal);
 
-				HUDController.Instance.ShowUpdatedScorePopup(outcome, upcomingCLConfStr, inningString, DismissUpdatedScorePopup);
+				HUDController.Instance.ShowUpdatedScorePopup(outcome, scoreText, inningString, DismissUpdatedScorePopup);
 				break;
 			} // end STATE_SHOW_UPDATED_SCORE_POPUP_CENTER
 
@@ -1802,7 +1800,7 @@ public partial class GameplayManager : MonoBehaviour
 								string strikeMsg = Zenmetor.Localization.Strings.GetString("Strike!");
 								// Hints on swing timing and pitch location are only shown during
 								// the first 7 innings the user plays, or in the tutorial.
-								if (AppManager.Instance.UserData.UserStatData.InningsPlayed < 7 || activeGame.IsTutorial) {
+								if (AppManager.Instance.UserData.UserStatData.InningsPlayed < BEGINNING_PLAYER_SHOW_HINTS_INNINGS_THRESHOLD || activeGame.IsTutorial) {
 									if (bSwungTooEarly) {
 										strikeMsg = strikeMsg + "\n" + Zenmetor.Localization.Strings.GetString ("Swung Too Early");
 									} else if (bSwungTooLate) {
@@ -1824,7 +1822,7 @@ public partial class GameplayManager : MonoBehaviour
 								HUDController.Instance.ShowText (Zenmetor.Localization.Strings.GetString ("Foul Tip!\nStrike 2!"), OnPostPitchTextDone);								
 							} else {
 								string strikeMsg = Zenmetor.Localization.Strings.GetString ("Strike 2!");
-								if (AppManager.Instance.UserData.UserStatData.InningsPlayed < 7 || activeGame.IsTutorial) {
+								if (AppManager.Instance.UserData.UserStatData.InningsPlayed < BEGINNING_PLAYER_SHOW_HINTS_INNINGS_THRESHOLD || activeGame.IsTutorial) {
 									if (bSwungTooEarly) {
 										strikeMsg = strikeMsg + "\n" + Zenmetor.Localization.Strings.GetString ("Swung Too Early");
 									} else if (bSwungTooLate) {
@@ -1922,31 +1920,31 @@ public partial class GameplayManager : MonoBehaviour
 	
 					if (!IsStealing && baseballSim.hitResult != BaseballSim.EHitResult.WildPitch && baseballSim.hitResult != BaseballSim.EHitResult.PassedBall) {
 						if (activeGame.Scoreboard.Balls == 1) {
-							string balloMsg = Zenmetor.Localization.Strings.GetString("Ball");
+							string ballMsg = Zenmetor.Localization.Strings.GetString("Ball");
 
-							if (AppManager.Instance.UserData.UserStatData.InningsPlayed < 7 || activeGame.IsTutorial) {
-								balloMsg = balloMsg + "\n" + GetWherePitchMissedString ();
+							if (AppManager.Instance.UserData.UserStatData.InningsPlayed < BEGINNING_PLAYER_SHOW_HINTS_INNINGS_THRESHOLD || activeGame.IsTutorial) {
+								ballMsg = ballMsg + "\n" + GetWherePitchMissedString ();
 							}
-							HUDController.Instance.ShowText (balloMsg, OnPostPitchTextDone);
+							HUDController.Instance.ShowText (ballMsg, OnPostPitchTextDone);
 						} else if (activeGame.Scoreboard.Balls == 2) {
-							string balloMsg = Zenmetor.Localization.Strings.GetString("Ball 2");
+							string ballMsg = Zenmetor.Localization.Strings.GetString("Ball 2");
 
-							if (AppManager.Instance.UserData.UserStatData.InningsPlayed < 7 || activeGame.IsTutorial) {
-								balloMsg = balloMsg + "\n" + GetWherePitchMissedString ();
+							if (AppManager.Instance.UserData.UserStatData.InningsPlayed < BEGINNING_PLAYER_SHOW_HINTS_INNINGS_THRESHOLD || activeGame.IsTutorial) {
+								ballMsg = ballMsg + "\n" + GetWherePitchMissedString ();
 							}
-							HUDController.Instance.ShowText (balloMsg, OnPostPitchTextDone);
+							HUDController.Instance.ShowText (ballMsg, OnPostPitchTextDone);
 						} else if (activeGame.Scoreboard.Balls == 3) {
 							if (activeGame.Scoreboard.Strikes == 0) {
 								HUDController.Instance.ShowText (Zenmetor.Localization.Strings.GetString ("Ball!\n3-0 Count!"), OnPostPitchTextDone);
 							} else if (activeGame.Scoreboard.Strikes == 2) {
 								HUDController.Instance.ShowText (Zenmetor.Localization.Strings.GetString ("Ball 3!\nFull Count!"), OnPostPitchTextDone);
 							} else {
-								string balloMsg = "Ball 3";
+								string ballMsg = "Ball 3";
 
-								if (AppManager.Instance.UserData.UserStatData.InningsPlayed < 7 || activeGame.IsTutorial) {
-									balloMsg = balloMsg + "\n" + GetWherePitchMissedString ();
+								if (AppManager.Instance.UserData.UserStatData.InningsPlayed < BEGINNING_PLAYER_SHOW_HINTS_INNINGS_THRESHOLD || activeGame.IsTutorial) {
+									ballMsg = ballMsg + "\n" + GetWherePitchMissedString ();
 								}
-								HUDController.Instance.ShowText (balloMsg, OnPostPitchTextDone);
+								HUDController.Instance.ShowText (ballMsg, OnPostPitchTextDone);
 							}
 
 						} else {
@@ -1987,7 +1985,7 @@ public partial class GameplayManager : MonoBehaviour
 									if (vTarget == EVerticalTarget.Medium ||
 										(vTarget != EVerticalTarget.Low && vTarget != EVerticalTarget.High)) {
 											bSurpriseCheer = true;
-											cheerVolume = soundManager.CrowdCurrentVolume() * PRACTICE_SWING_DURATION;
+											cheerVolume = soundManager.CrowdCurrentVolume() * 1.5f;
 											soundManager.PlayAudioSource (AudioCrowdSurprise, 0.2f, cheerVolume);
 									}
 								} 
@@ -2012,7 +2010,7 @@ public partial class GameplayManager : MonoBehaviour
                                     } else {
                                         bCheer = true;
                                         if (activeGame.Scoreboard.Strikes == 0 || activeGame.Scoreboard.Strikes == 2) {
-                                            cheerVolume = fVolume * PRACTICE_SWING_DURATION;
+                                            cheerVolume = fVolume * 1.5f;
                                         } else {
                                             cheerVolume = fVolume * 0.8f;
                                         }
@@ -2035,10 +2033,10 @@ public partial class GameplayManager : MonoBehaviour
 				// Keep how far the ball has already travelled in time. The ball is relaunched
 				// along the hit path and set back to that point, so the hit carries on with no
 				// jump.
-				float timeOnWhyChange = fieldingManager.Ball.CurrentTime () - hitBallTime;
+				float timeSinceHit = fieldingManager.Ball.CurrentTime () - hitBallTime;
 
 				baseballSim.DetermineHitBallPhysicsFromHitResultThenLaunchBall (hitPosition, hitDirection, hitAngle, out targetRotationAxis, out targetRotationSpeed);
-				fieldingManager.Ball.SetCurrentTime (timeOnWhyChange);
+				fieldingManager.Ball.SetCurrentTime (timeSinceHit);
 				fieldingManager.Ball.SetRotation (targetRotationAxis, targetRotationSpeed);
 
 				// A wide foul that will not be caught keeps the fielders and runners in place, and
@@ -2144,15 +2142,15 @@ public partial class GameplayManager : MonoBehaviour
 
 				// On a routine fly out with no outs and the bases empty, there is a 30% chance of
 				// the "easy play" call.
-				bool bKeepModeForPostPlayFun = baseballSim.hitResult == BaseballSim.EHitResult.FlyOutRunnersHold && activeGame.Scoreboard.Outs == 0 && !activeGame.ManOnBase (1) && !activeGame.ManOnBase (2) && !activeGame.ManOnBase (3) && UnityEngine.Random.Range(0.0f, 1.0f) < 0.3f;
-				if (bKeepModeForPostPlayFun) {
+				bool bPlayEasyPlayCall = baseballSim.hitResult == BaseballSim.EHitResult.FlyOutRunnersHold && activeGame.Scoreboard.Outs == 0 && !activeGame.ManOnBase (1) && !activeGame.ManOnBase (2) && !activeGame.ManOnBase (3) && UnityEngine.Random.Range(0.0f, 1.0f) < 0.3f;
+				if (bPlayEasyPlayCall) {
 					soundManager.PlayAnnouncerEasyPlayAfterBriefDelay (Vector3.zero);
 				}
 				fieldingManager.LetRunnersKnowThatHitBallWasCaughtOnTheFly();
 
 				// Infielders clear the base paths when fewer than 2 are out and the catch was by a
 				// fielder with index above 5. The head start depends on the lead runner's base.
-				if (activeGame.Scoreboard.Outs < 2 && iFieldingPlayerWithBall > 5) {
+				if (activeGame.Scoreboard.Outs < 2 && iFieldingPlayerWithBall > (int)FieldingManager.DefensePosition.Shortstop) {
 					if (baseballSim.IsPlayOverBallCaughtOnFly ()) {
 						fieldingManager.ForceInfieldersAwayFromBaserunnerPaths (0.9f, -1);
 					} else if (activeGame.ManOnBase(3)) {	
@@ -2367,11 +2365,11 @@ public partial class GameplayManager : MonoBehaviour
 					int runsBefore = activeGame.Scoreboard.VisitingTeamScore + activeGame.Scoreboard.HomeTeamScore;
 					int outsBefore = activeGame.Scoreboard.Outs;
 
-					bool bHasDoublePlayBeenPlayed = false;
+					bool bDoublePlayPossible = false;
 					// A possible double play is only marked when there is a runner on 1st and
 					// fewer than 2 outs. The actual outs gained are still measured afterwards.
 					if (baseballSim.hitResult == BaseballSim.EHitResult.GroundOutPossibleDP && activeGame.Scoreboard.Outs < 2 && activeGame.ManOnBase(1) ) {
-						bHasDoublePlayBeenPlayed = true;
+						bDoublePlayPossible = true;
 					}
 
 					didRunsScore = baseballSim.UpdateGameStatusAtEndOfPlay (fieldingManager.Batter.Data);
@@ -2392,7 +2390,7 @@ public partial class GameplayManager : MonoBehaviour
 					}
 
 					// Play any end-of-play sounds for crowd and announcer.
-					PlayPostPlayAnnouncerSound (baseballSim.hitResult, runsScored, bHasDoublePlayBeenPlayed, outsGained);
+					PlayPostPlayAnnouncerSound (baseballSim.hitResult, runsScored, bDoublePlayPossible, outsGained);
 
 					PlayPostPlayCrowdSoundsAndAdjustVolume (baseballSim.hitResult, runsScored, outsGained);
 
@@ -2455,19 +2453,19 @@ public partial class GameplayManager : MonoBehaviour
 
                 // Occasionally show a coaching prompt after the play.
 				string newPrompt = string.Empty;
-				int inningNum = AppManager.Instance.UserData.UserStatData.InningsPlayed;
+				int inningsPlayed = AppManager.Instance.UserData.UserStatData.InningsPlayed;
 				int index;
 				int promptValue;
 				PlayerData promptPlayer;
 				// At most one coaching prompt is shown per play. They are tried in this order:
 				// offense upgrade, defense upgrade, batter rating, opposing pitcher rating.
-				if (baseballSim.ShouldShowOffenseUpgradePromptForThisPlay (inningNum, didRunsScore, playerRunnerForDecision)) {
+				if (baseballSim.ShouldShowOffenseUpgradePromptForThisPlay (inningsPlayed, didRunsScore, playerRunnerForDecision)) {
 					newPrompt = baseballSim.GetUpgradePromptStringForThisPlay (0);
-				} else if (baseballSim.ShouldShowDefenseUpgradePromptForThisPlay (inningNum, didRunsScore, out index)) {
+				} else if (baseballSim.ShouldShowDefenseUpgradePromptForThisPlay (inningsPlayed, didRunsScore, out index)) {
 					newPrompt = baseballSim.GetUpgradePromptStringForThisPlay (index);
-				} else if (baseballSim.ShouldShowOffensivePlayerRatingPromptForThisPlay (inningNum, didRunsScore, out promptValue, out promptPlayer)) {
+				} else if (baseballSim.ShouldShowOffensivePlayerRatingPromptForThisPlay (inningsPlayed, didRunsScore, out promptValue, out promptPlayer)) {
 					newPrompt = baseballSim.GetPlayerRatingPromptStringForThisPlay (promptValue, promptPlayer);
-				} else if (baseballSim.ShouldShowOpposingPitcherPlayerRatingPromptForThisPlay (inningNum, TrajectoryManager.pitchData [(int)fieldingManager.Pitcher.currentPitch].pitchStyle, out promptValue, out promptPlayer)) {
+				} else if (baseballSim.ShouldShowOpposingPitcherPlayerRatingPromptForThisPlay (inningsPlayed, TrajectoryManager.pitchData [(int)fieldingManager.Pitcher.currentPitch].pitchStyle, out promptValue, out promptPlayer)) {
 					newPrompt = baseballSim.GetPlayerRatingPromptStringForThisPlay (promptValue, promptPlayer);
 				}
 

@@ -328,9 +328,9 @@ public partial class GameplayManager : MonoBehaviour
 
         // Short simulations jump to the ninth inning. An inning already at 9 or later is left
         // unchanged.
-        if (activeGame.Matchup == MatchType.ShortSimulation && activeGame.Scoreboard.Inning < 9)
+        if (activeGame.Matchup == MatchType.ShortSimulation && activeGame.Scoreboard.Inning < GameData.REGULATION_INNINGS)
         {
-            activeGame.Scoreboard.Inning = 9;
+            activeGame.Scoreboard.Inning = GameData.REGULATION_INNINGS;
         }
 
         yield return StartCoroutine(AppManager.Instance.OutfitManager.UpdateTeamsOnStartOfInning(activeGame));

@@ -354,12 +354,12 @@ public class HUDController : MonoBehaviour
     }
 
     /// <summary>
-    /// homeTeamWon is true when the user's team won, whichever side it played.
+    /// userTeamWon is true when the user's team won, whichever side it played.
     /// </summary>
-    public void ShowEndOfGamePopup(bool homeTeamWon, string visitingTeamName, int visitingScore, int visitingHits, int visitingErrors,
+    public void ShowEndOfGamePopup(bool userTeamWon, string visitingTeamName, int visitingScore, int visitingHits, int visitingErrors,
         string homeTeamName, int homeScore, int homeHits, int homeErrors, Action onDismiss)
     {
-        ShellDialog dialog = Open("EndOfGame", Strings.GetString(homeTeamWon ? "You Won!" : "You Lost"),
+        ShellDialog dialog = Open("EndOfGame", Strings.GetString(userTeamWon ? "You Won!" : "You Lost"),
             LineScore(visitingTeamName, visitingScore, visitingHits, visitingErrors), LineScore(homeTeamName, homeScore, homeHits, homeErrors));
         Offer(dialog, "OkButton", onDismiss);
     }
