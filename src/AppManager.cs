@@ -250,10 +250,10 @@ public class AppManager : MonoBehaviour, ICoroutineStarter
     {
         if (UserData != null && UserData.GameList != null)
         {
-            int number = UserData.GameList.GetYourTurnGamesCount();
-            if (number > 0)
+            int yourTurnGamesCount = UserData.GameList.GetYourTurnGamesCount();
+            if (yourTurnGamesCount > 0)
             {
-                PushNotifications.SetBadge(number);
+                PushNotifications.SetBadge(yourTurnGamesCount);
             }
             else
             {
@@ -821,20 +821,20 @@ public class AppManager : MonoBehaviour, ICoroutineStarter
 
     void SetupDynamicFont(UIFont font)
     {
-        string s = "Fonts/";
+        string path = "Fonts/";
 
         if (QualityManager.UseHiResFont)
         {
-            s += "Dynamic/";
+            path += "Dynamic/";
         }
         else
         {
-            s += "DynamicLow/";
+            path += "DynamicLow/";
         }
 
-        s += font.name;
+        path += font.name;
 
-        GameObject prefab = Resources.Load<GameObject>(s);
+        GameObject prefab = Resources.Load<GameObject>(path);
         UIFont fontPrefab = (prefab != null) ? prefab.GetComponent<UIFont>() : null;
         if (fontPrefab != null)
         {
@@ -874,9 +874,9 @@ public class AppManager : MonoBehaviour, ICoroutineStarter
 	
     public bool IsVideoForItemAvailable(VideoRewardType videoType)
     {
-        long timeSinceLastCVA = UserData.MiscUserData.GetLastCVAClaimedTimeSec(videoType);
+        long lastCVAClaimedTime = UserData.MiscUserData.GetLastCVAClaimedTimeSec(videoType);
         long currentTime = DateUtils.ToUnixTimestamp(CurrentDateTime());
-        long time = currentTime - timeSinceLastCVA;
+        long timeSinceLastCVA = currentTime - lastCVAClaimedTime;
         long intervalTime = Configuration.MiscAppConfig.GetCVAIntervalTimeMilliSeconds(videoType);
 
 		bool hasMonetized = UserData.HasMonetizedCount > 0;
@@ -895,7 +895,7 @@ public class AppManager : MonoBehaviour, ICoroutineStarter
 			}
 		}
 
-        if (time >= intervalTime && !hasMonetized)
+        if (timeSinceLastCVA >= intervalTime && !hasMonetized)
         {
             return true;
         }
