@@ -305,12 +305,12 @@ public class RewardsManager
     /// </summary>
     /// <param name="iTable">Reward payoff table to use.</param>
     /// <param name="iQuantity">OUT a quantity of the card</param>
-    public RewardType GetRewardFromRewardPayoffTable( int iTable, out int iQuantity, out string iRewardID )
+    public RewardType GetRewardFromRewardPayoffTable( int iTable, out int iQuantity, out string strRewardID )
     {
         // assume we selected "nothing" unless we really get something out of the payoff
         RewardType type = RewardType.Nothing;
         iQuantity = 0;
-        iRewardID = string.Empty;
+        strRewardID = string.Empty;
 
         // An unknown mapping returns Nothing with a zero quantity and an empty id.
         RewardPayoffTable rewardTable = AppManager.Instance.Configuration.RewardPayoffTables.getByMapping( iTable );
@@ -463,7 +463,7 @@ public class RewardsManager
             {
                 type = RewardType.MysteryBox;
                 // Mystery box is the only result that carries an id from the table.
-                iRewardID = rewardTable.MysteryBoxID;
+                strRewardID = rewardTable.MysteryBoxID;
                 iQuantity = 1;
                 return type;
             }

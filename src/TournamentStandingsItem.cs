@@ -218,7 +218,7 @@ public class TournamentStandingsItem : MonoBehaviour
 					// The RoundIndex of a finished tournament is how far the user got. 4 or more
 					// means all four rounds were won, 3 means the final was lost, and 0 means out
 					// in round 1.
-					if (bracketTournamentData.RoundIndex >= 4)
+					if (bracketTournamentData.RoundIndex >= BracketTournamentData.NumberOfRounds)
 					{
 						PreviousResultsLabelProxy.text = Strings.GetString("YOU WON THE TOURNAMENT!");
 					}
@@ -257,7 +257,7 @@ public class TournamentStandingsItem : MonoBehaviour
 			{
 			    // After a win the prize has been taken, so the rewards panel is hidden. After a
 			    // loss the rewards panel stays visible to show what was missed.
-			    if (bracketTournamentData.RoundIndex < 4)
+			    if (bracketTournamentData.RoundIndex < BracketTournamentData.NumberOfRounds)
 				{
 			        RewardsArea.SetActive(true);
 					PopulateRewardsArea(bracketTournamentData);
@@ -271,7 +271,7 @@ public class TournamentStandingsItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills the visible reward slots from rewards. numRewards is the last index, not the count: 3
+    /// Fills the visible reward slots from rewards. lastRewardIndex is the last index, not the count: 3
     /// rewards give 2, so slots 0 to 2 are shown and the rest hidden. No rewards array leaves the
     /// slots as they were.
     /// </summary>
@@ -279,7 +279,7 @@ public class TournamentStandingsItem : MonoBehaviour
     {
         if (rewards != null)
         {
-            int numRewards = rewards.Length - 1;
+            int lastRewardIndex = rewards.Length - 1;
             bool shiftAwayFromCenter = false;
             if (rewards.Length > 2)
             {
@@ -290,17 +290,17 @@ public class TournamentStandingsItem : MonoBehaviour
             {
                 RewardItem item = RewardItems[i];
 
-                if (i <= numRewards)
+                if (i <= lastRewardIndex)
                 {
                     // A lone player reward uses the large player card. With several rewards, only
                     // slot 0 gets the small card, and any other player reward keeps the card its
                     // item already has.
-                    if (numRewards == 0 && rewards[i].IsPlayer())
+                    if (lastRewardIndex == 0 && rewards[i].IsPlayer())
                     {
                         item.FreeAgentRoot = SingleRewardPlayerItemRoot;
                         item.FreeAgent = SingleRewardPlayerItem;
                     }
-                    else if (numRewards > 0 && i == 0)
+                    else if (lastRewardIndex > 0 && i == 0)
                     {
                         item.FreeAgentRoot = SingleRewardPlayerItemRootSmall;
                         item.FreeAgent = SingleRewardPlayerItemSmall;
@@ -886,31 +886,31 @@ public class TournamentStandingsItem : MonoBehaviour
 
                 if (btrd != null)
                 {
-                    if (btrd.GameID != "-1")
+                    if (btrd.GameID != BracketTournamentRoundData.NoGameID)
                     {
                         GameMetaData gmd = AppManager.Instance.UserData.GameList.Get(btrd.GameID);
                         // The round may point at a game that is no longer in the user's game list.
                         // A fresh tournament game is started in that case instead of loading.
                         if (gmd != null)
                         {
-                            GameActions.GameActions.LoadGame(gmd, (GameData obj) =>
+                            GameActions.GameActions.LoadGame(gmd, (GameData gameData) =>
                             {
-                                Loading.LoadGameplay(obj, Loading.LoadFrom.MAINMENU);
+                                Loading.LoadGameplay(gameData, Loading.LoadFrom.MAINMENU);
                             });
                         }
                         else
                         {
-                            TournamentActions.StartBracketTournamentGame(btrd, (GameData obj) =>
+                            TournamentActions.StartBracketTournamentGame(btrd, (GameData gameData) =>
                             {
-                                Loading.LoadGameplay(obj, Loading.LoadFrom.MAINMENU);
+                                Loading.LoadGameplay(gameData, Loading.LoadFrom.MAINMENU);
                             });
                         }
                     }
                     else
                     {
-                        TournamentActions.StartBracketTournamentGame(btrd, (GameData obj) =>
+                        TournamentActions.StartBracketTournamentGame(btrd, (GameData gameData) =>
                                                                      {
-                            Loading.LoadGameplay(obj, Loading.LoadFrom.MAINMENU);
+                            Loading.LoadGameplay(gameData, Loading.LoadFrom.MAINMENU);
                         });
                     }
                 }
@@ -988,8 +988,7 @@ public class TournamentStandingsItem : MonoBehaviour
     /// </summary>
     public void Reward2Pressed()
     {
-        int idx = rewards.Length > 2 ? 0 : 1;
-        RewardPressed(idx);
+        RewardPressed(rewards.Length > 2 ? 0 : 1);
     }
     
     /// <summary>

@@ -88,13 +88,13 @@ namespace GameActions
                     NetworkPopupsManager.ShowNetworkProgress();
                 }
                 Persistence.Game.SaveGameAttributes(game, GameData.AllSavableGameAttributes,
-                    (obj) =>
+                    (status) =>
                     {
                         // Without a callback, failures are dropped and no retry or restart is
                         // offered.
                         if (callback != null)
                         {
-                            if (obj == ResponseStatus.NO_ERROR)
+                            if (status == ResponseStatus.NO_ERROR)
                             {
                                 NetworkPopupsManager.HideNetworkProgress();
                                 callback();
@@ -140,11 +140,11 @@ namespace GameActions
                 List<string> AttributesThatMustBeSaved = new List<string>() { "DataSavedWhenHitResultDetermined", "SavedHitResult" };
 
                 Persistence.Game.SaveGameAttributes(game, AttributesThatMustBeSaved,
-                    (obj) =>
+                    (status) =>
                     {
                         if (callback != null)
                         {
-                            if (obj == ResponseStatus.NO_ERROR)
+                            if (status == ResponseStatus.NO_ERROR)
                             {
                                 NetworkPopupsManager.HideNetworkProgress();
                                 callback();

@@ -93,8 +93,7 @@ namespace GameActions
             {
                 divisionRankID = bracketTournament.DivisionRankIDOpponents;
                 
-                var count = userData.Count;
-                var countToGet = 3 - count;
+                var countToGet = 3 - userData.Count;
                 if (divisionRankID < countToGet)
                     divisionRankID = countToGet;
                 
@@ -108,7 +107,7 @@ namespace GameActions
                 divisionRankID = 0;
             }
 
-            while (userData.Count < 4)
+            while (userData.Count < iOpponentsInBracketTournament)
             {
                 UserData data = AppManager.Instance.Configuration.PlayoffRosters.getByRank(divisionRankID);
                 UserDataForTournament userDataForTournament = new UserDataForTournament(data.ID, data.Name, data.RosterData, data.UpgradesOwned, data.ActiveUniformID, data.Gameplan, data.UserProgressionData, data.LastKnownClubName);

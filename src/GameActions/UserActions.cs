@@ -18,13 +18,13 @@ namespace GameActions
             {
                 NetworkPopupsManager.ShowNetworkProgress();
 
-                GameServerManager.Instance.GetUserCurrencies(Session.GetSessionId(), delegate(CurrencyResponse obj)
+                GameServerManager.Instance.GetUserCurrencies(Session.GetSessionId(), delegate(CurrencyResponse response)
                 {
                     NetworkPopupsManager.HideNetworkProgress(); 
 
-                    if (obj.ResponseStatus == GameServer.ResponseStatus.NO_ERROR)
+                    if (response.ResponseStatus == GameServer.ResponseStatus.NO_ERROR)
                 {
-                    Persistence.Currency.GetCurrencies(AppManager.Instance.UserData, obj.Currencies);
+                    Persistence.Currency.GetCurrencies(AppManager.Instance.UserData, response.Currencies);
                     if (callback != null) callback();
                 }
                 else

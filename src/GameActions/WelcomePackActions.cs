@@ -95,11 +95,11 @@ namespace GameActions
 
 	        AwardActions.AwardRewardsWithSave(rewards, delegate()
 	        {
-				Persistence.WelcomePacks.ClaimWelcomePack(code, delegate(ResponseStatus respose, bool success, string data) 
+				Persistence.WelcomePacks.ClaimWelcomePack(code, delegate(ResponseStatus response, bool success, string data) 
 				{
 	            	NetworkPopupsManager.HideNetworkProgress();
 					
-					if (respose == ResponseStatus.NO_ERROR)
+					if (response == ResponseStatus.NO_ERROR)
 					{
                         if (string.IsNullOrEmpty(data) == false)
                         {
