@@ -1132,7 +1132,7 @@ public partial class BaseballSim
     }
 
     /// <summary>
-    /// The visitors bat in the top half; from the middle of the inning on, the home team does.
+    /// The upgrades the team owns; a team without any counts as owning none.
     /// </summary>
     private static UpgradesOwned GetUpgrades(TeamData team)
     {

@@ -100,8 +100,8 @@ public class TeamLogoItem : MonoBehaviour
         DoSet(teamName, UniformData.StringToColor(primaryLightColor), UniformData.StringToColor(primaryDarkColor));
     }
 
-    public void Set(LeagueUserData gmd)
+    public void Set(LeagueUserData leagueUserData)
     {
-        DoSet(gmd.Name, UniformData.StringToColor(gmd.PrimaryLightColor), UniformData.StringToColor(gmd.PrimaryDarkColor));
+        DoSet(leagueUserData.Name, UniformData.StringToColor(leagueUserData.PrimaryLightColor), UniformData.StringToColor(leagueUserData.PrimaryDarkColor));
     }
 }

@@ -15,6 +15,6 @@ namespace Persistence
         /// <summary>
 		/// Take in the object type from Server and set defaults for this object.
 		/// </summary>        
-        void FromServer(T param);
+        void FromServer(T serverObject);
     }
 } 

@@ -26,11 +26,10 @@ public class CompeteTournamentsMenu : ShellMenu
         BracketTournament[] tournaments = AppManager.Instance.Configuration.BracketTournaments.Items ?? new BracketTournament[0];
         foreach (BracketTournament tournament in tournaments)
         {
-            BracketTournament joined = tournament;
             GameObject joinObject = new GameObject("Join" + tournament.ID);
             joinObject.transform.parent = JoinButtonsRoot.transform;
             joinObject.AddComponent<Collider>();
-            joinObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(() => JoinPressed(joined)));
+            joinObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(() => JoinPressed(tournament)));
 
             GameObject labelObject = new GameObject("Label");
             labelObject.transform.parent = joinObject.transform;

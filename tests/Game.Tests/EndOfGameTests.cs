@@ -40,9 +40,9 @@ public class EndOfGameTests : IDisposable
         return user;
     }
 
-    static bool Playing(Func<GameData, bool> game)
+    static bool Playing(Func<GameData, bool> condition)
     {
-        return GameplayManager.Instance != null && !GameplayManager.Instance.IsLoading() && game(GameplayManager.Instance.activeGame);
+        return GameplayManager.Instance != null && !GameplayManager.Instance.IsLoading() && condition(GameplayManager.Instance.activeGame);
     }
 
     /// <summary>
