@@ -786,9 +786,7 @@ public class AppManager : MonoBehaviour, ICoroutineStarter
         }
         else
         {
-            bool success = false;
-
-            success = SetupBitmapFont(this.RegularFont);
+            bool success = SetupBitmapFont(this.RegularFont);
             yield return null;
             if (success)
             {

@@ -113,8 +113,7 @@ public class CommonFooter : ShellMenu
 	
 			if (UserFirstInitialLabelProxy != null)
 			{
-				string colorAsString = null;
-				colorAsString = userData.ActiveUniform.HomeUniform.PrimaryLightColor;
+				string colorAsString = userData.ActiveUniform.HomeUniform.PrimaryLightColor;
 	
 				if (colorAsString == null)
 				{
@@ -138,10 +137,9 @@ public class CommonFooter : ShellMenu
 			
 			if (HelmetBase != null && HelmetBill != null)
 			{
-				string colorAsString = null;
 				// Unlike the initial, this colour has no fallback, so a null dark colour goes
 				// straight to StringToColor.
-				colorAsString = userData.ActiveUniform.HomeUniform.PrimaryDarkColor;
+				string colorAsString = userData.ActiveUniform.HomeUniform.PrimaryDarkColor;
 
 				Color32 color = UniformData.StringToColor(colorAsString);
 				HelmetBase.color = color;

@@ -25,7 +25,7 @@ public class RewardsManager
     {
         // Integer quantities are widened to float so both overloads share one builder;
         // InternalGetReward truncates back to int, so this path never loses precision.
-        return InternalGetReward( rewardType, (float) quantity, id );
+        return InternalGetReward( rewardType, quantity, id );
     }
 
     /// <summary>
